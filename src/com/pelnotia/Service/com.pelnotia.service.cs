@@ -1,0 +1,123 @@
+namespace com.pelnotia.Service
+{
+	/// <summary>
+	/// The uint base is needed because CRYPT_VERIFYCONTEXT, 0xF0000000, exceeds int's maximum.
+	/// </summary>
+	internal enum CRYPTACQUIRECONTEXT_FLAG : uint
+	{
+		Zero = 0x0,
+		CRYPT_VERIFYCONTEXT = 0xF0000000,
+		CRYPT_NEWKEYSET = 0x8,
+		CRYPT_DELETEKEYSET = 0x10,
+		CRYPT_MACHINE_KEYSET = 0x20,
+		CRYPT_SILENT = 0x40,
+		CRYPT_DEFAULT_CONTAINER_OPTIONAL = 0x80
+	}
+
+	internal enum CRYPTCREATEHASH_FLAG : uint
+	{
+		Zero = 0x0,
+		CRYPT_SECRETDIGEST = 0x1
+	}
+
+	/// <summary>
+	/// The upper 16 bits carry the key length in bits, so a 128-bit key is 128 &lt;&lt; 16 =
+	/// 0x00800000, ORed with low flags.
+	/// </summary>
+	internal enum CRYPTDERIVEKEY_FLAG : uint
+	{
+		Zero = 0x0,
+		CRYPT_EXPORTABLE = 0x1,
+		CRYPT_USER_PROTECTED = 0x2,
+		CRYPT_CREATE_SALT = 0x4,
+		CRYPT_UPDATE_KEY = 0x8,
+		CRYPT_NO_SALT = 0x10,
+		CRYPT_SERVER = 0x400,
+		KEY_LENGTH_MASK = 0xFFFF0000
+	}
+
+	/// <summary>
+	/// CRYPT_RECIPIENT and CRYPT_NO_SALT share 0x10, and CRYPT_PREGEN and CRYPT_INITIATOR share
+	/// 0x40, so ToString may show either name. RSA1024BIT_KEY is 1024 &lt;&lt; 16.
+	/// </summary>
+	internal enum CRYPTGENKEY_FLAG : uint
+	{
+		Zero = 0x0,
+		CRYPT_EXPORTABLE = 0x1,
+		CRYPT_USER_PROTECTED = 0x2,
+		CRYPT_CREATE_SALT = 0x4,
+		CRYPT_UPDATE_KEY = 0x8,
+		CRYPT_NO_SALT = 0x10,
+		CRYPT_PREGEN = 0x40,
+		CRYPT_RECIPIENT = 0x10,
+		CRYPT_INITIATOR = 0x40,
+		CRYPT_ONLINE = 0x80,
+		CRYPT_SF = 0x100,
+		CRYPT_CREATE_IV = 0x200,
+		CRYPT_KEK = 0x400,
+		CRYPT_DATA_KEY = 0x800,
+		CRYPT_VOLATILE = 0x1000,
+		CRYPT_SGCKEY = 0x2000,
+		CRYPT_ARCHIVABLE = 0x4000,
+		CRYPT_FORCE_KEY_PROTECTION_HIGH = 0x8000,
+		RSA1024BIT_KEY = 0x04000000
+	}
+
+	internal enum CRYPTHASHDATA_FLAG : uint
+	{
+		Zero = 0x0,
+		CRYPT_OWF_REPL_LM_HASH = 0x1
+	}
+
+	internal enum CRYPT_ALGORITHM : uint
+	{
+		CALG_RC4 = 0x6801,
+		CALG_MD5 = 0x8003,
+		AT_KEYEXCHANGE = 0x1,
+		AT_SIGNATURE = 0x2,
+		CALG_SHA_256 = 0x800C
+	}
+
+	internal enum CRYPT_KEYSPEC : uint
+	{
+		AT_KEYEXCHANGE = 0x1,
+		AT_SIGNATURE = 0x2
+	}
+
+	internal enum CRYPT_PROVIDER : uint
+	{
+		PROV_RSA_FULL = 1,
+		PROV_RSA_SIG = 2,
+		PROV_SOLLATRA = 3,
+		PROV_FORTEZZA = 4,
+		PROV_MS_EXCHANGE = 5,
+		PROV_SSL = 6,
+		PROV_STT_MER = 7,
+		PROV_STT_ACQ = 8,
+		PROV_STT_BRND = 9,
+		PROV_STT_ROOT = 10,
+		PROV_STT_ISS = 11,
+		PROV_RSA_SCHANNEL = 12,
+		PROV_SOLLATRA_DH = 13,
+		PROV_EC_ECDSA_SIG = 14,
+		PROV_EC_ECNRA_SIG = 15,
+		PROV_EC_ECDSA_FULL = 16,
+		PROV_EC_ECNRA_FULL = 17,
+		PROV_DH_SCHANNEL = 18,
+		PROV_SPYRUS_LYNKS = 20,
+		PROV_RNG = 21,
+		PROV_INTEL_SEC = 22,
+		PROV_REPLACE_OWF = 23,
+		PROV_RSA_AES = 24
+	}
+
+	internal enum CRYPT_QUERYTYPE : uint
+	{
+		HP_ALGID = 1,
+		HP_HASHVAL = 2,
+		HP_HASHSIZE = 4,
+		HP_HMAC_INFO = 5,
+		HP_TLS1PRF_LABEL = 6,
+		HP_TLS1PRF_SEED = 7
+	}
+}
