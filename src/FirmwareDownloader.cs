@@ -64,7 +64,7 @@ namespace RecMicConfigurationTool
 
         private static FirmwareDownloader instance = new FirmwareDownloader();
 
-        private interop.SoltaRel.OAFirmwareInfo firmwareInfo = (interop.SoltaRel.OAFirmwareInfo)Activator.CreateInstance(Marshal.GetTypeFromCLSID(new Guid("505322EF-30C4-4882-8C15-E02F06CC40E9")));
+        private interop.SoltaRel.OAFirmwareInfo firmwareInfo = new interop.SoltaRel.OAFirmwareInfo();
 
         private bool initialized = false;
 
