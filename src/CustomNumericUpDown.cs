@@ -1,0 +1,65 @@
+using System;
+using System.Globalization;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace RecMicConfigurationTool
+{
+    /// <summary>
+    /// A NumericUpDown whose typed text is taken only when it is a number within Minimum and
+    /// Maximum. Anything else (empty text, not a number, out of range) falls back to
+    /// defaultValue, where NumericUpDown would keep the old value or clamp. The caller sets the
+    /// range, the increment and defaultValue, which must lie within the range.
+    /// </summary>
+    class CustomNumericUpDown : NumericUpDown
+    {
+        private static readonly string className = "CustomNumericUpDown";
+
+        public enum TYPE
+        {
+            ClickLockDelayTime = 0,     // milliseconds (PointingDevicePage)
+            WaitingCommandTime = 1      // seconds (WaitingEditorForm)
+        }
+
+        public TYPE type = TYPE.ClickLockDelayTime;
+        public int defaultValue = 0;
+
+        /// <summary>
+        /// NumericUpDown parses typed text here (on leaving the box, on Enter and when Value is
+        /// read), so the text is judged here before the base shows the value.
+        /// </summary>
+        protected override void UpdateEditText()
+        {
+            if (this.UserEdit)
+            {
+                ParseEditText();
+            }
+            base.UpdateEditText();
+        }
+
+        protected override void ValidateEditText()
+        {
+            UpdateEditText();
+        }
+
+        private void ParseEditText()
+        {
+            decimal newValue = this.defaultValue;
+            decimal typedValue;
+            if (decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue)
+                && typedValue >= this.Minimum && typedValue <= this.Maximum)
+            {
+                newValue = typedValue;
+            }
+            else
+            {
+                DebugLog.TraceDbg(string.Format("({0}:{1}) {2}: \"{3}\" -> default {4}", className, MethodBase.GetCurrentMethod().Name, this.type, this.Text, this.defaultValue));
+            }
+
+            // UserEdit is cleared first: the Value setter updates the text, and with UserEdit
+            // still set it would parse the typed text again.
+            this.UserEdit = false;
+            this.Value = newValue;
+        }
+    }
+}
