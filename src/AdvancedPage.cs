@@ -150,12 +150,12 @@ namespace RecMicConfigurationTool
                 else
                 {
                     // When the device lists no volume levels, the bell song is used instead.
-                    editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_BELLSONG;
+                    editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_ON;
                 }
             }
             else
             {
-                editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_NONE; // Mute
+                editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_OFF; // Mute
             }
 
             ResetBeepSoundVolumeEnable();
@@ -382,11 +382,11 @@ namespace RecMicConfigurationTool
             }
 
             // ビープ音
-            if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_NONE)
+            if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_OFF)
             {   // Mute
                 chkBeepSound.Checked = false;
             }
-            else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_BELLSONG)
+            else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_ON)
             {   // Bellsong
                 chkBeepSound.Checked = true;
             }

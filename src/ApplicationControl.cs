@@ -525,7 +525,7 @@ namespace RecMicConfigurationTool
             // 通常のボタンの場合
             else if ((buttonOnCmdListInfo != null) &&
                      (eventInfo.buttonEvent == oaButtonEvent.OA_EVENT_BUTTON_RELEASE) &&
-                     (eventInfo.buttonType == oaButtonType.OA_BUTTONTYPE_NORMAL))
+                     (eventInfo.buttonType == oaButtonType.OA_BUTTONTYPE_PUSH))
             {
                 // そのままbuttonOnからのCommandを実行 "OFF"
                 buttonOnCmdListInfo.buttonEvent = BaseCmd.ButtonEvent.Off;

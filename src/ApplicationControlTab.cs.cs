@@ -835,7 +835,7 @@ namespace RecMicConfigurationTool
                 // The label is the modifier prefix followed by the button name, for example "Shift
                 // +" and then the name. The command cell is filled afterwards by
                 // ResetButtonEventCommandListViewCommandItem.
-                modifiedButtonString += RecMic.GetButtonName(this.lstDisplayButtonInfo[i].id);
+                modifiedButtonString += RecMicConstant.GetButtonName(this.lstDisplayButtonInfo[i].id);
 
                 string[] subItemTexts = new string[] { modifiedButtonString, "" };
                 this.lvButtonEventCommandList.Items.Add(new ListViewItem(subItemTexts));
@@ -1173,7 +1173,8 @@ namespace RecMicConfigurationTool
 
             RecMic currentRecmic = RecMicList.GetInstance().CurrentRecMic;
             // Without a device the group box is placed but the lists keep their previous bounds.
-            if (currentRecmic == null)
+            // Before ApplicationControlTab_Load has added the columns there is nothing to lay out.
+            if (currentRecmic == null || this.lvButtonEventCommandList.Columns.Count < 2)
             {
                 DebugLog.TraceErr(string.Format("{0}, No currentRecMic", funcName));
                 return;

@@ -167,7 +167,7 @@ namespace RecMicConfigurationTool
                         // A copy of keyCodeList is stored, because the same list is cleared and
                         // reused for every button in this loop.
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_INSERT:
@@ -180,7 +180,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 0;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_REC:
@@ -193,7 +193,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 0;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP:
@@ -211,7 +211,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 0;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_REV:
@@ -229,7 +229,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_REW:
@@ -242,7 +242,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FF:
@@ -255,7 +255,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L:
@@ -264,7 +264,7 @@ namespace RecMicConfigurationTool
                         type = interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                         ProfileKeyboardFunctionMouse function2 = new ProfileKeyboardFunctionMouse();
                         function = function2;
-                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT_DOWN;
+                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R:
@@ -273,7 +273,7 @@ namespace RecMicConfigurationTool
                         type = interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                         ProfileKeyboardFunctionMouse function2 = new ProfileKeyboardFunctionMouse();
                         function = function2;
-                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT_DOWN;
+                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT;
                         break;
                     }
                 // MOUSE_C is given the left-button function ID and a left-down event, the same as
@@ -284,7 +284,7 @@ namespace RecMicConfigurationTool
                         type = interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                         ProfileKeyboardFunctionMouse function2 = new ProfileKeyboardFunctionMouse();
                         function = function2;
-                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT_DOWN;
+                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_A:
@@ -298,7 +298,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 1;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_B:
@@ -311,7 +311,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_C:
@@ -323,7 +323,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 2;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_D:
@@ -341,7 +341,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_G:
@@ -354,7 +354,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_H:
@@ -367,7 +367,7 @@ namespace RecMicConfigurationTool
                         function = function2;
                         function2.modifierKeys = 3;
                         function2.keyCodeList = new List<int>(keyCodeList);
-                        function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                        function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                         break;
                     }
                 case interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_E:
@@ -378,7 +378,7 @@ namespace RecMicConfigurationTool
                         type = interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                         ProfileKeyboardFunctionMouse function2 = new ProfileKeyboardFunctionMouse();
                         function = function2;
-                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT_DOWN;
+                        function2.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
                         break;
                     }
                 }
@@ -414,7 +414,7 @@ namespace RecMicConfigurationTool
                             function2.keyCodeList = new List<int>(keyCodeList);
                             // The REC wheel entry sends the same key as the REC button, but with
                             // the two-shots output type instead of plain keyboard output.
-                            function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_TWO_SHOTS;
+                            function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE;
                             break;
                         }
                     case interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP:
@@ -444,7 +444,7 @@ namespace RecMicConfigurationTool
                             function = function2;
                             function2.modifierKeys = 3;
                             function2.keyCodeList = new List<int>(keyCodeList);
-                            function2.outputType = (int)interop.SoltaRel.oaRmKeyboardOutputType.OA_RM_KBD_OUTPUT_TYPE_KEYBOARD;
+                            function2.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
                             break;
                         }
                     case interop.SoltaRel.oaButtonID.OA_BUTTONID_REW:
@@ -653,7 +653,7 @@ namespace RecMicConfigurationTool
             string strExe = GetAssociatedExecutable(".ppt");
             // Template lookup is by the fixed POWERPNT.EXE name and the application control ID, so
             // this only matches a template whose target still holds that name.
-            ProfileTemplateApplication templateApplication = this.profile.appCtrlConfiguration.GetTemplateApplication(this.DEFAULTTARGET_POWERPNT, (int)interop.SoltaRel.oaAppControlID.OA_APPCONT_ID_1);
+            ProfileTemplateApplication templateApplication = this.profile.appCtrlConfiguration.GetTemplateApplication(this.DEFAULTTARGET_POWERPNT, (int)RecMicConstant.DeviceGeneration.Generation_1);
             if (templateApplication != null)
             {
                 // When an association exists, the template target is replaced with the full path
@@ -672,7 +672,7 @@ namespace RecMicConfigurationTool
             }
             // The second lookup runs after the first may have deleted or retargeted the template,
             // so it can return null here and then do nothing.
-            templateApplication = this.profile.appCtrlConfiguration.GetTemplateApplication(this.DEFAULTTARGET_POWERPNT, (int)interop.SoltaRel.oaAppControlID.OA_APPCONT_ID_2);
+            templateApplication = this.profile.appCtrlConfiguration.GetTemplateApplication(this.DEFAULTTARGET_POWERPNT, (int)RecMicConstant.DeviceGeneration.Generation_2);
             if (templateApplication != null)
             {
                 if (0 < strExe.Length)

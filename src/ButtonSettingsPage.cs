@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Reflection;
 using System.Windows.Forms;
-using interop.RalraTraCom;
+using interop.SoltaRel;
 
 namespace RecMicConfigurationTool
 {
@@ -194,7 +194,7 @@ namespace RecMicConfigurationTool
             Rectangle formBounds = this.ClientRectangle;
             // A minimized or not yet laid-out control has an empty client area, and sizes computed
             // from it would be negative.
-            if ((formBounds.Width <= 0) || (formBounds.Height <= 0))
+            if ((formBounds.Width <= 0) || (formBounds.Height <= 0) || (lvButtonSetting.Columns.Count < 2))
             {
                 return;
             }
@@ -830,7 +830,7 @@ namespace RecMicConfigurationTool
                 oaButtonID buttonId = (oaButtonID)0;
                 foreach (ProfileDeviceButton profileButton in editProfileButtons.deviceButtons)
                 {
-                    if (item.SubItems[0].Text == RecMic.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
+                    if (item.SubItems[0].Text == RecMicConstant.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
                     {
                         buttonId = (oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id);
                         break;
@@ -886,7 +886,7 @@ namespace RecMicConfigurationTool
                 oaFunctionID functionId = oaFunctionID.OA_FUNCTIONID_DISABLE;
                 foreach (ProfileDeviceButton profileButton in editProfileButtons.deviceButtons)
                 {
-                    if (text == RecMic.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
+                    if (text == RecMicConstant.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
                     {
                         functionId = (oaFunctionID)Enum.ToObject(typeof(oaFunctionID), profileButton.function);
                         break;
@@ -955,11 +955,11 @@ namespace RecMicConfigurationTool
             // button with the row's name takes it.
             foreach (ProfileDeviceButton profileButton in editProfileButtons.deviceButtons)
             {
-                if (text == RecMic.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
+                if (text == RecMicConstant.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
                 {
                     profileButton.function = (int)newFunctionId;
 
-                    item.SubItems[1].Text = RecMic.GetFunctionName(newFunctionId);
+                    item.SubItems[1].Text = RecMicConstant.GetFunctionName(newFunctionId);
                     break;
                 }
             }
@@ -1416,7 +1416,7 @@ namespace RecMicConfigurationTool
             // Rows are added in lstDisplayButtonIds order, keeping row i as button i.
             for (int i = 0; i < this.lstDisplayButtonIds.Count; i++)
             {
-                string buttonName = RecMic.GetButtonName(lstDisplayButtonIds[i]);
+                string buttonName = RecMicConstant.GetButtonName(lstDisplayButtonIds[i]);
                 string functionName = string.Empty;
                 // A button missing from the profile gets an empty function cell and counts as
                 // supported.
@@ -1427,7 +1427,7 @@ namespace RecMicConfigurationTool
                     if (profileButton.id == (int)lstDisplayButtonIds[i])
                     {
                         oaFunctionID functionId = (oaFunctionID)Enum.ToObject(typeof(oaFunctionID), profileButton.function);
-                        functionName = RecMic.GetFunctionName(functionId);
+                        functionName = RecMicConstant.GetFunctionName(functionId);
 
                         if (recMicInfo.SupportedFunctionIdList.Contains(functionId) == false)
                         {
@@ -1499,7 +1499,7 @@ namespace RecMicConfigurationTool
 
             for (int i = 0; i < this.lstDisplayButtonIds.Count; i++)
             {
-                string buttonName = RecMic.GetButtonName(lstDisplayButtonIds[i]);
+                string buttonName = RecMicConstant.GetButtonName(lstDisplayButtonIds[i]);
                 string functionName = string.Empty;
 
                 foreach (ProfileDeviceButton profileButton in this.editProfileButtons.deviceButtons)
@@ -1618,7 +1618,7 @@ namespace RecMicConfigurationTool
             List<FunctionComboBoxItem> items = new List<FunctionComboBoxItem>();
             for (int i = 0; i < functionIds.Count; i++)
             {
-                items.Add(new FunctionComboBoxItem(functionIds[i], RecMic.GetFunctionName(functionIds[i])));
+                items.Add(new FunctionComboBoxItem(functionIds[i], RecMicConstant.GetFunctionName(functionIds[i])));
             }
             // These name properties of FunctionComboBoxItem by string. They are set before
             // DataSource so the binding uses them at once.

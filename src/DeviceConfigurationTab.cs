@@ -309,7 +309,7 @@ namespace RecMicConfigurationTool
             Rectangle clientRectangle = this.ClientRectangle;
 
             // Nothing is built while the control has no area, as when minimized.
-            if (clientRectangle.Width <= 0 || clientRectangle.Height <= 0)
+            if (clientRectangle.Width <= 0 || clientRectangle.Height <= 0 || this.categoryBgImage == null)
                 return;
 
             this.categoryPictureBox.Width = this.categoryBgImage.Width;
@@ -934,7 +934,7 @@ namespace RecMicConfigurationTool
             // value.
             if (this.editProfile.idInformation.activeDevice.userId.Length <= 0)
             {
-                this.editProfile.idInformation.activeDevice.userId = recMic.profile.idInformation.activeDevice.userId;
+                this.editProfile.idInformation.activeDevice.userId = recMic.Profile.idInformation.activeDevice.userId;
 
                 this.advancedPage.ResetRecMic(ref this.editProfile);
             }

@@ -205,7 +205,7 @@ namespace RecMicConfigurationTool
             bool isSlidebutton = false;
             // The slide lists are used only when the device's button type is slide and this
             // particular button is a slider. A slide device's other buttons get the regular lists.
-            if (recMic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE && RecMic.IsSliderButton(buttonId))
+            if (recMic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE && RecMicConstant.GetInstance().IsSliderButton(buttonId))
             {
                 isSlidebutton = true;
             }

@@ -584,7 +584,7 @@ namespace RecMicConfigurationTool
             lvOperationSteps.Columns.Add(Localize.GetString("IDS_ECD_Steps_Column_Value"));
 
             // Adjust width of columns
-            bool isDCTab = ApplicationData.GetInstance().preference.deviceConfigurationTab;
+            bool isDCTab = ApplicationData.GetInstance().preference.deviceConfigurationTab != null;
 
             int width = lvOperationSteps.Width;
 

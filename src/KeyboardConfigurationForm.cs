@@ -372,7 +372,7 @@ namespace RecMicConfigurationTool {
 			lblButton.Text = Localize.GetString("IDS_KCD_ButtonLabel");
 			lblButton.Text += " ";
 			// Enum.ToObject does not check that id is a defined oaButtonID member.
-			lblButton.Text += RecMic.GetButtonName((interop.SoltaRel.oaButtonID)Enum.ToObject(typeof(interop.SoltaRel.oaButtonID), profileButton.id));
+			lblButton.Text += RecMicConstant.GetButtonName((interop.SoltaRel.oaButtonID)Enum.ToObject(typeof(interop.SoltaRel.oaButtonID), profileButton.id));
 
 			this.btnPrevious.Text = Localize.GetString("IDS_Wiz_Button_Previous");
 			this.btnNext.Text = Localize.GetString("IDS_Wiz_Button_Next");

@@ -113,8 +113,8 @@ namespace RecMicConfigurationTool
 			DebugLog.TraceDbg(String.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 			this.grpMicrophoneSwitch.Text = Localize.GetString("IDS_KCD_Mic_Group");
 			// Same test as in ResetProfile; the two must stay in step.
-			if (profileButton.type == (int)interop.SoltaRel.oacButtonType.oacBTN_TYPE_KEYBOARD_BUTTON &&
-				profileButton.id != (int)interop.SoltaRel.oaButtonID.oaBUTTON_ID_MICTR) {
+			if (profileButton.type == (int)interop.SoltaRel.oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON &&
+				profileButton.id != (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REC) {
 				rdoButton1.Text = Localize.GetString("IDS_KCD_Mic_MicOn");
 				rdoButton2.Text = Localize.GetString("IDS_KCD_Mic_MicOff");
 			} else {
@@ -128,16 +128,16 @@ namespace RecMicConfigurationTool
 			// Both variants of each event select the same radio, so a setting from either button
 			// kind displays. Zero or an unknown value selects rdoButton1.
 			switch (profileFunction.micEvent) {
-				case (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_MIC_TURN_ON:
+				case (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_TOGGLE:
 					rdoButton1.Checked = true;
 					break;
-				case (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_MIC_TURN_OFF:
+				case (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_PUSH_TO_TALK:
 					rdoButton2.Checked = true;
 					break;
-				case (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_UIMLIVE_MIC_TURN_ON:
+				case (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_MICON:
 					rdoButton1.Checked = true;
 					break;
-				case (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_UIMLIVE_MIC_TURN_OFF:
+				case (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_MICOFF:
 					rdoButton2.Checked = true;
 					break;
 				default:
@@ -152,18 +152,18 @@ namespace RecMicConfigurationTool
 		/// </summary>
 		public void ResetProfile() {
 			DebugLog.TraceDbg(String.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
-			if (profileButton.type == (int)interop.SoltaRel.oacButtonType.oacBTN_TYPE_KEYBOARD_BUTTON &&
-				profileButton.id != (int)interop.SoltaRel.oaButtonID.oaBUTTON_ID_MICTR) {
+			if (profileButton.type == (int)interop.SoltaRel.oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON &&
+				profileButton.id != (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REC) {
 				if (rdoButton1.Checked) {
-					profileFunction.micEvent = (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_UIMLIVE_MIC_TURN_ON;
+					profileFunction.micEvent = (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_MICON;
 				} else if (rdoButton2.Checked) {
-					profileFunction.micEvent = (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_UIMLIVE_MIC_TURN_OFF;
+					profileFunction.micEvent = (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_MICOFF;
 				}
 			} else {
 				if (rdoButton1.Checked) {
-					profileFunction.micEvent = (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_MIC_TURN_ON;
+					profileFunction.micEvent = (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_TOGGLE;
 				} else if (rdoButton2.Checked) {
-					profileFunction.micEvent = (int)interop.SoltaRel.oacButtonAction.oaBUTTON_ACT_BUTTON_MIC_TURN_OFF;
+					profileFunction.micEvent = (int)interop.SoltaRel.oaMicFunctionEvent.OA_MIC_EVENT_PUSH_TO_TALK;
 				}
 			}
 		}

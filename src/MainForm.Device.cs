@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using RecMicConfigurationTool.Properties;
 using interop.SoltaRel;
-using OlyAudComLib;
 
 namespace RecMicConfigurationTool
 {
@@ -111,7 +110,7 @@ namespace RecMicConfigurationTool
                     {
                         if (currentRecMic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
                         {
-                            if (RecMic.IsSliderButton(buttonID))
+                            if (RecMicConstant.GetInstance().IsSliderButton(buttonID))
                             {
                                 buttonType = oaButtonType.OA_BUTTONTYPE_SLIDE;
                             }
@@ -833,6 +832,7 @@ namespace RecMicConfigurationTool
             ResetDeviceList();
             this.toolItemDeviceList.SelectedIndex = 0;
             AdjustLayout();
+            DoCheckFirmUpInfo();
 
             return true;
         }

@@ -329,7 +329,7 @@ namespace RecMicConfigurationTool
 
             // Compared first so the 100 ms tick does not reset the text every time. An exception
             // from the helper is logged and the old text stays.
-            if (!this.notifyIcon.Text.Equals(strText))
+            if (!strText.Equals(this.notifyIcon.Text))
             {
                 try
                 {
@@ -1145,7 +1145,7 @@ namespace RecMicConfigurationTool
                 return null;
             }
             Profile profileCurrentMic = new Profile();
-            profileCurrentMic.Copy(currentMic.profile);
+            profileCurrentMic.Copy(currentMic.Profile);
 
             // Generation 2 and up take general and microphone always, and the pointing device only
             // with a mouse. Button mode and keyboard type are always taken.

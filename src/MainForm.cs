@@ -9,7 +9,6 @@ using System.Text;
 using System.Security.Principal;
 using RecMicConfigurationTool.Properties;
 using interop.SoltaRel;
-using OlyAudComLib;
 
 namespace RecMicConfigurationTool
 {
@@ -454,7 +453,9 @@ namespace RecMicConfigurationTool
                 // The ids come from DragonSetTimerWnd and DragonSetInitTimerWnd in MainForm_Load.
                 DragonDll.DragonOnTimer((uint)m.WParam);
 		    }
-            else if (m.Msg == WM_TERMINATE_REQUEST)
+            // Mono's X11 driver uses 1025 for its own pointer-enter message, so there the request
+            // can't be told apart and is not taken.
+            else if (m.Msg == WM_TERMINATE_REQUEST && Type.GetType("Mono.Runtime") == null)
             {
                 DebugLog.TraceDbg(string.Format("{0} WM_TERMINATE_REQUEST, WParam: {1}, LParam: {2}", traceData, (int)m.WParam, (int)m.LParam));
                 // Exit runs from a second posted message, so it happens on a later pass of the
@@ -964,7 +965,8 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
             Rectangle rect = this.ClientRectangle;
-            if (rect.Width <= 0 || rect.Height <= 0)
+            // Mono scales the form inside InitializeComponent, before MainForm_Load sets bgImage.
+            if (rect.Width <= 0 || rect.Height <= 0 || this.bgImage == null)
             {
                 return;
             }

@@ -158,15 +158,15 @@ namespace RecMicConfigurationTool
                 leftButton = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R;
 
                 ProfileKeyboardFunctionMouse rightMouse = new ProfileKeyboardFunctionMouse();
-                rightMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_LEFTDOWN;
+                rightMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
 
-                rightKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                rightKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 rightKeyboard.function = rightMouse;
 
                 ProfileKeyboardFunctionMouse leftMouse = new ProfileKeyboardFunctionMouse();
-                leftMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_RIGHTDOWN;
+                leftMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT;
 
-                leftKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                leftKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 leftKeyboard.function = leftMouse;
 
             }
@@ -177,15 +177,15 @@ namespace RecMicConfigurationTool
                 leftButton = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L;
 
                 ProfileKeyboardFunctionMouse rightMouse = new ProfileKeyboardFunctionMouse();
-                rightMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_RIGHTDOWN;
+                rightMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT;
 
-                rightKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                rightKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 rightKeyboard.function = rightMouse;
 
                 ProfileKeyboardFunctionMouse leftMouse = new ProfileKeyboardFunctionMouse();
-                leftMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_LEFTDOWN;
+                leftMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
 
-                leftKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                leftKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 leftKeyboard.function = leftMouse;
 
             }
@@ -197,13 +197,13 @@ namespace RecMicConfigurationTool
 
                 ProfileKeyboardFunctionDisable disable = new ProfileKeyboardFunctionDisable();
 
-                rightKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_DISABLE;
+                rightKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE;
                 rightKeyboard.function = disable;
 
                 // Each side gets its own disable function object, so the two buttons never share
                 // one instance.
                 disable = new ProfileKeyboardFunctionDisable();
-                leftKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_DISABLE;
+                leftKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE;
                 leftKeyboard.function = disable;
 
             }
@@ -226,14 +226,14 @@ namespace RecMicConfigurationTool
 
                 foreach (ProfileDeviceButton deviceButton in deviceButtons.deviceButtons)
                 {
-                    if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_RIGHTMOUSE)
+                    if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R)
                     {
                         // Enum.ToObject converts any int, including one that is not a named
                         // member, so an unknown stored function passes through unchanged.
                         rightButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
                         rightKeyboard.Copy(deviceButton.keyboard);
                     }
-                    else if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_LEFTMOUSE)
+                    else if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L)
                     {
                         leftButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
                         leftKeyboard.Copy(deviceButton.keyboard);
@@ -244,7 +244,7 @@ namespace RecMicConfigurationTool
             // セット
             foreach (ProfileDeviceButton deviceButton in editProfileButtons.deviceButtons)
             {
-                if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_RIGHTMOUSE)
+                if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R)
                 {
                     deviceButton.function = (int)rightButton;
                     // Gen-1 profiles take only the function ID. The keyboard objects are written
@@ -254,7 +254,7 @@ namespace RecMicConfigurationTool
                         deviceButton.keyboard = rightKeyboard;
                     }
                 }
-                else if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_LEFTMOUSE)
+                else if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L)
                 {
                     deviceButton.function = (int)leftButton;
                     if (currentRecMic.Generation >= 2)
@@ -424,21 +424,21 @@ namespace RecMicConfigurationTool
                 wheel = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_WHEEL;
 
                 ProfileKeyboardFunctionMouse upMouse = new ProfileKeyboardFunctionMouse();
-                upMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_WHEELUP;
+                upMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP;
 
-                upKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                upKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 upKeyboard.function = upMouse;
 
                 ProfileKeyboardFunctionMouse downMouse = new ProfileKeyboardFunctionMouse();
-                downMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_WHEELDOWN;
+                downMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN;
 
-                downKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                downKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 downKeyboard.function = downMouse;
 
                 ProfileKeyboardFunctionMouse wheelMouse = new ProfileKeyboardFunctionMouse();
-                wheelMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_MIDDLE;
+                wheelMouse.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_MIDDLE;
 
-                wheelKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE;
+                wheelKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
                 wheelKeyboard.function = wheelMouse;
 
             }
@@ -454,13 +454,13 @@ namespace RecMicConfigurationTool
                 keyCodeList.Clear();
 
                 ProfileKeyboardFunctionShortcut upShortcut = new ProfileKeyboardFunctionShortcut();
-                upShortcut.modifierKeys = (int)interop.SoltaRel.oaShortcutEventFlags.OA_SHORTCUTEVENTFLAG_ALT;
+                upShortcut.modifierKeys = (int)interop.SoltaRel.oaModifierKey.OA_MODIFIER_KEY_LEFT_ALT;
                 // Each shortcut takes its own copy of keyCodeList, so the Clear and Add calls that
                 // follow do not change shortcuts already built.
                 upShortcut.keyCodeList = new List<int>(keyCodeList);
-                upShortcut.outputType = (int)interop.SoltaRel.oaShortcutOutputType.OA_SHORTCUTOUTPUTTYPE_DEFAULT;
+                upShortcut.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
 
-                upKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_SHORTCUT;
+                upKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT;
                 upKeyboard.function = upShortcut;
                 keyCodeList.Clear();
 
@@ -468,29 +468,29 @@ namespace RecMicConfigurationTool
                 keyCodeList.Add(0x54);  // "T"
 
                 ProfileKeyboardFunctionShortcut downShortcut = new ProfileKeyboardFunctionShortcut();
-                downShortcut.modifierKeys = (int)(interop.SoltaRel.oaShortcutEventFlags.OA_SHORTCUTEVENTFLAG_ALT |
-                                                  interop.SoltaRel.oaShortcutEventFlags.OA_SHORTCUTEVENTFLAG_SHIFT);
+                downShortcut.modifierKeys = (int)(interop.SoltaRel.oaModifierKey.OA_MODIFIER_KEY_LEFT_ALT |
+                                                  interop.SoltaRel.oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT);
                 downShortcut.keyCodeList = new List<int>(keyCodeList);
-                downShortcut.outputType = (int)interop.SoltaRel.oaShortcutOutputType.OA_SHORTCUTOUTPUTTYPE_DEFAULT;
+                downShortcut.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
 
-                downKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_SHORTCUT;
+                downKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT;
                 downKeyboard.function = downShortcut;
                 keyCodeList.Clear();
 
                 // Shiftの場合はShiftの押下状態を解除する
                 ProfileKeyboardFunctionShortcut wheelShortcut = new ProfileKeyboardFunctionShortcut();
-                wheelShortcut.modifierKeys = (int)interop.SoltaRel.oaShortcutEventFlags.OA_SHORTCUTEVENTFLAG_SHIFT;
+                wheelShortcut.modifierKeys = (int)interop.SoltaRel.oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT;
                 wheelShortcut.keyCodeList = new List<int>(keyCodeList);
-                wheelShortcut.outputType = (int)interop.SoltaRel.oaShortcutOutputType.OA_SHORTCUTOUTPUTTYPE_DEFAULT;
+                wheelShortcut.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
 
-                wheelKeyboard.type = (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_SHORTCUT;
+                wheelKeyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT;
                 wheelKeyboard.function = wheelShortcut;
             }
 
             // セット
             foreach (ProfileDeviceButton deviceButton in editProfileButtons.deviceButtons)
             {
-                if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_BUTTONA)
+                if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_A)
                 {
                     deviceButton.function = (int)up;
                     if (currentRecMic.Generation >= 2)
@@ -499,7 +499,7 @@ namespace RecMicConfigurationTool
                     }
                 }
 
-                if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_BUTTONB)
+                if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_B)
                 {
                     deviceButton.function = (int)down;
                     if (currentRecMic.Generation >= 2)
@@ -507,7 +507,7 @@ namespace RecMicConfigurationTool
                         deviceButton.keyboard = downKeyboard;
                     }
                 }
-                if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_WHEELPUSH)
+                if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_C)
                 {
                     deviceButton.function = (int)wheel;
                     if (currentRecMic.Generation >= 2)
@@ -643,46 +643,46 @@ namespace RecMicConfigurationTool
 
             foreach (ProfileDeviceButton deviceButton in editProfileButtons.deviceButtons)
             {
-                if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_RIGHTMOUSE)
+                if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R)
                 {
                     rigthButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
 
                     // V2
-                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE)
+                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                     {
                         ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)deviceButton.keyboard.function;
-                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_LEFTDOWN)
+                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT)
                         {
                             rightType = 1;
                         }
-                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_RIGHTDOWN)
+                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT)
                         {
                             rightType = 2;
                         }
                     }
-                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_DISABLE)
+                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE)
                     {
                         rightType = 3;
                     }
                 }
-                else if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_LEFTMOUSE)
+                else if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L)
                 {
                     leftButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
 
                     // V2
-                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE)
+                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                     {
                         ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)deviceButton.keyboard.function;
-                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_LEFTDOWN)
+                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT)
                         {
                             leftType = 1;
                         }
-                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_RIGHTDOWN)
+                        if (mouse.mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT)
                         {
                             leftType = 2;
                         }
                     }
-                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_DISABLE)
+                    if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE)
                     {
                         leftType = 3;
                     }
@@ -694,7 +694,7 @@ namespace RecMicConfigurationTool
             // (rightType/leftType). Otherwise it is read from the function IDs. Both match what
             // rdoMouseButtons_CheckedChanged writes, so a profile saved from this page reloads as
             // the same radio choice.
-            if (currentRecMic.Generation >= 2 && editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_CUSTOM)
+            if (currentRecMic.Generation >= 2 && editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
             {
                 if (rightType == 1 && leftType == 2) // mouse and mouse
                 {
@@ -789,61 +789,61 @@ namespace RecMicConfigurationTool
 
                 foreach (ProfileDeviceButton deviceButton in editProfileButtons.deviceButtons)
                 {
-                    if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_BUTTONA)
+                    if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_A)
                     {
-                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_DEFAULT)
+                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_EVENT)
                         {
                             if ((interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function) == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLUP)
                             {
                                 up = true;
                             }
                         }
-                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_CUSTOM)
+                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
                         {
                             // In custom mode a button counts only when keyboardOperationType is 2
                             // and its key is the matching mouse event. Default mode compares the
                             // function ID alone.
                             if (editProfileButtons.keyboardOperationType == 2 &&
-                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE &&
-                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_WHEELUP)
+                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
+                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP)
                             {
                                 up = true;
                             }
                         }
                     }
-                    if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_BUTTONB)
+                    if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_B)
                     {
-                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_DEFAULT)
+                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_EVENT)
                         {
                             if ((interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function) == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLDOWN)
                             {
                                 down = true;
                             }
                         }
-                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_CUSTOM)
+                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
                         {
                             if (editProfileButtons.keyboardOperationType == 2 &&
-                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE &&
-                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_WHEELDOWN)
+                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
+                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN)
                             {
                                 down = true;
                             }
                         }
                     }
-                    if (deviceButton.id == (int)interop.SoltaRel.oaConfigControlID.OA_CONFIGCONTROLID_WHEELPUSH)
+                    if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_C)
                     {
-                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_DEFAULT)
+                        if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_EVENT)
                         {
                             if ((interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function) == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_WHEEL)
                             {
                                 wheel = true;
                             }
                         }
-                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaButtonMode.OA_BUTTONMODE_CUSTOM)
+                        else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
                         {
                             if (editProfileButtons.keyboardOperationType == 2 &&
-                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaKeyboardType.OA_KEYBOARD_TYPE_MOUSE &&
-                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSEEVENT_MIDDLE)
+                                deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
+                                ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_MIDDLE)
                             {
                                 wheel = true;
                             }

@@ -14,6 +14,14 @@ public class ProfileDeviceButton
 	private readonly string ATTRIBUTE_ID = "id";
 	private readonly string ATTRIBUTE_FUNCTION = "function";
 
+	/// <summary>
+	/// type values (oaButtonWheelType): a key of its own is a button entry.
+	/// </summary>
+	public static class TrackButtonType
+	{
+		public const int DIY_KEY = (int)interop.SoltaRel.oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON;
+	}
+
 	public int type = -1;
 	public int id = -1;
 	public int function = 0;
@@ -84,7 +92,7 @@ public class ProfileDeviceButton
 		xmlWriter.WriteAttributeString(ATTRIBUTE_FUNCTION, this.function.ToString());
 		// The Keyboard child is written only when a function was loaded or copied in, so buttons
 		// without one round-trip without it.
-		if (this.keyboard.function.functionType != ProfileKeyboardFunction.FunctionType.Unknown) {
+		if (this.keyboard.function.functionType != ProfileKeyboardFunction.FunctionType.None) {
 			keyboard.Save(xmlWriter);
 		}
 		xmlWriter.WriteEndElement();
@@ -113,7 +121,7 @@ public class ProfileDeviceButton
 		}
 		// The keyboard comparison is skipped when this side has no function, even if the other
 		// side has one.
-		if (this.keyboard.function.functionType != ProfileKeyboardFunction.FunctionType.Unknown) {
+		if (this.keyboard.function.functionType != ProfileKeyboardFunction.FunctionType.None) {
 			if (!this.keyboard.Equal(srcDeviceButton.keyboard)) {
 				return false;
 			}

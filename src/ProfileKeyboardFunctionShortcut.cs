@@ -26,6 +26,16 @@ public class ProfileKeyboardFunctionShortcut : ProfileKeyboardFunction
 	public const byte MODIFIERKEYS_ALT = 0x04;
 	public const byte MODIFIERKEYS_WINDOWS = 0x08;
 
+	/// <summary>
+	/// outputType values: how the device sends the keys (oaSignalOutputMethod).
+	/// </summary>
+	public static class OutputType
+	{
+		public const int KEY_STROKE = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
+		public const int INPUT_EVENT = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_SINGLE;
+		public const int SHORTCUT_KEY = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE;
+	}
+
 	public byte modifierKeys = 0x00;
 	public int outputType = 0x00;
 	public List<int> keyCodeList = new List<int>();

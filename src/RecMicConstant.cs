@@ -13,6 +13,15 @@ namespace RecMicConfigurationTool
 	internal class RecMicConstant
 	{
 		/// <summary>
+		/// Device generation numbers, the values RecMic.Generation and GetButtonIdList use.
+		/// </summary>
+		public enum DeviceGeneration
+		{
+			Generation_1 = 1,
+			Generation_2 = 2
+		}
+
+		/// <summary>
 		/// Every button and function queried through the getters must have an entry here, since the
 		/// lookups index the dictionary directly and throw KeyNotFoundException for a missing key.
 		/// </summary>

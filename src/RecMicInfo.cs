@@ -130,12 +130,17 @@ namespace RecMicConfigurationTool
 			dicButtonDrawInfo[buttonId] = info;
 		}
 
+		protected void AddButtonDrawInfo(interop.SoltaRel.oaButtonID buttonId, Color clrMask, Point locParts, Image imgPushedParts)
+		{
+			AddButtonDrawInfo(buttonId, clrMask, locParts, imgPushedParts, null);
+		}
+
 		protected void AddKeyboardSettings(List<ProfileDeviceButton> lstKeyboardModeSettings, interop.SoltaRel.oaButtonID buttonId, int buttonType, byte modifierKeys, List<int> keyCodeList, interop.SoltaRel.oaSignalOutputMethod outputType)
 		{
 			ProfileDeviceButton newSetting = new ProfileDeviceButton();
 			newSetting.id = (int)buttonId;
 			newSetting.type = buttonType;
-			newSetting.keyboard.type = (int)interop.SoltaRel.oaKeyboardFunctionType.OA_KEYBOARDFUNCTIONTYPE_FUNCTIONSHORTCUT;
+			newSetting.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT;
 			ProfileKeyboardFunctionShortcut function = new ProfileKeyboardFunctionShortcut();
 			function.modifierKeys = modifierKeys;
 			// The key codes are copied, so a caller can reuse or change its list after the call
@@ -151,7 +156,7 @@ namespace RecMicConfigurationTool
 			ProfileDeviceButton newSetting = new ProfileDeviceButton();
 			newSetting.id = (int)buttonId;
 			newSetting.type = buttonType;
-			newSetting.keyboard.type = (int)interop.SoltaRel.oaKeyboardFunctionType.OA_KEYBOARDFUNCTIONTYPE_MOUSE;
+			newSetting.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
 			ProfileKeyboardFunctionMouse function = new ProfileKeyboardFunctionMouse();
 			function.mouseEvent = (int)mouseEvent;
 			newSetting.keyboard.function = function;
@@ -163,7 +168,7 @@ namespace RecMicConfigurationTool
 			ProfileDeviceButton newSetting = new ProfileDeviceButton();
 			newSetting.id = (int)buttonId;
 			newSetting.type = buttonType;
-			newSetting.keyboard.type = (int)interop.SoltaRel.oaKeyboardFunctionType.OA_KEYBOARDFUNCTIONTYPE_DISABLE;
+			newSetting.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE;
 			ProfileKeyboardFunctionDisable function = new ProfileKeyboardFunctionDisable();
 			newSetting.keyboard.function = function;
 			lstKeyboardModeSettings.Add(newSetting);
@@ -194,12 +199,12 @@ namespace RecMicConfigurationTool
 			}
 
 			defaultGeneral.buttonClickSuppression = (int)(interop.SoltaRel.oaButtonClickSuppression.OA_BUTTONCLICKSUPPRESSION_ON);
-			defaultGeneral.beepSound              = (int)(interop.SoltaRel.oaBeepSound.OA_BEEPSOUND_ON);
-			defaultGeneral.powerMode              = (int)(interop.SoltaRel.oaPowerMode.OA_POWERMODE_HIGHPRIORITYOPERATION);
+			defaultGeneral.beepSound              = (int)(interop.SoltaRel.oaBeepSounds.OA_BEEPSOUND_ON);
+			defaultGeneral.powerMode              = (int)(interop.SoltaRel.oaPowerMode.OA_POWERMODE_STANDARD);
 			defaultGeneral.volumeControl          = (int)(interop.SoltaRel.oaVolumeControl.OA_VOLUMECONTROL_RECMIC);
 			defaultPointingDevice.clickLock       = (int)(interop.SoltaRel.oaPointingDeviceClickLock.OA_POINTINGDEVICECLICKLOCK_OFF);
-			defaultPointingDevice.trackballEnable = (int)(interop.SoltaRel.oaPointingDeviceTrackballEnable.OA_POINTINGDEVICETRACKBALLENABLE_ENABLE);
-			defaultPointingDevice.trackballSpeed  = (int)(interop.SoltaRel.oaPointingDeviceTrackballSpeed.OA_POINTINGDEVICETRACKBALLSPEED_LV3);
+			defaultPointingDevice.trackballEnable = (int)(interop.SoltaRel.oaFunctionState.OA_FUNCTIONSTATE_ENABLE);
+			defaultPointingDevice.trackballSpeed  = (int)(interop.SoltaRel.oaTrackBallSensitivity.OA_TRACKBALLSENS_STANDARD);
 			// Second generation overrides the volumeControl just set above, so for these models
 			// the value ends as HOST instead of RECMIC.
 			if(this.generation >= 2)
@@ -209,11 +214,11 @@ namespace RecMicConfigurationTool
 				// Microphone and button-mode defaults exist only for the second-generation
 				// configuration.
 				ProfileMicrophone microphone		 = profile.deviceConfigurations.recMic2Configuraton.microphone;
-				microphone.activeMode				 = (int)interop.SoltaRel.oaMicrophoneActiveMode.OA_MICROPHONEACTIVEMODE_TALKMODE;
+				microphone.activeMode				 = (int)interop.SoltaRel.oaMicSettingProfileType.OA_MICSETTING_PRESET_SPEECHRECO;
 				microphone.autoMuteMode				 = false;
 				microphone.handsFreeMode			 = true;
 
-				profile.deviceConfigurations.recMic2Configuraton.deviceButtons.buttonMode = (int)interop.SoltaRel.oaQvercButtonMode.OA_QVERCBUTTONMODE_ALWAYSFREQUENCYCHANGE;
+				profile.deviceConfigurations.recMic2Configuraton.deviceButtons.buttonMode = (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_EVENT;
 			}
 		}
 

@@ -1,4 +1,4 @@
-using interop;
+using OlyAudCom = interop.SoltaRel;
 using System.Collections.Generic;
 using System.Drawing;
 

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
 using RecMicConfigurationTool.Properties;
-using RecMicConfigurationTool.Common;
 
 using interop.SoltaRel;
 using System.Drawing;

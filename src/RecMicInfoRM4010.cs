@@ -124,32 +124,32 @@ namespace RecMicConfigurationTool
             // Dragon mode: NEW sends Ctrl+Tab and INSERT sends plain Tab, so the two buttons
             // differ only by the Ctrl modifier.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_NEW, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x09);   // VK_TAB
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_INSERT, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x6B);   // VK_ADD
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_REC, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x0D);   // VK_RETURN
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_PLAY, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x44);   // VK_KEY_D
             // INDEX, REW, FF and FUNC_B all use Ctrl+Shift with a different key: D, Left, N and T.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_INDEX, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x25);   // VK_LEFT(-)
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_REW, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x4E);   // VK_KEY_N
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_FF, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             // Mouse buttons use the overload taking a mouse event instead of keys; MOUSE_C and
             // FUNC_E both send a left click.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_MOUSE_L, 0,
@@ -161,15 +161,15 @@ namespace RecMicConfigurationTool
             // The key list is empty here, so FUNC_A sends only the Shift modifier with no key.
             lstKeyCode.Clear();
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_FUNC_A, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x54);   // VK_KEY_T
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_FUNC_B, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             // Also empty, so FUNC_C sends only Ctrl.
             lstKeyCode.Clear();
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_FUNC_C, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             // FUNC_D is registered with no key, modifier or mouse event, leaving it unassigned in
             // Dragon mode.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Dragon, oaButtonID.OA_BUTTONID_FUNC_D, 0);
@@ -188,34 +188,34 @@ namespace RecMicConfigurationTool
             // NEW and INSERT send Shift+Left and Shift+Right, moving or extending a selection one
             // step each way.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_NEW, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x27);   // VK_RIGHT
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_INSERT, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             // REC has no key, so it sends only Win+Shift, and it is the one entry using the DOUBLE
             // output method instead of LONG.
             lstKeyCode.Clear();
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_REC, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_WIN | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_GUI | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x0D);   // VK_RETURN
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_PLAY, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x09);   // VK_TAB
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_INDEX, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_NONE), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x25);   // VK_LEFT(-)
             // REW and FF send Ctrl+Shift with Left or Right, matching the Dragon REW entry but
             // differing from Dragon FF.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_REW, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x27);   // VK_RIGHT(+)
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FF, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_CTRL | oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_CTRL | oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_MOUSE_L, 0,
                                         oaMouseEvent.OA_MOUSE_EVENT_LEFT);
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_MOUSE_R, 0,
@@ -225,21 +225,21 @@ namespace RecMicConfigurationTool
             lstKeyCode.Clear();
             lstKeyCode.Add(0x43);   // VK_KEY_C
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FUNC_A, 0,
-                                    (byte)(oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                    (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x26);   // VK_UP
             // FUNC_B sends Win+Up.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FUNC_B, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_WIN), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_GUI), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x56);   // VK_KEY_V
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FUNC_C, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_SHIFT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             lstKeyCode.Clear();
             lstKeyCode.Add(0x73);   // VK_F4
             // FUNC_D sends Alt+F4, which in Windows closes the active window when pressed.
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FUNC_D, 0,
-                                        (byte)(oaModifierKeyFlags.OA_MODFLAG_ALT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+                                        (byte)(oaModifierKey.OA_MODIFIER_KEY_LEFT_ALT), lstKeyCode, oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
             this.AddKeyboardSettings(lstKeyboardModeSettings_Windows, oaButtonID.OA_BUTTONID_FUNC_E, 0,
                                         oaMouseEvent.OA_MOUSE_EVENT_LEFT);
         }

@@ -188,4 +188,44 @@ namespace interop.SoltaRel
         OA_TRACKBALLSENS_FASTEST
     }
 
+    [TypeIdentifier("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaButtonClickSuppression")]
+    public enum oaButtonClickSuppression
+    {
+        OA_BUTTONCLICKSUPPRESSION_OFF = 0,
+        OA_BUTTONCLICKSUPPRESSION_ON = 1
+    }
+
+    [TypeIdentifier("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaVolumeControl")]
+    public enum oaVolumeControl
+    {
+        OA_VOLUMECONTROL_RECMIC = 0,
+        OA_VOLUMECONTROL_HOST = 1
+    }
+
+    /// <summary>
+    /// ProfileDeviceButton.type: a push button, or the slide (wheel) positions of a slider button.
+    /// </summary>
+    [TypeIdentifier("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaButtonWheelType")]
+    public enum oaButtonWheelType
+    {
+        OA_BUTTONWHEEL_TYPE_BUTTON = 0,
+        OA_BUTTONWHEEL_TYPE_WHEEL = 1
+    }
+
+    /// <summary>
+    /// ProfilePointingDevice.clickLock holds the click-lock delay in ms; 0 is off.
+    /// </summary>
+    [TypeIdentifier("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaPointingDeviceClickLock")]
+    public enum oaPointingDeviceClickLock
+    {
+        OA_POINTINGDEVICECLICKLOCK_OFF = 0
+    }
+
+    [TypeIdentifier("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaFunctionState")]
+    public enum oaFunctionState
+    {
+        OA_FUNCTIONSTATE_DISABLE = 0,
+        OA_FUNCTIONSTATE_ENABLE = 1
+    }
+
 }

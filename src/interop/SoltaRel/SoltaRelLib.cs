@@ -85,6 +85,8 @@ namespace interop.SoltaRel
 	/// </summary>
 	[global::System.Runtime.InteropServices.TypeIdentifierAttribute("76393AC7-7726-4D8A-AFBF-A1FDC1511FF1", "interop.SoltaRel.oaButtonID")]
 	public enum oaButtonID {
+	    /// <summary>No button (RecMicInfo.GetButtonId finds none)</summary>
+	    OA_BUTTONID_NONE = 0,
 	    /// <summary>STOP</summary>
 	    OA_BUTTONID_STOP = 1,
 	    /// <summary>PLAY</summary>
