@@ -38,7 +38,7 @@ namespace RecMicConfigurationTool
 
         /// <summary>
         /// The main window while it exists. The log window is shown owned by it, on its thread.
-        /// Without it the log window is shown as a modal dialog.
+        /// Without it the error only goes to the log file.
         /// </summary>
         public MainForm MainForm { get; set; }
 
@@ -95,11 +95,8 @@ namespace RecMicConfigurationTool
             MainForm mainForm = this.MainForm;
             if (mainForm == null || mainForm.IsDisposed || !mainForm.IsHandleCreated)
             {
-                // No main window (for example a localization error at start-up): the dialog
-                // runs its own message loop so that it is seen before the program ends.
-                LogForm dlg = new LogForm(logInfo);
-                dlg.ShowDialog();
-                dlg.Dispose();
+                // No main window (for example a localization error at start-up): the program
+                // ends without a window, and the log file tells why.
                 return;
             }
 
