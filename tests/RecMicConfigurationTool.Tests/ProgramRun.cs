@@ -6,6 +6,9 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 
+// The runs share one X display, and a second copy of the program gives way to the first one.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace RecMicConfigurationTool.Tests
 {
     /// <summary>
