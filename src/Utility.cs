@@ -48,9 +48,14 @@ namespace RecMicConfigurationTool
 
             Type t = typeof(NotifyIcon);
             BindingFlags hidden = BindingFlags.NonPublic | BindingFlags.Instance;
-            // This relies on the private members text, added and UpdateIcon. If one is absent,
-            // GetField or GetMethod returns null and the call throws.
+            // This relies on the private members text, added and UpdateIcon (Mono: text and
+            // UpdateSystray). If one is absent, GetField or GetMethod returns null and the call throws.
             t.GetField("text", hidden).SetValue(notifyIcon, text);
+            if (t.GetField("added", hidden) == null)
+            {
+                t.GetMethod("UpdateSystray", hidden).Invoke(notifyIcon, null);
+                return;
+            }
             // The icon is refreshed only when it is already shown. Otherwise the new text is used
             // when it is added.
             if ((bool)t.GetField("added", hidden).GetValue(notifyIcon))
