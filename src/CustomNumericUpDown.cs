@@ -32,7 +32,7 @@ namespace RecMicConfigurationTool
         {
             if (this.UserEdit)
             {
-                ParseEditText();
+                ParseTypedText();
             }
             base.UpdateEditText();
         }
@@ -42,7 +42,7 @@ namespace RecMicConfigurationTool
             UpdateEditText();
         }
 
-        private void ParseEditText()
+        private void ParseTypedText()
         {
             decimal newValue = this.defaultValue;
             decimal typedValue;

@@ -53,6 +53,7 @@ namespace RecMicConfigurationTool
                 this.txtModel.Text = recMic.modelName;
                 this.txtSerialNumber.Text = recMic.serialNumber;
                 this.txtFirmwareVersion.Text = recMic.FirmwareVersionString;
+                DebugLog.TraceDbg(string.Format("{0} {1}, {2}, {3}", strMethodName, this.txtModel.Text, this.txtSerialNumber.Text, this.txtFirmwareVersion.Text));
             }
 
             RCTUtility.DialogLoadCommonProc(this, frmParent, btnOk, btnOk, btnOk);

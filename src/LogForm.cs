@@ -95,7 +95,16 @@ namespace RecMicConfigurationTool
             try
             {
                 // Passing a file path opens it with the application associated with its extension.
-                Process.Start(logInfo.strLogFile);
+                // Mono's Process.Start(file) runs no desktop opener for a document (it fails with
+                // "Access denied"), so there the file goes to xdg-open.
+                if (Type.GetType("Mono.Runtime") != null)
+                {
+                    Process.Start("xdg-open", "\"" + logInfo.strLogFile + "\"");
+                }
+                else
+                {
+                    Process.Start(logInfo.strLogFile);
+                }
             }
             catch
             {

@@ -31,7 +31,7 @@ namespace RecMicConfigurationTool
             DebugLog.TraceDbg(strFunctionName);
 
             motionEvent = oaMotionEvent.OA_EVENT_MOTION_NONE;
-            ResetText();
+            ResetMotionText();
 
             RecMic recMic = RecMicList.GetInstance().CurrentRecMic;
 
@@ -53,10 +53,10 @@ namespace RecMicConfigurationTool
             DebugLog.TraceDbg(String.Format("{0}, motionEvent: {1}", strFunctionName, motionEvent));
 
             this.motionEvent = motionEvent;
-            ResetText();
+            ResetMotionText();
         }
 
-        private void ResetText()
+        private void ResetMotionText()
         {
             string text = String.Empty;
             if (motionEvent == oaMotionEvent.OA_EVENT_MOTION_LAIDDOWN ||
