@@ -326,9 +326,10 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 
-            // Both editors are children of the list view, so sub-item Bounds can be used for them
-            // directly.
-            cmbFunction.Parent = lvButtonSetting;
+            // Both editors are children of the page, in front of the list view: a child of the
+            // list view stays behind Mono's item area. Sub-item Bounds are moved to page coordinates.
+            cmbFunction.Parent = this;
+            cmbFunction.BringToFront();
             // DropDownList lets the user only pick a listed function, never type one.
             cmbFunction.DropDownStyle = ComboBoxStyle.DropDownList;
 
@@ -344,7 +345,8 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 
-            btnFunction.Parent = lvButtonSetting;
+            btnFunction.Parent = this;
+            btnFunction.BringToFront();
 
             btnFunction.Text = "...";
             btnFunction.TextAlign = ContentAlignment.MiddleCenter;
@@ -874,6 +876,7 @@ namespace RecMicConfigurationTool
             {
                 return;
             }
+            rect = RectangleToClient(lvButtonSetting.RectangleToScreen(rect));
 
             if (editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
             {

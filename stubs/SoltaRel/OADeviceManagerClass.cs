@@ -1,7 +1,9 @@
 // Stand-in for the device COM library (SoltaRel): the OADeviceManager coclass. It lists the
 // simulated microphones of SimHost and passes on its device notifications (connect,
-// disconnect, settings changed), which come from the stand-in's event thread.
+// disconnect, settings changed). The thread that subscribes receives every device event (see
+// SimHost.SetClientContext).
 using System.Runtime.InteropServices;
+using System.Threading;
 using stubs.SoltaRel;
 
 namespace interop.SoltaRel
@@ -11,7 +13,20 @@ namespace interop.SoltaRel
     [ClassInterface(ClassInterfaceType.None)]
     public class OADeviceManagerClass : OADeviceManager
     {
-        public event IOADeviceEvent_OnDeviceNotifyEventHandler OnDeviceNotify;
+        private IOADeviceEvent_OnDeviceNotifyEventHandler onDeviceNotify;
+
+        public event IOADeviceEvent_OnDeviceNotifyEventHandler OnDeviceNotify
+        {
+            add
+            {
+                SimHost.SetClientContext(SynchronizationContext.Current);
+                onDeviceNotify += value;
+            }
+            remove
+            {
+                onDeviceNotify -= value;
+            }
+        }
 
         public OADeviceManagerClass()
         {
@@ -21,7 +36,7 @@ namespace interop.SoltaRel
 
         private void HostDeviceNotify(oaDeviceEvent deviceEvent, uint hDevice)
         {
-            IOADeviceEvent_OnDeviceNotifyEventHandler handler = OnDeviceNotify;
+            IOADeviceEvent_OnDeviceNotifyEventHandler handler = onDeviceNotify;
             if (null != handler)
             {
                 handler(deviceEvent, hDevice);

@@ -1,7 +1,7 @@
 // Stand-in for the device COM library (SoltaRel): one simulated microphone. It is the
 // IOADevice / IOARmDevice2 object the device manager hands out, hands out its settings,
 // capabilities and firmware-update objects as IUnknown pointers, and raises the button and
-// motion events (IOAButtonEvent_Event) on the library's event thread.
+// motion events (IOAButtonEvent_Event) through the library's event thread (see SimHost.Post).
 using System;
 using System.Runtime.InteropServices;
 using interop.SoltaRel;

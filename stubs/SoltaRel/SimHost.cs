@@ -1,8 +1,9 @@
 // Stand-in for the device COM library (SoltaRel): the simulated USB host. It holds the
 // plugged-in microphones, reads the starting ones from the devices file, takes commands from the
 // control file (plug, unplug, press, release, laydown, pickup, changed, dump, list; see
-// README.md), and raises every device event in order on one event thread of its own, as the
-// library raises them off the program's UI thread.
+// README.md), and raises every device event in order from one event thread of its own. Like an
+// apartment-threaded COM server, it hands each event to the thread that subscribed to the device
+// manager's events (through that thread's SynchronizationContext) and waits until it has run.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -30,6 +31,7 @@ namespace stubs.SoltaRel
         private static bool started = false;
         private static string controlPath;
         private static long controlOffset = 0;
+        private static SynchronizationContext clientContext = null;
 
         /// <summary>
         /// Device notifications for every device manager object.
@@ -244,7 +246,18 @@ namespace stubs.SoltaRel
         }
 
         /// <summary>
-        /// Queues an event; events run one after another on the event thread.
+        /// The thread that subscribes to the device manager's events: from then on every event
+        /// runs there, as a COM event reaches a single-threaded apartment through its message loop.
+        /// Without a SynchronizationContext (no message loop) events run on the event thread.
+        /// </summary>
+        public static void SetClientContext(SynchronizationContext context)
+        {
+            clientContext = context;
+        }
+
+        /// <summary>
+        /// Queues an event; events run one after another, each on the client's thread if it has
+        /// subscribed, otherwise on the event thread.
         /// </summary>
         public static void Post(Action raise)
         {
@@ -257,7 +270,15 @@ namespace stubs.SoltaRel
             {
                 try
                 {
-                    raise();
+                    SynchronizationContext context = clientContext;
+                    if (null != context)
+                    {
+                        context.Send(state => raise(), null);
+                    }
+                    else
+                    {
+                        raise();
+                    }
                 }
                 catch (Exception ex)
                 {

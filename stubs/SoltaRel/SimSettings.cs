@@ -1,6 +1,6 @@
 // Stand-in for the device COM library (SoltaRel): IOARmSettings2 of a simulated microphone.
 // It holds what was set and reads it back; Write(), Reset() and a change of LEDControlMode make
-// the device raise one OA_EVENT_DEVICE_SETTING_CHANGED (on the library's event thread).
+// the device raise one OA_EVENT_DEVICE_SETTING_CHANGED (through the library's event thread).
 // Values are not checked against the capabilities: the simulated device stores what it is given.
 using System;
 using System.Collections.Generic;
@@ -58,7 +58,9 @@ namespace stubs.SoltaRel
             bool generation2 = model.generation >= 2;
 
             buttonClickSuppression = oaButtonClickSuppression.OA_BUTTONCLICKSUPPRESSION_ON;
-            beepSound = oaBeepSounds.OA_BEEPSOUND_ON;
+            // A model with beep volumes beeps at the lowest one (a beep "on" without a volume is
+            // what the program's General page gives only a model without volumes).
+            beepSound = generation2 ? oaBeepSounds.OA_BEEPSOUND_VOLUME1 : oaBeepSounds.OA_BEEPSOUND_ON;
             powerMode = oaPowerMode.OA_POWERMODE_STANDARD;
             volumeControl = generation2 ? oaVolumeControl.OA_VOLUMECONTROL_HOST : oaVolumeControl.OA_VOLUMECONTROL_RECMIC;
             clickLock = 0;
