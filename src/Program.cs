@@ -73,14 +73,13 @@ namespace RecMicConfigurationTool
             {
                 bool isAlreadyLaunched = false;
                 System.Diagnostics.Process curProcess = System.Diagnostics.Process.GetCurrentProcess();
-                // A second copy is found by process name only. It brings the earlier copy's window
-                // to the front, matched by its localized title, and exits without opening a
-                // window.
-                foreach (System.Diagnostics.Process runningProcess in System.Diagnostics.Process.GetProcessesByName(curProcess.ProcessName))
+                // A second copy is found by the name of its process image and its window with the
+                // localized title. It brings the earlier copy's window to the front and exits
+                // without opening a window.
+                foreach (System.Diagnostics.Process runningProcess in System.Diagnostics.Process.GetProcessesByName(Path.GetFileNameWithoutExtension(curProcess.MainModule.FileName)))
                 {
-                    if (runningProcess.Id != curProcess.Id)
+                    if ((runningProcess.Id != curProcess.Id) && RCTUtility.SetForegroundWindow(runningProcess, Localize.GetString("IDS_AppName_Title")))
                     {
-                        RCTUtility.SetForegroundWindow(runningProcess, Localize.GetString("IDS_AppName_Title"));
                         DebugLog.TraceErr(string.Format("{0} Already launched", logHead));
                         isAlreadyLaunched = true;
                         break;

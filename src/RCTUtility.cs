@@ -138,7 +138,7 @@ namespace RecMicConfigurationTool
             return 1;
         }
 
-        public static void SetForegroundWindow(Process process, string strTitle)
+        public static bool SetForegroundWindow(Process process, string strTitle)
         {
             string logHead = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
 
@@ -151,12 +151,13 @@ namespace RecMicConfigurationTool
             if (targetHWnd == IntPtr.Zero)
             {
                 DebugLog.TraceErr(string.Format("{0} Not found", logHead));
-                return;
+                return false;
             }
 
             // SW_SHOWNORMAL restores a minimized window before it is brought to the front.
             Win32API.ShowWindow(targetHWnd, 1/*SW_SHOWNORMAL*/);
             Win32API.SetForegroundWindow(targetHWnd);
+            return true;
         }
         #endregion
 
@@ -180,7 +181,12 @@ namespace RecMicConfigurationTool
 
             try
             {
-                Process.Start(strFile);
+                // Mono's Process.Start(file) runs no desktop opener for a document (it fails with
+                // "Access denied"), so there the file goes to xdg-open.
+                if (Type.GetType("Mono.Runtime") != null)
+                    Process.Start("xdg-open", "\"" + strFile + "\"");
+                else
+                    Process.Start(strFile);
             }
             catch (Exception e)
             {

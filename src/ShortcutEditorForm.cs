@@ -88,6 +88,13 @@ namespace RecMicConfigurationTool
 
             ResetKeyCodeDisplay();
             ResetCommitButtonsState();
+            // With an empty shortcut the OK button selected above is disabled now and cannot keep
+            // the focus: the next control takes it, so that Pause and Escape reach the form (Mono
+            // would leave the focus on the disabled button, where no key arrives).
+            if (!btnOk.Enabled)
+            {
+                this.SelectNextControl(btnOk, true, true, true, true);
+            }
 
             // Enter key capturing initial state is on
             capturing = true;

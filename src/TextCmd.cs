@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
+using System.Windows.Forms;
 
 namespace RecMicConfigurationTool
 {
@@ -19,13 +21,13 @@ namespace RecMicConfigurationTool
         public override bool ExecuteButtonEvent(BaseCmd.ButtonEvent buttonEvnet, bool slider)
         {
             DebugLog.TraceDbg(String.Format("({0}:{1}) buttonEvnet: {2}, slider: {3}", className, MethodBase.GetCurrentMethod().Name, buttonEvnet, slider));
-            return ShortcutCmd.XKeyboard.TypeText(((ProfileTextCommand)this.profile).text);
+            return TypeText(((ProfileTextCommand)this.profile).text);
         }
 
         public override bool ExecuteMotionEvent()
         {
             DebugLog.TraceDbg(String.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
-            return ShortcutCmd.XKeyboard.TypeText(((ProfileTextCommand)this.profile).text);
+            return TypeText(((ProfileTextCommand)this.profile).text);
         }
 
         public override string GetTypeString()
@@ -36,6 +38,40 @@ namespace RecMicConfigurationTool
         public override string GetValueString()
         {
             return ((ProfileTextCommand)this.profile).text;
+        }
+
+        /// <summary>
+        /// Types the text: CR LF, CR and LF as Enter, TAB as Tab, every other UTF-16 unit as a
+        /// character (KEYEVENTF_UNICODE).
+        /// </summary>
+        private bool TypeText(string text)
+        {
+            List<Win32API.INPUT> inputs = new List<Win32API.INPUT>();
+            for (int i = 0; i < text.Length; i++)
+            {
+                // CR LF is one line break
+                if ((text[i] == '\r') && (i + 1 < text.Length) && (text[i + 1] == '\n'))
+                {
+                    continue;
+                }
+
+                ushort virtualKey = 0;
+                uint flags = Win32API.KEYEVENTF_UNICODE;
+                if ((text[i] == '\r') || (text[i] == '\n'))
+                {
+                    virtualKey = (ushort)Keys.Return;
+                    flags = 0;
+                }
+                else if (text[i] == '\t')
+                {
+                    virtualKey = (ushort)Keys.Tab;
+                    flags = 0;
+                }
+                ushort scan = (flags == 0) ? (ushort)0 : text[i];
+                inputs.Add(ShortcutCmd.KeyInput(virtualKey, scan, flags));
+                inputs.Add(ShortcutCmd.KeyInput(virtualKey, scan, flags | Win32API.KEYEVENTF_KEYUP));
+            }
+            return ShortcutCmd.SendInputs(inputs);
         }
     }
 }

@@ -17,6 +17,11 @@ namespace RecMicConfigurationTool
         /// </summary>
         public const uint MAPVK_VSC_TO_VK_EX = 3;
 
+        public const uint INPUT_KEYBOARD = 1;
+        public const uint KEYEVENTF_EXTENDEDKEY = 0x0001;
+        public const uint KEYEVENTF_KEYUP = 0x0002;
+        public const uint KEYEVENTF_UNICODE = 0x0004;
+
         [Flags]
         public enum ProcessAccessFlags : uint
         {
@@ -45,6 +50,29 @@ namespace RecMicConfigurationTool
             public uint time;
             public int ptX;
             public int ptY;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        public struct KEYBDINPUT
+        {
+            public ushort wVk;
+            public ushort wScan;
+            public uint dwFlags;
+            public uint time;
+            public IntPtr dwExtraInfo;
+        }
+
+        /// <summary>
+        /// A keyboard INPUT for SendInput. The union's largest member, MOUSEINPUT, is 8 bytes
+        /// longer than KEYBDINPUT: the two padding fields give INPUT its size.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential)]
+        public struct INPUT
+        {
+            public uint type;
+            public KEYBDINPUT ki;
+            public uint padding1;
+            public uint padding2;
         }
 
         /// <summary>
@@ -99,6 +127,9 @@ namespace RecMicConfigurationTool
 
         [DllImport("user32.dll")]
         public static extern uint MapVirtualKey(uint code, uint mapType);
+
+        [DllImport("user32.dll")]
+        public static extern uint SendInput(uint count, INPUT[] inputs, int size);
 
         [DllImport("kernel32.dll")]
         public static extern IntPtr OpenProcess(ProcessAccessFlags access, [MarshalAs(UnmanagedType.Bool)] bool inheritHandle, uint processId);

@@ -21,10 +21,13 @@
 #include <X11/XKBlib.h>
 #include <X11/keysym.h>
 #include <X11/extensions/XResproto.h>
+#include <X11/extensions/XTest.h>
 #include <pthread.h>
 #include <stdint.h>
 #include <stdlib.h>
 #include <string.h>
+#include <time.h>
+#include <unistd.h>
 
 #include "scancode.h"
 
@@ -43,6 +46,13 @@ typedef uint16_t WCHAR;
 
 #define MAPVK_VSC_TO_VK_EX 3
 
+#define INPUT_KEYBOARD 1
+#define KEYEVENTF_KEYUP 0x0002
+#define KEYEVENTF_UNICODE 0x0004
+#define KEYEVENTF_SCANCODE 0x0008
+
+#define VK_LSHIFT 0xA0
+
 /* Windows' MSG, as Win32API.MSG lays it out. */
 typedef struct
 {
@@ -54,6 +64,35 @@ typedef struct
     int32_t ptX;
     int32_t ptY;
 } MSG;
+
+/* Windows' KEYBDINPUT and INPUT, as Win32API lays them out. */
+typedef struct
+{
+    uint16_t wVk;
+    uint16_t wScan;
+    uint32_t dwFlags;
+    uint32_t time;
+    uintptr_t dwExtraInfo;
+} KEYBDINPUT;
+
+typedef struct
+{
+    uint32_t type;
+    union
+    {
+        KEYBDINPUT ki;
+        /* MOUSEINPUT, the union's largest member: here it only gives INPUT its size. */
+        struct
+        {
+            int32_t dx;
+            int32_t dy;
+            uint32_t mouseData;
+            uint32_t dwFlags;
+            uint32_t time;
+            uintptr_t dwExtraInfo;
+        } mi;
+    } u;
+} INPUT;
 
 typedef WINBOOL (*WNDENUMPROC)(HWND hWnd, int32_t lParam);
 
@@ -120,6 +159,17 @@ static WINBOOL x_begin(void)
     if (previous != on_x_error)
     {
         chained_error_handler = previous;
+    }
+    /* The only events this connection gets are keymap changes: reading them keeps the keymap
+     * that Xlib holds for the key look-ups here in step with the server's. */
+    while (XPending(dpy) > 0)
+    {
+        XEvent event;
+        XNextEvent(dpy, &event);
+        if (event.type == MappingNotify)
+        {
+            XRefreshKeyboardMapping(&event.xmapping);
+        }
     }
     trapped_error = 0;
     return TRUE;
@@ -635,6 +685,217 @@ static unsigned int vk_from_keycode(KeyCode keycode)
     return vk_from_keysym(keysym);
 }
 
+/* The keycode that gives the virtual-key code under the server's keymap (the lowest one), the
+ * way MapVirtualKey reads keys; 0 when the keymap has no such key. */
+static KeyCode keycode_from_vk(unsigned int vk)
+{
+    int min_keycode;
+    int max_keycode;
+    XDisplayKeycodes(dpy, &min_keycode, &max_keycode);
+    for (int keycode = min_keycode; keycode <= max_keycode; keycode++)
+    {
+        if (vk_from_keycode((KeyCode)keycode) == vk)
+        {
+            return (KeyCode)keycode;
+        }
+    }
+    /* F13..F24: the keys that MapVirtualKey gives these codes for. */
+    if (vk >= 0x7C && vk <= 0x87 && KEY_F13 + 8 + (int)(vk - 0x7C) <= max_keycode)
+    {
+        return (KeyCode)(KEY_F13 + 8 + (vk - 0x7C));
+    }
+    return 0;
+}
+
+/* X keysym of a Unicode character: Latin-1 characters are their own keysyms. */
+static KeySym keysym_from_char(uint32_t c)
+{
+    if ((c >= 0x20 && c <= 0x7E) || (c >= 0xA0 && c <= 0xFF))
+    {
+        return c;
+    }
+    return 0x01000000 | c;
+}
+
+/* The server's core keymap, fetched once for each SendInput that types characters. */
+struct keymap
+{
+    int min_keycode;
+    int max_keycode;
+    int per_keycode;
+    KeySym *keysyms;
+};
+
+static KeySym keymap_keysym(const struct keymap *map, int keycode, int level)
+{
+    return level < map->per_keycode
+        ? map->keysyms[(keycode - map->min_keycode) * map->per_keycode + level] : NoSymbol;
+}
+
+/*
+ * Characters that the keymap lacks are put for a while on keycodes that have no symbols
+ * (spare keycodes), on both levels. A window looks the keycode up when it reads the key event,
+ * maybe later than the keys are sent, so a borrowed keycode keeps its character for
+ * BORROW_HOLD_MS after its last use; then a thread gives it back its empty mapping. Keymap
+ * changes are BORROW_SETTLE_MS apart: a window (Xlib) can lose a change that comes while it
+ * is still reading the one before.
+ */
+#define BORROW_HOLD_MS 500
+#define BORROW_SETTLE_MS 30
+#define BORROW_MAX 64
+
+struct borrowed_keycode
+{
+    KeyCode keycode;
+    KeySym keysym;
+    int64_t last_use;
+};
+
+static struct borrowed_keycode borrowed[BORROW_MAX];
+static int borrowed_count;
+static WINBOOL restore_thread_running;
+
+static int64_t now_ms(void)
+{
+    struct timespec now;
+    clock_gettime(CLOCK_MONOTONIC, &now);
+    return (int64_t)now.tv_sec * 1000 + now.tv_nsec / 1000000;
+}
+
+static void set_keycode_keysym(KeyCode keycode, KeySym keysym)
+{
+    KeySym keysyms[2] = { keysym, keysym };
+    XChangeKeyboardMapping(dpy, keycode, 2, keysyms, 1);
+    XSync(dpy, False);
+}
+
+static void *restore_borrowed_keycodes(void *unused)
+{
+    (void)unused;
+    WINBOOL done = FALSE;
+    while (!done)
+    {
+        usleep(BORROW_HOLD_MS * 1000);
+        x_begin();
+        int64_t now = now_ms();
+        int kept = 0;
+        for (int i = 0; i < borrowed_count; i++)
+        {
+            if (now - borrowed[i].last_use >= BORROW_HOLD_MS)
+            {
+                set_keycode_keysym(borrowed[i].keycode, NoSymbol);
+                usleep(BORROW_SETTLE_MS * 1000);
+            }
+            else
+            {
+                borrowed[kept++] = borrowed[i];
+            }
+        }
+        borrowed_count = kept;
+        done = kept == 0;
+        restore_thread_running = !done;
+        x_end();
+    }
+    return NULL;
+}
+
+/* A keycode with no symbols that is not borrowed already, highest first; 0 when none. */
+static KeyCode spare_keycode(const struct keymap *map)
+{
+    for (int keycode = map->max_keycode; keycode >= map->min_keycode; keycode--)
+    {
+        WINBOOL spare = TRUE;
+        for (int level = 0; level < map->per_keycode && spare; level++)
+        {
+            spare = keymap_keysym(map, keycode, level) == NoSymbol;
+        }
+        for (int i = 0; i < borrowed_count && spare; i++)
+        {
+            spare = borrowed[i].keycode != keycode;
+        }
+        if (spare)
+        {
+            return (KeyCode)keycode;
+        }
+    }
+    return 0;
+}
+
+/*
+ * The keycode that types the keysym: a borrowed one, else one whose first or (with Shift,
+ * *shift set) second level carries it, else a newly borrowed one. With no spare keycode left
+ * and reuse set, the keycode used longest ago is taken once its hold is over. 0 when none can
+ * be had.
+ */
+static KeyCode keycode_for_keysym(const struct keymap *map, KeySym keysym, WINBOOL reuse,
+                                  WINBOOL *shift)
+{
+    *shift = FALSE;
+    for (int i = 0; i < borrowed_count; i++)
+    {
+        if (borrowed[i].keysym == keysym)
+        {
+            borrowed[i].last_use = now_ms();
+            return borrowed[i].keycode;
+        }
+    }
+    for (int level = 0; level < 2; level++)
+    {
+        for (int keycode = map->min_keycode; keycode <= map->max_keycode; keycode++)
+        {
+            if (keymap_keysym(map, keycode, level) == keysym)
+            {
+                *shift = level == 1;
+                return (KeyCode)keycode;
+            }
+        }
+    }
+
+    KeyCode keycode = borrowed_count < BORROW_MAX ? spare_keycode(map) : 0;
+    int slot = borrowed_count;
+    if (keycode != 0)
+    {
+        borrowed_count++;
+    }
+    else if (reuse && borrowed_count > 0)
+    {
+        slot = 0;
+        for (int i = 1; i < borrowed_count; i++)
+        {
+            if (borrowed[i].last_use < borrowed[slot].last_use)
+            {
+                slot = i;
+            }
+        }
+        int64_t wait = borrowed[slot].last_use + BORROW_HOLD_MS - now_ms();
+        if (wait > 0)
+        {
+            XSync(dpy, False);
+            usleep((useconds_t)wait * 1000);
+        }
+        keycode = borrowed[slot].keycode;
+    }
+    else
+    {
+        return 0;
+    }
+    borrowed[slot].keycode = keycode;
+    borrowed[slot].keysym = keysym;
+    borrowed[slot].last_use = now_ms();
+    set_keycode_keysym(keycode, keysym);
+    usleep(BORROW_SETTLE_MS * 1000);
+    if (!restore_thread_running)
+    {
+        pthread_t thread;
+        if (pthread_create(&thread, NULL, restore_borrowed_keycodes, NULL) == 0)
+        {
+            pthread_detach(thread);
+            restore_thread_running = TRUE;
+        }
+    }
+    return keycode;
+}
+
 /* --- Entry points -------------------------------------------------------------------------- */
 
 /*
@@ -1048,4 +1309,127 @@ uint32_t MapVirtualKey(uint32_t code, uint32_t mapType)
     }
     x_end();
     return vk;
+}
+
+/*
+ * The character of a KEYEVENTF_UNICODE input; 0 for the high surrogate of a pair, which is
+ * kept in *high for the low one that follows.
+ */
+static uint32_t unicode_char(const KEYBDINPUT *ki, uint16_t *high)
+{
+    uint32_t c = ki->wScan;
+    if (c >= 0xD800 && c <= 0xDBFF)
+    {
+        *high = (uint16_t)c;
+        return 0;
+    }
+    if (c >= 0xDC00 && c <= 0xDFFF)
+    {
+        c = 0x10000 + (((uint32_t)*high - 0xD800) << 10) + (c - 0xDC00);
+    }
+    return c;
+}
+
+/*
+ * Keyboard input, sent with the XTEST extension to the window that has the keyboard focus:
+ * - a virtual-key code presses or releases the key that gives that code under the server's
+ *   keymap, as MapVirtualKey reads keys (KEYEVENTF_EXTENDEDKEY changes nothing here);
+ * - KEYEVENTF_UNICODE types the UTF-16 unit in wScan (a surrogate pair as two inputs) on the
+ *   key that carries the character, with Shift for a key's second level, or on a borrowed
+ *   keycode (above). While spare keycodes last they are borrowed before any key of the call
+ *   is sent: a window can lose a keymap change that comes among keys it is still reading.
+ * Returns the number of inputs done: those of another type, with KEYEVENTF_SCANCODE, or for a
+ * key that cannot be had are left out. 0 when cbSize is not the size of INPUT.
+ */
+uint32_t SendInput(uint32_t cInputs, const INPUT *pInputs, int32_t cbSize)
+{
+    static uint16_t high_surrogate;
+
+    if (pInputs == NULL || cbSize != (int32_t)sizeof(INPUT) || !x_begin())
+    {
+        return 0;
+    }
+    struct keymap map = { 0, 0, 0, NULL };
+    uint16_t high = high_surrogate;
+    WINBOOL shift;
+    for (uint32_t i = 0; i < cInputs; i++)
+    {
+        const KEYBDINPUT *ki = &pInputs[i].u.ki;
+        if (pInputs[i].type != INPUT_KEYBOARD || (ki->dwFlags & KEYEVENTF_UNICODE) == 0
+            || (ki->dwFlags & KEYEVENTF_SCANCODE) != 0)
+        {
+            continue;
+        }
+        uint32_t c = unicode_char(ki, &high);
+        if (c != 0 && map.keysyms == NULL)
+        {
+            XDisplayKeycodes(dpy, &map.min_keycode, &map.max_keycode);
+            map.keysyms = XGetKeyboardMapping(dpy, (KeyCode)map.min_keycode,
+                                              map.max_keycode - map.min_keycode + 1,
+                                              &map.per_keycode);
+            if (map.keysyms == NULL)
+            {
+                break;
+            }
+        }
+        if (c != 0)
+        {
+            keycode_for_keysym(&map, keysym_from_char(c), FALSE, &shift);
+        }
+    }
+
+    uint32_t done = 0;
+    for (uint32_t i = 0; i < cInputs; i++)
+    {
+        const KEYBDINPUT *ki = &pInputs[i].u.ki;
+        if (pInputs[i].type != INPUT_KEYBOARD || (ki->dwFlags & KEYEVENTF_SCANCODE) != 0)
+        {
+            continue;
+        }
+        Bool press = (ki->dwFlags & KEYEVENTF_KEYUP) == 0;
+        if ((ki->dwFlags & KEYEVENTF_UNICODE) == 0)
+        {
+            KeyCode keycode = keycode_from_vk(ki->wVk);
+            if (keycode != 0)
+            {
+                XTestFakeKeyEvent(dpy, keycode, press, CurrentTime);
+                done++;
+            }
+            continue;
+        }
+
+        uint32_t c = unicode_char(ki, &high_surrogate);
+        if (c == 0)
+        {
+            done++;
+            continue;
+        }
+        if (map.keysyms == NULL)
+        {
+            break;
+        }
+        KeyCode keycode = keycode_for_keysym(&map, keysym_from_char(c), TRUE, &shift);
+        KeyCode shift_keycode = shift ? keycode_from_vk(VK_LSHIFT) : 0;
+        if (keycode == 0 || (shift && shift_keycode == 0))
+        {
+            continue;
+        }
+        if (shift && press)
+        {
+            XTestFakeKeyEvent(dpy, shift_keycode, True, CurrentTime);
+        }
+        XTestFakeKeyEvent(dpy, keycode, press, CurrentTime);
+        if (shift && !press)
+        {
+            XTestFakeKeyEvent(dpy, shift_keycode, False, CurrentTime);
+        }
+        done++;
+    }
+    if (map.keysyms != NULL)
+    {
+        XFree(map.keysyms);
+    }
+    XSync(dpy, False);
+    x_end();
+    return done;
 }
