@@ -98,6 +98,10 @@ namespace RecMicConfigurationTool
 
             // ツールバーアイテムの状態初期化
             this.ResetToolBarItemsEnabled();
+
+            // The tab loads on first display, after ResetRecMic ran without its columns and motion
+            // rows: fill and lay them out now.
+            this.ResetRecMic();
         }
 
         private void ApplicationControlTab_Resize(object sender, EventArgs e)
@@ -343,6 +347,7 @@ namespace RecMicConfigurationTool
             rect.X += rect.Width - EDITCOMMANDBUTTON_WIDTH;
             rect.Width = EDITCOMMANDBUTTON_WIDTH;
             rect.Y -= 1;
+            rect.Offset(this.lvButtonEventCommandList.Location);
             this.btnEditButtonEventCmd.Bounds = rect;
             // Only one edit button is visible at a time across the two lists.
             btnEditMotionEventCmd.Visible = false;
@@ -376,6 +381,7 @@ namespace RecMicConfigurationTool
             rect.X += rect.Width - EDITCOMMANDBUTTON_WIDTH;
             rect.Width = EDITCOMMANDBUTTON_WIDTH;
             rect.Y -= 1;
+            rect.Offset(this.lvMotionEventCommandList.Location);
             this.btnEditMotionEventCmd.Bounds = rect;
             btnEditButtonEventCmd.Visible = false;
             this.btnEditMotionEventCmd.Visible = true;
@@ -648,7 +654,10 @@ namespace RecMicConfigurationTool
             DebugLog.TraceDbg(string.Format("(" + className + ":" + System.Reflection.MethodBase.GetCurrentMethod().Name + ")"));
 
             // Button on CommandList
-            this.btnEditButtonEventCmd.Parent = this.lvButtonEventCommandList;
+            // On the list's parent, above the list: Mono draws a list's items in a child of
+            // its own, which would cover a button placed inside the list.
+            this.btnEditButtonEventCmd.Parent = this.lvButtonEventCommandList.Parent;
+            this.btnEditButtonEventCmd.BringToFront();
             this.btnEditButtonEventCmd.Text = "...";
             this.btnEditButtonEventCmd.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnEditButtonEventCmd.Click += btnEditButtonEventCmd_Click;
@@ -660,7 +669,10 @@ namespace RecMicConfigurationTool
             DebugLog.TraceDbg(string.Format("(" + className + ":" + System.Reflection.MethodBase.GetCurrentMethod().Name + ")"));
 
             // Button on CommandList
-            this.btnEditMotionEventCmd.Parent = this.lvMotionEventCommandList;
+            // On the list's parent, above the list: Mono draws a list's items in a child of
+            // its own, which would cover a button placed inside the list.
+            this.btnEditMotionEventCmd.Parent = this.lvMotionEventCommandList.Parent;
+            this.btnEditMotionEventCmd.BringToFront();
             this.btnEditMotionEventCmd.Text = "...";
             this.btnEditMotionEventCmd.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             this.btnEditMotionEventCmd.Click += btnEditMotionEventCmd_Click;

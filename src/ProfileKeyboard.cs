@@ -62,8 +62,8 @@ public class ProfileKeyboard
 				}
 
 				// The type attribute is only read when the element was not a function child, so
-				// function attributes never overwrite it.
-				if (mouse == null && shortcut == null && multimedia == null && microphone == null && disable == null) {
+				// function attributes never overwrite it; an empty Keyboard root has it too.
+				if (mouse == null && shortcut == null && multimedia == null && microphone == null && (disable == null || reader.Name == ProfileKeyboard.ELEMENT_ROOT)) {
 					if (reader.MoveToFirstAttribute()) {
 						do {
 							if (elemRoot && reader.Name == ATTRIBUTE_TYPE) {

@@ -68,10 +68,18 @@ namespace RecMicConfigurationTool
 
             string logHead = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
 
+            // Mono gives no process a MainWindowHandle: there the processes that own a window
+            // are taken from the window list instead.
+            List<uint> windowProcessIdList = new List<uint>();
+            if (Type.GetType("Mono.Runtime") != null)
+            {
+                Win32API.EnumWindows(delegate (IntPtr hWnd, int lParam) { uint id; Win32API.GetWindowThreadProcessId(hWnd, out id); windowProcessIdList.Add(id); return 1; }, 0);
+            }
+
             Process[] processList = Process.GetProcesses();
             foreach (Process process in processList)
             {
-                if (process.MainWindowHandle == IntPtr.Zero)
+                if (process.MainWindowHandle == IntPtr.Zero && !windowProcessIdList.Contains((uint)process.Id))
                 {
                     continue;
                 }

@@ -75,6 +75,12 @@ namespace RecMicConfigurationTool
 
         private void TextEditorForm_Resize(object sender, EventArgs e)
         {
+            // Mono's autoscale resizes inside InitializeComponent, before Load has measured the
+            // margins.
+            if (!this.IsHandleCreated)
+            {
+                return;
+            }
             AdjustLayout();
         }
 

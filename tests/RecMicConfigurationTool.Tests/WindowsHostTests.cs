@@ -20,21 +20,6 @@ namespace RecMicConfigurationTool.Tests
     {
         private const string Title = "RecMic Configuration Tool";
 
-        static WindowsHostTests()
-        {
-            // Mono looks for the native stand-ins beside the program's assembly first, and the
-            // runner may load a shadow copy of it: put them there too.
-            string from = Path.GetDirectoryName(new Uri(typeof(WindowsHostTests).Assembly.CodeBase).LocalPath);
-            string to = Path.GetDirectoryName(typeof(Win32API).Assembly.Location);
-            if (from != to)
-            {
-                foreach (string library in Directory.GetFiles(from, "*.so"))
-                {
-                    File.Copy(library, Path.Combine(to, Path.GetFileName(library)), true);
-                }
-            }
-        }
-
         [Fact]
         public void Job4_ASecondStartBringsTheFirstWindowToTheFrontAndEnds()
         {
