@@ -1,14 +1,12 @@
 using System;
 using System.Drawing;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace RecMicConfigurationTool
 {
     /// <summary>
-    /// Shows a progress window on a thread of its own, so that it keeps painting while the
-    /// calling thread is busy (start-up, synchronizing, firmware download and update).
+    /// Shows the progress window of start-up, synchronizing, firmware download and update.
     /// The properties may be set before or after Show. The cancel button, shown when
     /// CancelButtonTitle is set, posts WM_PROGRESS_CANCELED to the window given to Show; the
     /// receiver closes the window with Close.
@@ -33,7 +31,6 @@ namespace RecMicConfigurationTool
 
         private IntPtr hWndNotify = IntPtr.Zero;
         private ProgressForm progressForm = null;
-        private Thread thread = null;
 
         public string Title
         {
@@ -123,11 +120,10 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 
-            if (this.thread != null)
+            if (this.progressForm != null)
             {
                 return;
             }
-
             this.hWndNotify = hWndNotify;
 
             Rectangle ownerBounds = Rectangle.Empty;
@@ -136,26 +132,11 @@ namespace RecMicConfigurationTool
                 ownerBounds = owner.Bounds;
             }
 
-            ManualResetEvent shown = new ManualResetEvent(false);
-            this.thread = new Thread(delegate ()
-            {
-                // The window is made on this thread, which then runs its message loop.
-                ProgressForm form = new ProgressForm(this, ownerBounds);
-                form.Shown += delegate (object sender, EventArgs e)
-                {
-                    this.progressForm = form;
-                    shown.Set();
-                };
-                Application.Run(form);
-            });
-            this.thread.Name = className;
-            this.thread.IsBackground = true;
-            this.thread.SetApartmentState(ApartmentState.STA);
-            this.thread.Start();
-
-            // Close and the setters may then reach the window at once.
-            shown.WaitOne();
-            shown.Close();
+            // On the caller's thread: Mono's X11 driver shares its timers between threads, so a
+            // window on a second UI thread can bring the program down.
+            this.progressForm = new ProgressForm(this, ownerBounds);
+            this.progressForm.Show();
+            this.progressForm.Update();
         }
 
         public void Close()
@@ -164,18 +145,9 @@ namespace RecMicConfigurationTool
 
             ProgressForm form = this.progressForm;
             this.progressForm = null;
-            if (form == null)
+            if (form != null && !form.IsDisposed)
             {
-                return;
-            }
-
-            try
-            {
-                form.Invoke(new MethodInvoker(form.Close));
-            }
-            catch (InvalidOperationException)
-            {
-                // The window is already gone.
+                form.Close();
             }
         }
 
@@ -195,18 +167,10 @@ namespace RecMicConfigurationTool
         private void UpdateForm()
         {
             ProgressForm form = this.progressForm;
-            if (form == null || !form.IsHandleCreated)
+            if (form != null && form.IsHandleCreated)
             {
-                return;
-            }
-
-            try
-            {
-                form.BeginInvoke(new MethodInvoker(form.ApplySettings));
-            }
-            catch (InvalidOperationException)
-            {
-                // The window is already gone.
+                form.ApplySettings();
+                form.Update();
             }
         }
     }

@@ -63,7 +63,7 @@ namespace RecMicConfigurationTool.Tests
         }
 
         [Fact]
-        public void Job5And28_TheProgressWindowShowsOnItsOwnThreadAtStartAndWhileSynchronizing()
+        public void Job5And28_TheProgressWindowShowsAndClosesAtStartAndWhileSynchronizing()
         {
             using (ProgramRun run = new ProgramRun())
             {
@@ -77,11 +77,6 @@ namespace RecMicConfigurationTool.Tests
                 run.WaitFor(() => !Visible("Synchronizing settings with the device..."), 10, "the synchronizing window to close");
                 Assert.False(Visible("Starting RecMic Configuration Tool..."));
 
-                // Each window ran on a thread of its own, not on the main window's (1).
-                string[] threads = Regex.Matches(run.Trace(), @"\]\[(\d+)\] \(ProgressForm:ProgressForm_Load\)")
-                    .Cast<Match>().Select(m => m.Groups[1].Value).ToArray();
-                Assert.Equal(2, threads.Length);
-                Assert.DoesNotContain("1", threads);
                 string profile = Path.Combine(run.AppDataDir, "Profile.xml");
                 run.WaitFor(() => File.ReadAllText(profile).Contains("customConfig=\"0\""), 10, "the profile saved as synchronized");
             }
