@@ -410,9 +410,18 @@ namespace RecMicConfigurationTool.Tests
             public void TrayMenu(ProgramRun run, double item)
             {
                 string[] before = Untitled();
-                XDoTool("mousemove " + TrayIconCenter() + " click 3");
                 string menu = null;
-                WaitFor(run, () => (menu = NewMenu(before)) != null, "the tray menu");
+                // A click before the icon has docked is lost: click again until the menu opens.
+                for (int i = 0; i < 5 && menu == null; i++)
+                {
+                    XDoTool("mousemove " + TrayIconCenter() + " click 3");
+                    DateTime end = DateTime.Now.AddSeconds(3);
+                    while (DateTime.Now < end && (menu = NewMenu(before)) == null)
+                    {
+                        Thread.Sleep(100);
+                    }
+                }
+                WaitFor(run, () => (menu = NewMenu(before)) != null, "the tray menu", 1);
                 Click(run, menu, item);
             }
 
