@@ -288,7 +288,7 @@ namespace RecMicConfigurationTool.Tests
         {
             public readonly string Name;
             private readonly Process xvfb;
-            private readonly Process trayer;
+            private Process trayer;
 
             public Display(bool tray)
             {
@@ -296,8 +296,23 @@ namespace RecMicConfigurationTool.Tests
                 Name = ":" + xvfb.StandardOutput.ReadLine();
                 if (tray)
                 {
-                    trayer = Launch("trayer", "--edge bottom --align right --widthtype request --height 24 --transparent false", Name);
-                    WaitFor(null, () => Panel() != null, "the tray");
+                    // A trayer started on a display that has only just come up may never map its
+                    // panel: start it again then.
+                    for (int i = 0; i < 3 && (trayer == null || Panel() == null); i++)
+                    {
+                        if (trayer != null && !trayer.HasExited)
+                        {
+                            trayer.Kill();
+                            trayer.WaitForExit();
+                        }
+                        trayer = Launch("trayer", "--edge bottom --align right --widthtype request --height 24 --transparent false", Name);
+                        DateTime end = DateTime.Now.AddSeconds(10);
+                        while (DateTime.Now < end && Panel() == null)
+                        {
+                            Thread.Sleep(100);
+                        }
+                    }
+                    WaitFor(null, () => Panel() != null, "the tray", 1);
                 }
             }
 
