@@ -36,17 +36,25 @@ EOF
 
 APP=""
 TRAYER=""
+SERVER=""
 cleanup() {
     if [ -n "$APP" ]; then kill "$APP" 2>/dev/null || true; fi
     if [ -n "$TRAYER" ]; then kill "$TRAYER" 2>/dev/null || true; fi
-    "$HERE/stubs/update-server/start.sh" stop >/dev/null || true
+    if [ -n "$SERVER" ]; then "$HERE/stubs/update-server/start.sh" stop >/dev/null || true; fi
 }
 trap cleanup EXIT
 trap 'exit 143' TERM INT HUP
 
-"$HERE/stubs/update-server/start.sh" "$EXE_DIR" >/dev/null
+# A server that an earlier run started (and still needs) is left as it is.
+SERVER_PID="${RECMIC_UPDATE_SERVER_DIR:-${TMPDIR:-/tmp}/recmic-update-server}/server.pid"
+if ! { [ -f "$SERVER_PID" ] && kill -0 "$(cat "$SERVER_PID")" 2>/dev/null; }; then
+    "$HERE/stubs/update-server/start.sh" "$EXE_DIR" >/dev/null
+    SERVER=1
+fi
 
 export MONO_IOMAP=all
+# DebugLog writes through Trace, which Mono shows only where MONO_TRACE_LISTENER points.
+export MONO_TRACE_LISTENER="${MONO_TRACE_LISTENER:-Console.Out}"
 export SOLTAREL_CONTROL="${SOLTAREL_CONTROL:-${TMPDIR:-/tmp}/soltarel-control}"
 
 # The tray icon docks only into a tray that is there when the icon is shown.

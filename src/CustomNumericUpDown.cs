@@ -17,7 +17,7 @@ namespace RecMicConfigurationTool
 
         public enum TYPE
         {
-            ClickLockDelayTime = 0,     // milliseconds (PointingDevicePage)
+            ClickLockDelayTime = 0,     // milliseconds, shown and typed as seconds (PointingDevicePage)
             WaitingCommandTime = 1      // seconds (WaitingEditorForm)
         }
 
@@ -34,6 +34,13 @@ namespace RecMicConfigurationTool
             {
                 ParseTypedText();
             }
+            if (this.type == TYPE.ClickLockDelayTime)
+            {
+                // Value is in milliseconds; the box shows seconds with one decimal.
+                this.ChangingText = true;
+                this.Text = (this.Value / 1000m).ToString("0.0", CultureInfo.CurrentCulture);
+                return;
+            }
             base.UpdateEditText();
         }
 
@@ -46,8 +53,12 @@ namespace RecMicConfigurationTool
         {
             decimal newValue = this.defaultValue;
             decimal typedValue;
-            if (decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue)
-                && typedValue >= this.Minimum && typedValue <= this.Maximum)
+            bool parsed = decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue);
+            if (this.type == TYPE.ClickLockDelayTime)
+            {
+                typedValue *= 1000m;    // typed in seconds
+            }
+            if (parsed && typedValue >= this.Minimum && typedValue <= this.Maximum)
             {
                 newValue = typedValue;
             }

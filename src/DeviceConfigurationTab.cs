@@ -564,6 +564,11 @@ namespace RecMicConfigurationTool
             if ((rClient.Width <= 0) || (rClient.Height <= 0))
                 return;
 
+            // Mono's ScrollableControl throws on a scroll panel of no size, as a tab still narrower
+            // than the strip and the device image would give it; the tab's next resize lays it out.
+            if ((rClient.Width <= rCategoryPictureBox.Width + rDeviceImage.Width) || (rClient.Height <= rToolStrip.Height))
+                return;
+
             // The strip background is rebuilt only when the space below the tool strip grows past
             // its current height. It is never shrunk, so a smaller window keeps the taller image.
             if (rClient.Height - rToolStrip.Height > this.categoryPictureBox.Height)

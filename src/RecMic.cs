@@ -514,15 +514,15 @@ namespace RecMicConfigurationTool
                 deviceButtons.deviceButtons.Clear();
                 foreach (oaButtonID buttonId in GetCustomizableButtonIds())
                 {
-                    ProfileDeviceButton deviceButton = new ProfileDeviceButton();
-                    deviceButton.type = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON;
-                    deviceButton.id = (int)buttonId;
-                    deviceButton.function = (int)rmSettings.Button_GetFunction(buttonId);
-                    if (Generation >= 2)
+                    deviceButtons.deviceButtons.Add(LoadDeviceButton(buttonId, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON));
+                    // Generation 2 keeps a second, wheel entry for the slider buttons and INDEX,
+                    // as the default profile does. A slide-switch model sends that one, so there
+                    // it comes first: the Buttons page shows and edits a button's first entry.
+                    if (Generation >= 2 && (RecMicConstant.GetInstance().IsSliderButton(buttonId) || buttonId == oaButtonID.OA_BUTTONID_INDEX))
                     {
-                        LoadKeyboard(buttonId, deviceButton.keyboard);
+                        int index = deviceButtons.deviceButtons.Count - ((buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE) ? 1 : 0);
+                        deviceButtons.deviceButtons.Insert(index, LoadDeviceButton(buttonId, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL));
                     }
-                    deviceButtons.deviceButtons.Add(deviceButton);
                 }
             }
             catch (Exception ex)
@@ -554,23 +554,36 @@ namespace RecMicConfigurationTool
             return true;
         }
 
-        private void LoadKeyboard(oaButtonID buttonId, ProfileKeyboard keyboard)
+        private ProfileDeviceButton LoadDeviceButton(oaButtonID buttonId, oaButtonWheelType wheelType)
         {
-            oaRmKeyboardFunctionType functionType = rmSettings.Keyboard_GetFunctionType(buttonId);
+            ProfileDeviceButton deviceButton = new ProfileDeviceButton();
+            deviceButton.type = (int)wheelType;
+            deviceButton.id = (int)buttonId;
+            deviceButton.function = (int)rmSettings.Button_GetFunction(buttonId);
+            if (Generation >= 2)
+            {
+                LoadKeyboard(buttonId, wheelType, deviceButton.keyboard);
+            }
+            return deviceButton;
+        }
+
+        private void LoadKeyboard(oaButtonID buttonId, oaButtonWheelType wheelType, ProfileKeyboard keyboard)
+        {
+            oaRmKeyboardFunctionType functionType = rmSettings.Keyboard_GetFunctionType(buttonId, wheelType);
             keyboard.type = (int)functionType;
             switch (functionType)
             {
                 case oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE:
                     {
                         ProfileKeyboardFunctionMouse mouse = new ProfileKeyboardFunctionMouse();
-                        mouse.mouseEvent = (int)rmSettings.Keyboard_GetMouseEvent(buttonId);
+                        mouse.mouseEvent = (int)rmSettings.Keyboard_GetMouseEvent(buttonId, wheelType);
                         keyboard.function = mouse;
                     }
                     break;
                 case oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT:
                     {
                         OA_KEYBOARD_SHORTCUT_FUNCTION value;
-                        rmSettings.Keyboard_GetShortcut(buttonId, out value);
+                        rmSettings.Keyboard_GetShortcut(buttonId, wheelType, out value);
                         ProfileKeyboardFunctionShortcut shortcut = new ProfileKeyboardFunctionShortcut();
                         shortcut.modifierKeys = (byte)value.modifier;
                         shortcut.outputType = (int)value.signal;
@@ -590,7 +603,7 @@ namespace RecMicConfigurationTool
                 case oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MULTIMEDIA:
                     {
                         OA_KEYBOARD_MULTIMEDIA_FUNCTION value;
-                        rmSettings.Keyboard_GetMultimedia(buttonId, out value);
+                        rmSettings.Keyboard_GetMultimedia(buttonId, wheelType, out value);
                         ProfileKeyboardFunctionMultimedia multimedia = new ProfileKeyboardFunctionMultimedia();
                         multimedia.multimediaKey = (int)value.multimediaKey;
                         multimedia.outputType = (int)value.signal;
@@ -600,7 +613,7 @@ namespace RecMicConfigurationTool
                 case oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MICROPHONE:
                     {
                         ProfileKeyboardFunctionMicrophone microphone = new ProfileKeyboardFunctionMicrophone();
-                        microphone.micEvent = (int)rmSettings.Keyboard_GetMicrophoneEvent(buttonId);
+                        microphone.micEvent = (int)rmSettings.Keyboard_GetMicrophoneEvent(buttonId, wheelType);
                         keyboard.function = microphone;
                     }
                     break;
@@ -610,13 +623,13 @@ namespace RecMicConfigurationTool
             }
         }
 
-        private void SaveKeyboard(oaButtonID buttonId, ProfileKeyboard keyboard)
+        private void SaveKeyboard(oaButtonID buttonId, oaButtonWheelType wheelType, ProfileKeyboard keyboard)
         {
-            rmSettings.Keyboard_SetFunctionType(buttonId, (oaRmKeyboardFunctionType)keyboard.type);
+            rmSettings.Keyboard_SetFunctionType(buttonId, wheelType, (oaRmKeyboardFunctionType)keyboard.type);
             switch (keyboard.function.functionType)
             {
                 case ProfileKeyboardFunction.FunctionType.Mouse:
-                    rmSettings.Keyboard_SetMouseEvent(buttonId, (oaMouseEvent)((ProfileKeyboardFunctionMouse)keyboard.function).mouseEvent);
+                    rmSettings.Keyboard_SetMouseEvent(buttonId, wheelType, (oaMouseEvent)((ProfileKeyboardFunctionMouse)keyboard.function).mouseEvent);
                     break;
                 case ProfileKeyboardFunction.FunctionType.Shortcut:
                     {
@@ -629,7 +642,7 @@ namespace RecMicConfigurationTool
                         {
                             value.vKey[i] = (uint)shortcut.keyCodeList[i];
                         }
-                        rmSettings.Keyboard_SetShortcut(buttonId, ref value);
+                        rmSettings.Keyboard_SetShortcut(buttonId, wheelType, ref value);
                     }
                     break;
                 case ProfileKeyboardFunction.FunctionType.Multimedia:
@@ -639,11 +652,11 @@ namespace RecMicConfigurationTool
                         value.signal = (oaSignalOutputMethod)multimedia.outputType;
                         value.modifier = oaModifierKey.OA_MODIFIER_KEY_NONE;
                         value.multimediaKey = (uint)multimedia.multimediaKey;
-                        rmSettings.Keyboard_SetMultimedia(buttonId, ref value);
+                        rmSettings.Keyboard_SetMultimedia(buttonId, wheelType, ref value);
                     }
                     break;
                 case ProfileKeyboardFunction.FunctionType.Microphone:
-                    rmSettings.Keyboard_SetMicrophoneEvent(buttonId, (oaMicFunctionEvent)((ProfileKeyboardFunctionMicrophone)keyboard.function).micEvent);
+                    rmSettings.Keyboard_SetMicrophoneEvent(buttonId, wheelType, (oaMicFunctionEvent)((ProfileKeyboardFunctionMicrophone)keyboard.function).micEvent);
                     break;
             }
         }
@@ -651,8 +664,8 @@ namespace RecMicConfigurationTool
         /// <summary>
         /// Writes the block of the mic's generation and a non-empty user id to the device and
         /// commits it; an empty user id leaves the device's one (setup mode blanks it for this).
-        /// Of the buttons, the button-type entries of customizable buttons are written; button mode
-        /// and keyboard assignments on generation 2 and up, a keyboard assignment only where one
+        /// Of the buttons, those of customizable buttons are written (the event function from a
+        /// button's first entry); button mode and keyboard assignments on generation 2 and up, a keyboard assignment only where one
         /// is set (keyboard type 0 or more). Profile is then read back
         /// from the device. The Save is finished by DoDeviceSettingChangedEvent (see
         /// SetWaitEventState).
@@ -713,17 +726,22 @@ namespace RecMicConfigurationTool
                     rmSettings.Button_KeyboardOperationType = deviceButtons.keyboardOperationType;
                 }
                 List<oaButtonID> buttonIds = GetCustomizableButtonIds();
+                List<oaButtonID> functionsToWrite = new List<oaButtonID>(buttonIds);
                 foreach (ProfileDeviceButton deviceButton in deviceButtons.deviceButtons)
                 {
                     oaButtonID buttonId = (oaButtonID)deviceButton.id;
-                    if (deviceButton.type != (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON || !buttonIds.Contains(buttonId))
+                    if (!buttonIds.Contains(buttonId))
                     {
                         continue;
                     }
-                    rmSettings.Button_SetFunction(buttonId, (oaFunctionID)deviceButton.function);
+                    // The device has one event function a button: the first entry's.
+                    if (functionsToWrite.Remove(buttonId))
+                    {
+                        rmSettings.Button_SetFunction(buttonId, (oaFunctionID)deviceButton.function);
+                    }
                     if (Generation >= 2 && deviceButton.keyboard.type >= 0)
                     {
-                        SaveKeyboard(buttonId, deviceButton.keyboard);
+                        SaveKeyboard(buttonId, (oaButtonWheelType)deviceButton.type, deviceButton.keyboard);
                     }
                 }
 

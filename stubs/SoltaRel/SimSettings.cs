@@ -4,6 +4,7 @@
 // Values are not checked against the capabilities: the simulated device stores what it is given.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using interop.SoltaRel;
@@ -33,6 +34,9 @@ namespace stubs.SoltaRel
         private oaRmButtonMode buttonMode;
         private int keyboardOperationType;
         private Dictionary<oaButtonID, SimButtonSettings> buttons = new Dictionary<oaButtonID, SimButtonSettings>();
+        // The keyboard values of the slide switch's positions (OA_BUTTONWHEEL_TYPE_WHEEL); the
+        // event function is the button's.
+        private Dictionary<oaButtonID, SimButtonSettings> wheels = new Dictionary<oaButtonID, SimButtonSettings>();
         private string userId;
         private oaLEDControlMode ledControlMode = oaLEDControlMode.OA_LEDCONTROL_DEVICE;
         private Dictionary<oaRmLEDColor, oaRmLEDMode> leds = new Dictionary<oaRmLEDColor, oaRmLEDMode>();
@@ -83,6 +87,7 @@ namespace stubs.SoltaRel
             buttonMode = generation2 ? oaRmButtonMode.OA_BUTTONMODE_EVENT : oaRmButtonMode.OA_BUTTONMODE_UNSUPPORTED;
             keyboardOperationType = 0;
             buttons.Clear();
+            wheels.Clear();
             foreach (oaButtonID button in model.buttons)
             {
                 SimButtonSettings settings = new SimButtonSettings();
@@ -101,13 +106,14 @@ namespace stubs.SoltaRel
             micProfiles[type] = profile;
         }
 
-        private SimButtonSettings Button(oaButtonID buttonID)
+        private SimButtonSettings Button(oaButtonID buttonID, oaButtonWheelType buttonType)
         {
+            Dictionary<oaButtonID, SimButtonSettings> settingsOfType = (buttonType == oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL) ? wheels : buttons;
             SimButtonSettings settings;
-            if (!buttons.TryGetValue(buttonID, out settings))
+            if (!settingsOfType.TryGetValue(buttonID, out settings))
             {
                 settings = new SimButtonSettings();
-                buttons[buttonID] = settings;
+                settingsOfType[buttonID] = settings;
             }
             return settings;
         }
@@ -209,51 +215,51 @@ namespace stubs.SoltaRel
 
         public oaFunctionID Button_GetFunction(oaButtonID buttonID)
         {
-            lock (sync) { return Button(buttonID).function; }
+            lock (sync) { return Button(buttonID, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON).function; }
         }
 
         public void Button_SetFunction(oaButtonID buttonID, oaFunctionID functionID)
         {
-            lock (sync) { Button(buttonID).function = functionID; }
+            lock (sync) { Button(buttonID, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON).function = functionID; }
         }
 
         // ---- Keyboard functions
-        public oaRmKeyboardFunctionType Keyboard_GetFunctionType(oaButtonID buttonID)
+        public oaRmKeyboardFunctionType Keyboard_GetFunctionType(oaButtonID buttonID, oaButtonWheelType buttonType)
         {
-            lock (sync) { return Button(buttonID).keyboardType; }
+            lock (sync) { return Button(buttonID, buttonType).keyboardType; }
         }
 
-        public void Keyboard_SetFunctionType(oaButtonID buttonID, oaRmKeyboardFunctionType functionType)
+        public void Keyboard_SetFunctionType(oaButtonID buttonID, oaButtonWheelType buttonType, oaRmKeyboardFunctionType functionType)
         {
-            lock (sync) { Button(buttonID).keyboardType = functionType; }
+            lock (sync) { Button(buttonID, buttonType).keyboardType = functionType; }
         }
 
-        public oaMouseEvent Keyboard_GetMouseEvent(oaButtonID buttonID)
+        public oaMouseEvent Keyboard_GetMouseEvent(oaButtonID buttonID, oaButtonWheelType buttonType)
         {
-            lock (sync) { return Button(buttonID).mouseEvent; }
+            lock (sync) { return Button(buttonID, buttonType).mouseEvent; }
         }
 
-        public void Keyboard_SetMouseEvent(oaButtonID buttonID, oaMouseEvent mouseEvent)
+        public void Keyboard_SetMouseEvent(oaButtonID buttonID, oaButtonWheelType buttonType, oaMouseEvent mouseEvent)
         {
-            lock (sync) { Button(buttonID).mouseEvent = mouseEvent; }
+            lock (sync) { Button(buttonID, buttonType).mouseEvent = mouseEvent; }
         }
 
-        public void Keyboard_GetShortcut(oaButtonID buttonID, out OA_KEYBOARD_SHORTCUT_FUNCTION shortcut)
+        public void Keyboard_GetShortcut(oaButtonID buttonID, oaButtonWheelType buttonType, out OA_KEYBOARD_SHORTCUT_FUNCTION shortcut)
         {
             lock (sync)
             {
-                SimButtonSettings settings = Button(buttonID);
+                SimButtonSettings settings = Button(buttonID, buttonType);
                 shortcut.signal = settings.shortcutSignal;
                 shortcut.modifier = settings.shortcutModifier;
                 shortcut.vKey = (uint[])settings.shortcutKeys.Clone();
             }
         }
 
-        public void Keyboard_SetShortcut(oaButtonID buttonID, ref OA_KEYBOARD_SHORTCUT_FUNCTION shortcut)
+        public void Keyboard_SetShortcut(oaButtonID buttonID, oaButtonWheelType buttonType, ref OA_KEYBOARD_SHORTCUT_FUNCTION shortcut)
         {
             lock (sync)
             {
-                SimButtonSettings settings = Button(buttonID);
+                SimButtonSettings settings = Button(buttonID, buttonType);
                 settings.shortcutSignal = shortcut.signal;
                 settings.shortcutModifier = shortcut.modifier;
                 settings.shortcutKeys = new uint[SHORTCUT_KEY_COUNT];
@@ -264,24 +270,24 @@ namespace stubs.SoltaRel
             }
         }
 
-        public void Keyboard_GetMultimedia(oaButtonID buttonID, out OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia)
+        public void Keyboard_GetMultimedia(oaButtonID buttonID, oaButtonWheelType buttonType, out OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia)
         {
-            lock (sync) { multimedia = Button(buttonID).multimedia; }
+            lock (sync) { multimedia = Button(buttonID, buttonType).multimedia; }
         }
 
-        public void Keyboard_SetMultimedia(oaButtonID buttonID, ref OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia)
+        public void Keyboard_SetMultimedia(oaButtonID buttonID, oaButtonWheelType buttonType, ref OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia)
         {
-            lock (sync) { Button(buttonID).multimedia = multimedia; }
+            lock (sync) { Button(buttonID, buttonType).multimedia = multimedia; }
         }
 
-        public oaMicFunctionEvent Keyboard_GetMicrophoneEvent(oaButtonID buttonID)
+        public oaMicFunctionEvent Keyboard_GetMicrophoneEvent(oaButtonID buttonID, oaButtonWheelType buttonType)
         {
-            lock (sync) { return Button(buttonID).micEvent; }
+            lock (sync) { return Button(buttonID, buttonType).micEvent; }
         }
 
-        public void Keyboard_SetMicrophoneEvent(oaButtonID buttonID, oaMicFunctionEvent micEvent)
+        public void Keyboard_SetMicrophoneEvent(oaButtonID buttonID, oaButtonWheelType buttonType, oaMicFunctionEvent micEvent)
         {
-            lock (sync) { Button(buttonID).micEvent = micEvent; }
+            lock (sync) { Button(buttonID, buttonType).micEvent = micEvent; }
         }
 
         // ---- Active device
@@ -336,12 +342,12 @@ namespace stubs.SoltaRel
                     text.AppendFormat("micProfile {0} {1} {2} {3}\n", pair.Key, pair.Value.directivity, pair.Value.noiseCancel, pair.Value.autoGain);
                 }
                 text.AppendFormat("buttonMode {0}\nkeyboardOperationType {1}\n", buttonMode, keyboardOperationType);
-                foreach (KeyValuePair<oaButtonID, SimButtonSettings> pair in buttons)
+                foreach (KeyValuePair<oaButtonID, SimButtonSettings> pair in buttons.Concat(wheels))
                 {
                     SimButtonSettings b = pair.Value;
-                    text.AppendFormat("button {0} function {1} keyboard {2} mouse {3} shortcut {4} {5} {6} multimedia {7} {8} {9} mic {10}\n",
+                    text.AppendFormat("{11} {0} function {1} keyboard {2} mouse {3} shortcut {4} {5} {6} multimedia {7} {8} {9} mic {10}\n",
                         pair.Key, b.function, b.keyboardType, (int)b.mouseEvent, b.shortcutSignal, (int)b.shortcutModifier, string.Join(",", Array.ConvertAll(b.shortcutKeys, k => k.ToString())),
-                        b.multimedia.signal, (int)b.multimedia.modifier, b.multimedia.multimediaKey, b.micEvent);
+                        b.multimedia.signal, (int)b.multimedia.modifier, b.multimedia.multimediaKey, b.micEvent, wheels.ContainsValue(b) ? "wheel" : "button");
                 }
                 text.AppendFormat("userId {0}\nledControlMode {1}\n", userId, ledControlMode);
                 foreach (KeyValuePair<oaRmLEDColor, oaRmLEDMode> pair in leds)

@@ -59,7 +59,10 @@ namespace RecMicConfigurationTool.Tests
             using (ProgramRun run = new ProgramRun().Start("/S"))
             {
                 run.WaitForTrace("(FloatingMessageForm:ShowFloatingMessage) The settings were written to the device.");
-                Assert.Contains("writes 1", run.Device("dump A0000001"));
+                string dump = run.Device("dump A0000001");
+                Assert.Contains("writes 1", dump);
+                // Generation 2 beeps at a volume, as its General page gives it.
+                Assert.Contains("beepSound OA_BEEPSOUND_VOLUME1", dump);
                 Assert.Contains("writes 0", run.Device("dump B0000001"));
 
                 // A device plugged in later is ignored while the first one stays.
@@ -162,6 +165,8 @@ namespace RecMicConfigurationTool.Tests
                 // and the dictation preset gives it a shortcut.
                 Assert.Contains("button OA_BUTTONID_MOUSE_R function OA_FUNCTIONID_MOUSE_L ", dump);
                 Assert.Contains("button OA_BUTTONID_NEW function OA_FUNCTIONID_INSERT keyboard OA_RM_KBD_FUNC_SHORTCUT ", dump);
+                // The slide switch's Record sends the preset's NumPad+ (two shots).
+                Assert.Matches("wheel OA_BUTTONID_REC .* keyboard OA_RM_KBD_FUNC_SHORTCUT mouse 0 shortcut OA_SIGNAL_OUTPUT_METHOD_DOUBLE 0 107,0,", dump);
                 Assert.Contains("writes 1", dump);
                 Assert.Contains("<PowerMode mode=\"1\" />", ProfileXml(run));
             }
@@ -281,7 +286,7 @@ namespace RecMicConfigurationTool.Tests
                 gen2.microphone.autoGain = 0;
                 gen2.deviceButtons.buttonMode = 2;                // OA_BUTTONMODE_KEYBOARD
                 gen2.deviceButtons.keyboardOperationType = 2;
-                ProfileDeviceButton rec = gen2.deviceButtons.deviceButtons.Single(b => b.id == 5);  // OA_BUTTONID_REC
+                ProfileDeviceButton rec = gen2.deviceButtons.deviceButtons.First(b => b.id == 5);   // OA_BUTTONID_REC, its slide-switch entry
                 ProfileKeyboardFunctionShortcut shortcut = new ProfileKeyboardFunctionShortcut();
                 shortcut.modifierKeys = ProfileKeyboardFunctionShortcut.MODIFIERKEYS_CTRL | ProfileKeyboardFunctionShortcut.MODIFIERKEYS_SHIFT;
                 shortcut.keyCodeList.Add(0x4E);                   // N

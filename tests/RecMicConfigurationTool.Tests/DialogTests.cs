@@ -185,6 +185,7 @@ namespace RecMicConfigurationTool.Tests
                 string version = FileVersionInfo.GetVersionInfo(Path.Combine(ProgramRun.ExeDir, "RecMicConfigurationTool.exe")).FileVersion;
                 run.WaitForWindow("About");
                 run.WaitForWindow("Version " + version);
+                run.WaitForWindow("Copyright . Minoza");
             }
         }
 

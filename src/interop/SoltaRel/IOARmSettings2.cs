@@ -94,35 +94,36 @@ namespace interop.SoltaRel
 
         // ---- Keyboard functions of a button (keyboard mode, OA_BUTTONMODE_KEYBOARD)
         /// <summary>
-        /// Which of the keyboard values below the button sends (DISABLE sends nothing). Each value
-        /// is kept on its own: setting the type or one value leaves the others as they are.
+        /// Which of the keyboard values below the button sends (DISABLE sends nothing). A button
+        /// has one set for each oaButtonWheelType (the slide switch's positions are WHEEL). Each
+        /// value is kept on its own: setting the type or one value leaves the others as they are.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        oaRmKeyboardFunctionType Keyboard_GetFunctionType([In] oaButtonID buttonID);
+        oaRmKeyboardFunctionType Keyboard_GetFunctionType([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_SetFunctionType([In] oaButtonID buttonID, [In] oaRmKeyboardFunctionType functionType);
+        void Keyboard_SetFunctionType([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [In] oaRmKeyboardFunctionType functionType);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        oaMouseEvent Keyboard_GetMouseEvent([In] oaButtonID buttonID);
+        oaMouseEvent Keyboard_GetMouseEvent([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_SetMouseEvent([In] oaButtonID buttonID, [In] oaMouseEvent mouseEvent);
+        void Keyboard_SetMouseEvent([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [In] oaMouseEvent mouseEvent);
         /// <summary>
         /// vKey always has 6 slots; unused slots are 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_GetShortcut([In] oaButtonID buttonID, [Out] out OA_KEYBOARD_SHORTCUT_FUNCTION shortcut);
+        void Keyboard_GetShortcut([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [Out] out OA_KEYBOARD_SHORTCUT_FUNCTION shortcut);
         /// <summary>
         /// vKey may be null or shorter than 6 slots; missing slots are stored as 0.
         /// </summary>
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_SetShortcut([In] oaButtonID buttonID, [In] ref OA_KEYBOARD_SHORTCUT_FUNCTION shortcut);
+        void Keyboard_SetShortcut([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [In] ref OA_KEYBOARD_SHORTCUT_FUNCTION shortcut);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_GetMultimedia([In] oaButtonID buttonID, [Out] out OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia);
+        void Keyboard_GetMultimedia([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [Out] out OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_SetMultimedia([In] oaButtonID buttonID, [In] ref OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia);
+        void Keyboard_SetMultimedia([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [In] ref OA_KEYBOARD_MULTIMEDIA_FUNCTION multimedia);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        oaMicFunctionEvent Keyboard_GetMicrophoneEvent([In] oaButtonID buttonID);
+        oaMicFunctionEvent Keyboard_GetMicrophoneEvent([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType);
         [MethodImpl(MethodImplOptions.InternalCall, MethodCodeType = MethodCodeType.Runtime)]
-        void Keyboard_SetMicrophoneEvent([In] oaButtonID buttonID, [In] oaMicFunctionEvent micEvent);
+        void Keyboard_SetMicrophoneEvent([In] oaButtonID buttonID, [In] oaButtonWheelType buttonType, [In] oaMicFunctionEvent micEvent);
 
         // ---- Active device
         /// <summary>
