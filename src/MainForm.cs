@@ -462,6 +462,14 @@ namespace RecMicConfigurationTool
                 // message loop rather than inside the handling of this request.
                 Win32API.PostMessage(Handle, (uint)WM_RETRY_TERMINATE_REQUEST, IntPtr.Zero, IntPtr.Zero);
             }
+            // Mono's forms stay hidden on a WM_SHOWWINDOW from outside (a second start's
+            // ShowWindow); Windows makes them Visible. Shown here as from the tray icon.
+            else if (m.Msg == Win32API.WM_SHOWWINDOW && m.WParam != IntPtr.Zero && !Visible)
+            {
+                DebugLog.TraceDbg(string.Format("{0} WM_SHOWWINDOW, WParam: {1}, LParam: {2}", traceData, (int)m.WParam, (int)m.LParam));
+                this.Visible = true;
+                this.ResetTasktrayIcon();
+            }
             else if (m.Msg == WM_RETRY_TERMINATE_REQUEST)
             {
                 DebugLog.TraceDbg(string.Format("{0} WM_RETRY_TERMINATE_REQUEST, WParam: {1}, LParam: {2}", traceData, (int)m.WParam, (int)m.LParam));

@@ -11,6 +11,7 @@ namespace RecMicConfigurationTool
     internal static class Win32API
     {
         public const int WM_TIMER = 0x0113;
+        public const int WM_SHOWWINDOW = 0x0018;
 
         /// <summary>
         /// MapVirtualKey: scan code to virtual-key code, left and right modifier keys told apart.

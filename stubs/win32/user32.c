@@ -44,6 +44,8 @@ typedef void *HWND;
 #define SW_SHOWMINNOACTIVE 7
 #define SW_FORCEMINIMIZE 11
 
+#define WM_SHOWWINDOW 0x0018
+
 #define MAPVK_VSC_TO_VK_EX 3
 
 #define INPUT_KEYBOARD 1
@@ -1073,6 +1075,7 @@ WINBOOL ShowWindow(HWND hWnd, int32_t nCmdShow)
     }
     Window frame = frame_of((Window)hWnd);
     WINBOOL was_visible = FALSE;
+    WINBOOL shown = FALSE;
     XWindowAttributes attributes;
     if (XGetWindowAttributes(dpy, frame, &attributes))
     {
@@ -1098,11 +1101,18 @@ WINBOOL ShowWindow(HWND hWnd, int32_t nCmdShow)
             break;
         default:
             XMapWindow(dpy, frame);
+            shown = !was_visible;
             break;
         }
         XSync(dpy, False);
     }
     x_end();
+    /* As on Windows, a hidden window that is shown gets WM_SHOWWINDOW (TRUE, 0): a Mono form
+     * takes no note of the map itself. */
+    if (shown)
+    {
+        PostMessage(hWnd, WM_SHOWWINDOW, TRUE, 0);
+    }
     return was_visible;
 }
 

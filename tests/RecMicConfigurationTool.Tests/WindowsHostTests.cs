@@ -23,17 +23,20 @@ namespace RecMicConfigurationTool.Tests
         [Fact]
         public void Job4_ASecondStartBringsTheFirstWindowToTheFrontAndEnds()
         {
-            using (ProgramRun first = new ProgramRun().Start())
+            using (ProgramRun first = new ProgramRun().Start("/H"))
             using (ProgramRun second = new ProgramRun())
             {
-                string window = MainWindow(first);
-                ProgramRun.XDoTool("windowunmap --sync " + window);
+                first.WaitForTrace("(MainForm:MainForm_VisibleChanged) hide");
+                string window = ProgramRun.XDoTool("search --name \"^" + Title + "$\"");
 
                 // The test host is a Mono process of the same image without that window: passed by.
                 second.Start();
                 second.WaitForTrace("(Program:Main) Already launched", 60);
                 Assert.True(second.WaitForExit(30));
+                Assert.Equal(0, second.ExitCode);
                 Assert.DoesNotContain("(MainForm:MainForm_Load)", second.Trace());
+                // Shown as from the tray icon: the form itself, not only its X window.
+                first.WaitFor(() => After(first.Trace(), "(MainForm:MainForm_VisibleChanged)").StartsWith("(MainForm:MainForm_VisibleChanged) show"), 10, "the form shown");
                 Assert.Equal(window, first.WaitForWindow(Title, 5));
                 Assert.Equal(window, ProgramRun.XDoTool("getwindowfocus"));
             }
@@ -57,7 +60,8 @@ namespace RecMicConfigurationTool.Tests
                     run.WaitFor(() => (shown = VisibleWindowsOf(pid)).Count > 0, 10, "the tray icon");
                     Assert.Single(shown);
                     Assert.NotEqual(main, shown[0]);
-                    Assert.Contains("Geometry: 24x24", ProgramRun.XDoTool("getwindowgeometry " + shown[0]));
+                    // The tray sizes the icon once it has docked.
+                    run.WaitFor(() => ProgramRun.XDoTool("getwindowgeometry " + shown[0]).Contains("Geometry: 24x24"), 10, "the icon at the tray's size");
                 }
                 finally
                 {
