@@ -94,6 +94,45 @@ namespace RecMicConfigurationTool.Tests
             }
         }
 
+        // ---- jobs 5, 27, 28: the first device plugged in after a start with none
+
+        [Fact]
+        public void AFirstDevicePluggedInLaterGetsTheCustomConfigurationAndTheWindowStays()
+        {
+            using (ProgramRun run = new ProgramRun())
+            {
+                string shipped = File.ReadAllText(Path.Combine(run.RunDir, "Profile", "DefaultProfile.xml"));
+                File.WriteAllText(Path.Combine(run.RunDir, "Profile", "CustomConfig.xml"), shipped.Replace("<PowerMode mode=\"0\" />", "<PowerMode mode=\"1\" />"));
+                run.Environment["SOLTAREL_DEVICES"] = "";
+                run.Start();
+                run.WaitForTrace(Shown);
+
+                // The device tab is laid out as it grows to the window: Mono threw on the way and
+                // the window went, leaving only the tray icon.
+                run.Device("plug RM4100 D0000001 1.5");
+                run.WaitForTrace("(MainForm:DoDeviceConnectEvent_NormalMode) Set custom config");
+                run.WaitForTrace("(MainForm:tmShowProgress_Tick)");
+                Assert.Contains("powerMode OA_POWERMODE_LOWPOWER", run.Device("dump D0000001"));
+                MainWindow(run);
+
+                run.Device("unplug D0000001");
+                run.WaitForTrace("(RecMicList:RemoveRecMic) deviceHandle: 1");
+                run.Device("plug RM4100 D0000001 1.5");
+                run.WaitForTrace("(RecMicList:AddRecMic) deviceHandle: 2");
+
+                // File > Exit (F10 drops the File menu; Exit is its last item) saves both files.
+                string[] before = Toplevels();
+                Keys(run, "F10");
+                string menu = null;
+                run.WaitFor(() => (menu = Toplevels().Except(before).OrderBy(w => -Height(w)).FirstOrDefault()) != null, 10, "the File menu");
+                ProgramRun.XDoTool("mousemove --window " + menu + " 10 " + (Height(menu) * 9 / 10) + " click 1");
+                Assert.True(run.WaitForExit(30));
+                Assert.Equal(0, run.ExitCode);
+                Assert.Contains("<PowerMode mode=\"1\" />", ProfileXml(run));
+                Assert.True(File.Exists(Path.Combine(run.AppDataDir, "Preference.xml")));
+            }
+        }
+
         // ---- job 18
 
         [Fact]
