@@ -39,6 +39,9 @@ namespace RecMicConfigurationTool
                 // Value is in milliseconds; the box shows seconds with one decimal.
                 this.ChangingText = true;
                 this.Text = (this.Value / 1000m).ToString("0.0", CultureInfo.CurrentCulture);
+                // As .NET's UpDownBase does: Mono's leaves it set when the text is unchanged, and
+                // the next keystroke would then not count as an edit.
+                this.ChangingText = false;
                 return;
             }
             base.UpdateEditText();
@@ -53,14 +56,13 @@ namespace RecMicConfigurationTool
         {
             decimal newValue = this.defaultValue;
             decimal typedValue;
-            bool parsed = decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue);
-            if (this.type == TYPE.ClickLockDelayTime)
+            // ClickLockDelayTime is typed in seconds: the range is scaled down rather than the
+            // typed number up, which a long number would overflow.
+            decimal scale = (this.type == TYPE.ClickLockDelayTime) ? 1000m : 1m;
+            if (decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue)
+                && typedValue >= this.Minimum / scale && typedValue <= this.Maximum / scale)
             {
-                typedValue *= 1000m;    // typed in seconds
-            }
-            if (parsed && typedValue >= this.Minimum && typedValue <= this.Maximum)
-            {
-                newValue = typedValue;
+                newValue = typedValue * scale;
             }
             else
             {

@@ -185,7 +185,7 @@ namespace RecMicConfigurationTool.Tests
                 string version = FileVersionInfo.GetVersionInfo(Path.Combine(ProgramRun.ExeDir, "RecMicConfigurationTool.exe")).FileVersion;
                 run.WaitForWindow("About");
                 run.WaitForWindow("Version " + version);
-                run.WaitForWindow("Copyright . Minoza");
+                run.WaitForWindow("Copyright .* Minoza");
             }
         }
 
@@ -339,11 +339,11 @@ namespace RecMicConfigurationTool.Tests
                 run.Start();
                 string main = MainWindow(run);
 
-                // Click lock (100-5000 ms, default 500), written to the device by Upload.
+                // Click lock (100-5000 ms, default 500), typed in seconds, written to the device by Upload.
                 Keys(main, "ctrl+1");
                 Click(main, PointingCategory);
                 ClickWindow(run, "Turn on click lock");
-                foreach (string[] c in new[] { new[] { "50", "500" }, new[] { "1200", "1200" }, new[] { "99999", "500" } })
+                foreach (string[] c in new[] { new[] { "2.5", "2500" }, new[] { "9", "500" }, new[] { "1.5", "1500" } })
                 {
                     TypeNumber(c[0]);
                     ProgramRun.XDoTool("key Tab");
@@ -372,8 +372,9 @@ namespace RecMicConfigurationTool.Tests
                 ClickWindow(run, "OK");
                 run.WaitForTrace("(EditCommandForm:btnOk_Click)");
                 Thread.Sleep(1000);
-                Assert.Contains("<CommandList name=\"\"><WaitingCommand time=\"30\" showTimeRemaining=\"0\" /><WaitingCommand time=\"1\" showTimeRemaining=\"0\" /></CommandList>",
-                    File.ReadAllText(Path.Combine(run.AppDataDir, "Profile.xml")));
+                string profile = File.ReadAllText(Path.Combine(run.AppDataDir, "Profile.xml"));
+                Assert.Contains("<CommandList name=\"\"><WaitingCommand time=\"30\" showTimeRemaining=\"0\" /><WaitingCommand time=\"1\" showTimeRemaining=\"0\" /></CommandList>", profile);
+                Assert.Contains("<ClickLock time=\"1500\" />", profile);
             }
         }
 
@@ -446,11 +447,12 @@ namespace RecMicConfigurationTool.Tests
             return ProgramRun.XDoTool("search --onlyvisible --name \"^" + name + "$\"").Length > 0;
         }
 
-        /// <summary>Replaces the text of the visible number box (Mono names its window "0" and its
-        /// inner text box too; the box is the one at least 70 wide).</summary>
+        /// <summary>Replaces the text of the visible number box (Mono names its window "0", or "0.0"
+        /// for the click-lock delay in seconds, and its inner text box too; the box is the one at
+        /// least 70 wide).</summary>
         private static void TypeNumber(string text)
         {
-            string box = ProgramRun.XDoTool("search --onlyvisible --name \"^0$\"").Split('\n')
+            string box = ProgramRun.XDoTool("search --onlyvisible --name \"^0(.0)?$\"").Split('\n')
                 .First(id => int.Parse(Regex.Match(ProgramRun.XDoTool("getwindowgeometry " + id), @"Geometry: (\d+)x").Groups[1].Value) >= 70);
             ProgramRun.XDoTool("mousemove --window " + box + " 20 8 click 1");
             ProgramRun.XDoTool("key End shift+Home");
