@@ -46,8 +46,7 @@ trap cleanup EXIT
 trap 'exit 143' TERM INT HUP
 
 # A server that an earlier run started (and still needs) is left as it is.
-SERVER_PID="${RECMIC_UPDATE_SERVER_DIR:-${TMPDIR:-/tmp}/recmic-update-server}/server.pid"
-if ! { [ -f "$SERVER_PID" ] && kill -0 "$(cat "$SERVER_PID")" 2>/dev/null; }; then
+if ! "$HERE/stubs/update-server/start.sh" running; then
     "$HERE/stubs/update-server/start.sh" "$EXE_DIR" >/dev/null
     SERVER=1
 fi

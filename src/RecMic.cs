@@ -665,9 +665,9 @@ namespace RecMicConfigurationTool
         /// Writes the block of the mic's generation and a non-empty user id to the device and
         /// commits it; an empty user id leaves the device's one (setup mode blanks it for this).
         /// Of the buttons, those of customizable buttons are written (the event function from a
-        /// button's first entry); button mode and keyboard assignments on generation 2 and up, a keyboard assignment only where one
-        /// is set (keyboard type 0 or more). Profile is then read back
-        /// from the device. The Save is finished by DoDeviceSettingChangedEvent (see
+        /// button's first entry); button mode and keyboard assignments on generation 2 and up, a
+        /// keyboard assignment only where one is set (keyboard type 0 or more). Profile is then
+        /// read back from the device. The Save is finished by DoDeviceSettingChangedEvent (see
         /// SetWaitEventState).
         /// </summary>
         public bool Save(Profile profile)

@@ -4,7 +4,6 @@
 // Values are not checked against the capabilities: the simulated device stores what it is given.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using interop.SoltaRel;
@@ -342,13 +341,8 @@ namespace stubs.SoltaRel
                     text.AppendFormat("micProfile {0} {1} {2} {3}\n", pair.Key, pair.Value.directivity, pair.Value.noiseCancel, pair.Value.autoGain);
                 }
                 text.AppendFormat("buttonMode {0}\nkeyboardOperationType {1}\n", buttonMode, keyboardOperationType);
-                foreach (KeyValuePair<oaButtonID, SimButtonSettings> pair in buttons.Concat(wheels))
-                {
-                    SimButtonSettings b = pair.Value;
-                    text.AppendFormat("{11} {0} function {1} keyboard {2} mouse {3} shortcut {4} {5} {6} multimedia {7} {8} {9} mic {10}\n",
-                        pair.Key, b.function, b.keyboardType, (int)b.mouseEvent, b.shortcutSignal, (int)b.shortcutModifier, string.Join(",", Array.ConvertAll(b.shortcutKeys, k => k.ToString())),
-                        b.multimedia.signal, (int)b.multimedia.modifier, b.multimedia.multimediaKey, b.micEvent, wheels.ContainsValue(b) ? "wheel" : "button");
-                }
+                AppendButtons(text, "button", buttons);
+                AppendButtons(text, "wheel", wheels);
                 text.AppendFormat("userId {0}\nledControlMode {1}\n", userId, ledControlMode);
                 foreach (KeyValuePair<oaRmLEDColor, oaRmLEDMode> pair in leds)
                 {
@@ -357,6 +351,17 @@ namespace stubs.SoltaRel
                 text.AppendFormat("writes {0}\n", writeCount);
             }
             return text.ToString();
+        }
+
+        private static void AppendButtons(StringBuilder text, string kind, Dictionary<oaButtonID, SimButtonSettings> settings)
+        {
+            foreach (KeyValuePair<oaButtonID, SimButtonSettings> pair in settings)
+            {
+                SimButtonSettings b = pair.Value;
+                text.AppendFormat("{0} {1} function {2} keyboard {3} mouse {4} shortcut {5} {6} {7} multimedia {8} {9} {10} mic {11}\n",
+                    kind, pair.Key, b.function, b.keyboardType, (int)b.mouseEvent, b.shortcutSignal, (int)b.shortcutModifier, string.Join(",", Array.ConvertAll(b.shortcutKeys, k => k.ToString())),
+                    b.multimedia.signal, (int)b.multimedia.modifier, b.multimedia.multimediaKey, b.micEvent);
+            }
         }
     }
 }

@@ -5,6 +5,7 @@
 #
 #   start.sh [EXE_DIR [PORT]]   start the server (a free port when PORT is not given)
 #   start.sh stop               stop the server this script started
+#   start.sh running            exit 0 when the server this script started is running
 #
 # With EXE_DIR (the program's folder) it also writes EXE_DIR/Update/service.xml and, when absent,
 # an empty EXE_DIR/Update/olservice.dat: the program reads the configuration only when that file
@@ -19,10 +20,14 @@ STATE="${RECMIC_UPDATE_SERVER_DIR:-${TMPDIR:-/tmp}/recmic-update-server}"
 PIDFILE="$STATE/server.pid"
 INDEX_FILE="firmware_index.xml"
 
+server_running() {
+    [ -f "$PIDFILE" ] && kill -0 "$(cat "$PIDFILE")" 2>/dev/null
+}
+
 stop_server() {
     if [ -f "$PIDFILE" ]; then
         pid="$(cat "$PIDFILE")"
-        if kill -0 "$pid" 2>/dev/null; then
+        if server_running; then
             kill "$pid"
             for _ in $(seq 50); do
                 kill -0 "$pid" 2>/dev/null || break
@@ -36,6 +41,10 @@ stop_server() {
 if [ "${1:-}" = "stop" ]; then
     stop_server
     exit 0
+fi
+if [ "${1:-}" = "running" ]; then
+    server_running
+    exit
 fi
 
 EXE_DIR="${1:-}"
