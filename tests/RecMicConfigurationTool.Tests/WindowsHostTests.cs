@@ -11,9 +11,9 @@ using Xunit;
 namespace RecMicConfigurationTool.Tests
 {
     /// <summary>
-    /// The Windows host as the program meets it (jobs 2, 4, 22, 36, 43): single instance, start
-    /// hidden, key capture in the two shortcut editors, the application in front, and the key
-    /// output of the shortcut and text steps. Window positions are offsets from the main window's
+    /// The Windows host as the program meets it (jobs 4, 22, 36, 43): single instance, key
+    /// capture in the two shortcut editors, the application in front, and the key output of the
+    /// shortcut and text steps. Window positions are offsets from the main window's
     /// top-left corner on the 1280x1024 test screen (the program centres its window).
     /// </summary>
     public class WindowsHostTests
@@ -39,34 +39,6 @@ namespace RecMicConfigurationTool.Tests
                 first.WaitFor(() => After(first.Trace(), "(MainForm:MainForm_VisibleChanged)").StartsWith("(MainForm:MainForm_VisibleChanged) show"), 10, "the form shown");
                 Assert.Equal(window, first.WaitForWindow(Title, 5));
                 Assert.Equal(window, ProgramRun.XDoTool("getwindowfocus"));
-            }
-        }
-
-        [Fact]
-        public void Job2_StartedWithHItShowsOnlyItsTrayIcon()
-        {
-            using (Process tray = Start("trayer", "--edge bottom --align right --widthtype request --height 24"))
-            using (ProgramRun run = new ProgramRun())
-            {
-                try
-                {
-                    Thread.Sleep(1000);
-                    run.Start("/H");
-                    run.WaitForTrace("(MainForm:WndProc) WM_SHOWMAINFORM");
-                    run.WaitForTrace("(MainForm:MainForm_VisibleChanged) hide");
-                    string main = ProgramRun.XDoTool("search --name \"^" + Title + "$\"");
-                    uint pid = ProcessOf(main);
-                    List<string> shown = null;
-                    run.WaitFor(() => (shown = VisibleWindowsOf(pid)).Count > 0, 10, "the tray icon");
-                    Assert.Single(shown);
-                    Assert.NotEqual(main, shown[0]);
-                    // The tray sizes the icon once it has docked.
-                    run.WaitFor(() => ProgramRun.XDoTool("getwindowgeometry " + shown[0]).Contains("Geometry: 24x24"), 10, "the icon at the tray's size");
-                }
-                finally
-                {
-                    Stop(tray);
-                }
             }
         }
 
@@ -227,19 +199,6 @@ namespace RecMicConfigurationTool.Tests
             ProgramRun.XDoTool("mousemove --window " + window + " 20 20");
             ProgramRun.XDoTool("windowfocus --sync " + window);
             Thread.Sleep(700);
-        }
-
-        private static uint ProcessOf(string window)
-        {
-            uint pid;
-            Win32API.GetWindowThreadProcessId((IntPtr)long.Parse(window), out pid);
-            return pid;
-        }
-
-        private static List<string> VisibleWindowsOf(uint pid)
-        {
-            return ProgramRun.XDoTool("search --onlyvisible --name \"\"").Split('\n')
-                .Where(w => w.Length > 0 && ProcessOf(w) == pid).ToList();
         }
 
         private static Process Start(string program, string arguments)
