@@ -62,7 +62,8 @@ namespace RecMicConfigurationTool
             if (decimal.TryParse(this.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out typedValue)
                 && typedValue >= this.Minimum / scale && typedValue <= this.Maximum / scale)
             {
-                newValue = typedValue * scale;
+                // Seconds are taken with the one decimal the box shows.
+                newValue = (scale == 1m) ? typedValue : Math.Round(typedValue, 1, MidpointRounding.AwayFromZero) * scale;
             }
             else
             {

@@ -516,14 +516,13 @@ namespace RecMicConfigurationTool
                 {
                     deviceButtons.deviceButtons.Add(LoadDeviceButton(buttonId, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON));
                     // Generation 2 keeps a second, wheel entry for the slider buttons and INDEX,
-                    // as the default profile does. A slide-switch model sends that one, so there
-                    // it comes first: the Buttons page shows and edits a button's first entry.
+                    // as the default profile does.
                     if (Generation >= 2 && (RecMicConstant.GetInstance().IsSliderButton(buttonId) || buttonId == oaButtonID.OA_BUTTONID_INDEX))
                     {
-                        int index = deviceButtons.deviceButtons.Count - ((buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE) ? 1 : 0);
-                        deviceButtons.deviceButtons.Insert(index, LoadDeviceButton(buttonId, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL));
+                        deviceButtons.deviceButtons.Add(LoadDeviceButton(buttonId, oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL));
                     }
                 }
+                PutWheelEntriesFirst(deviceButtons);
             }
             catch (Exception ex)
             {
@@ -551,7 +550,32 @@ namespace RecMicConfigurationTool
                 this.beepSoundsSupported = oaBeepSounds.OA_BEEPSOUND_OFF | oaBeepSounds.OA_BEEPSOUND_ON | (oaBeepSounds)GetGeneral(this.profile).beepSound;
                 this.supportedProfileType = (oaMicSettingProfileType)this.profile.deviceConfigurations.recMic2Configuraton.microphone.activeMode;
             }
+            PutWheelEntriesFirst(GetDeviceButtons(this.profile));
             return true;
+        }
+
+        /// <summary>
+        /// A generation-2 slide-switch model sends a button's wheel entry, so there it comes
+        /// before the button's other entry: the Buttons page shows and edits a button's first
+        /// entry.
+        /// </summary>
+        private void PutWheelEntriesFirst(ProfileDeviceButtons deviceButtons)
+        {
+            if (Generation < 2 || buttonType != oaButtonType.OA_BUTTONTYPE_SLIDE)
+            {
+                return;
+            }
+            List<ProfileDeviceButton> buttons = deviceButtons.deviceButtons;
+            for (int i = 0; i < buttons.Count; i++)
+            {
+                int first = buttons.FindIndex(button => button.id == buttons[i].id);
+                if (buttons[i].type == (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL && first < i)
+                {
+                    ProfileDeviceButton wheel = buttons[i];
+                    buttons.RemoveAt(i);
+                    buttons.Insert(first, wheel);
+                }
+            }
         }
 
         private ProfileDeviceButton LoadDeviceButton(oaButtonID buttonId, oaButtonWheelType wheelType)

@@ -401,6 +401,23 @@ namespace RecMicConfigurationTool.Tests
             }
         }
 
+        [Fact]
+        public void TheSetupModeMicShowsASlideSwitchModelsWheelEntryFirstAsADeviceReadDoes()
+        {
+            Profile profile = new Profile();
+            profile.filePath = Path.Combine(ProgramRun.RepoDir, "src", "Profile", "DefaultProfile.xml");
+            Assert.True(profile.LoadProfile(false));
+            // The Buttons page shows a button's first entry. The default profile's Index: button
+            // entry Ctrl+Shift+D (68), wheel entry Ctrl+Shift+Left (37).
+            foreach (string[] c in new[] { new[] { "RM4110", "37" }, new[] { "RM4010", "68" } })
+            {
+                profile.idInformation.activeDevice.modelName = c[0];
+                RecMic mic = new RecMic(profile);
+                ProfileDeviceButton index = mic.Profile.deviceConfigurations.recMic2Configuraton.deviceButtons.deviceButtons.First(b => b.id == 7);
+                Assert.Equal(int.Parse(c[1]), ((ProfileKeyboardFunctionShortcut)index.keyboard.function).keyCodeList[0]);
+            }
+        }
+
         // ---- helpers: the device stand-in in-process
 
         static DeviceTests()

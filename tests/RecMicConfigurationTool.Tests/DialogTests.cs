@@ -339,11 +339,11 @@ namespace RecMicConfigurationTool.Tests
                 run.Start();
                 string main = MainWindow(run);
 
-                // Click lock (100-5000 ms, default 500), typed in seconds, written to the device by Upload.
+                // Click lock (100-5000 ms, default 500), typed in seconds to the one decimal shown, written to the device by Upload.
                 Keys(main, "ctrl+1");
                 Click(main, PointingCategory);
                 ClickWindow(run, "Turn on click lock");
-                foreach (string[] c in new[] { new[] { "2.5", "2500" }, new[] { "9", "500" }, new[] { "1.5", "1500" } })
+                foreach (string[] c in new[] { new[] { "1.55", "1600" }, new[] { "9", "500" }, new[] { "1.5", "1500" } })
                 {
                     TypeNumber(c[0]);
                     ProgramRun.XDoTool("key Tab");
