@@ -389,6 +389,7 @@ namespace RecMicConfigurationTool
             else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_ON)
             {   // Bellsong
                 chkBeepSound.Checked = true;
+                editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_ON;
             }
             else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME1 || editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME2 || editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME3)
             {   // 音量
@@ -403,7 +404,10 @@ namespace RecMicConfigurationTool
                 }
                 // The slider is positioned before the box is checked, because the CheckedChanged
                 // handler reads the stored level back from the slider position.
-                trkBeepSound.Value = index;
+                if (index < volumes.Count)
+                {
+                    trkBeepSound.Value = index;
+                }
 
                 chkBeepSound.Checked = true;
             }
