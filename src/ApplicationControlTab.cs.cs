@@ -1402,6 +1402,7 @@ namespace RecMicConfigurationTool
             ApplicationData.GetInstance().preference.targetApp = newTarget;
 
             this.ResetButtonEventCommandListView();
+            this.ResetMotionEventCommandListView();
             this.ResetTemplateButton();
             this.ResetToolBarItemsEnabled();
         }
@@ -1430,6 +1431,7 @@ namespace RecMicConfigurationTool
             ApplicationData.GetInstance().preference.targetApp = "";
 
             this.ResetButtonEventCommandListView();
+            this.ResetMotionEventCommandListView();
             this.ResetTemplateButton();
             this.ResetToolBarItemsEnabled();
         }

@@ -183,12 +183,14 @@ namespace RecMicConfigurationTool.Tests
                         ProgramRun.XDoTool("key Return");
                         string[] added = { "", Xev, "/usr/bin/xmessage", "", Xev, "/usr/bin/xmessage" };
                         run.WaitFor(() => Targets(profilePath).SequenceEqual(added), 10, "template added");
+                        run.WaitFor(() => MotionListShownAfter(run, "(ApplicationData:AddNewTemplate)"), 5, "the motion list of the added template");
 
                         // It is the one shown: Delete asks, Yes deletes.
                         Thread.Sleep(1000);
                         Click(group, 175, -34);
                         Click(Origin(run, "Yes"), 40, 15);
                         run.WaitFor(() => Targets(profilePath).SequenceEqual(new[] { "", Xev, "", Xev }), 10, "template deleted");
+                        run.WaitFor(() => MotionListShownAfter(run, "(ApplicationData:DeleteTemplate)"), 5, "the motion list of the default template");
 
                         // Switched off in the template list, xev's template gives way to the default one.
                         xev.Focus();
@@ -352,6 +354,14 @@ namespace RecMicConfigurationTool.Tests
                 .Descendants("Button").Single(b => (string)b.Attribute("type") == type.ToString() && (string)b.Attribute("id") == id.ToString()
                     && (string)b.Attribute("shift") == "0" && (string)b.Attribute("ctrl") == "0")
                 .Element("CommandList");
+        }
+
+        /// <summary>Whether the motion list's rows were filled again after the last trace line with this mark.</summary>
+        private static bool MotionListShownAfter(ProgramRun run, string mark)
+        {
+            string trace = run.Trace();
+            int at = trace.LastIndexOf(mark);
+            return at >= 0 && trace.IndexOf("(ApplicationControlTab:ResetMotionEventCommandListViewCommandItem) row: 0", at) >= 0;
         }
 
         /// <summary>The templates' targets in the profile file, none while it is being written.</summary>
