@@ -82,6 +82,7 @@ namespace RecMicConfigurationTool
         {
             base.DrawMode = DrawMode.OwnerDrawVariable;
             this.categoryMember = string.Empty;
+            categoryFont = new Font(Font, FontStyle.Bold);
             // UserPaint routes painting of the closed box to OnPaint below.
             this.SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint |
                           ControlStyles.SupportsTransparentBackColor, true);
@@ -218,8 +219,8 @@ namespace RecMicConfigurationTool
             var categories = new List<string>();
             for (int i = 0; i < Items.Count; i++)
             {
-                string category = Convert.ToString(categoryProperty.GetValue(Items[i]));
-                if (!categories.Contains(category))
+                string category = GetCategoryName(i);
+                if (categoryProperty != null && !categories.Contains(category))
                 {
                     categories.Add(category);
                 }
