@@ -1127,9 +1127,9 @@ namespace RecMicConfigurationTool
         private System.Windows.Forms.Form frmParent;
         /// <summary>
         /// This holds the steps being edited, in execution order, and list view rows follow it by
-        /// index. It is null until LoadProfile runs.
+        /// index. It is an empty list until LoadProfile finds the stored entry.
         /// </summary>
-        private List<ProfileCommand> lstProfileCommand;
+        private List<ProfileCommand> lstProfileCommand = new List<ProfileCommand>();
         private String target = String.Empty;
 
         #region Controlers
