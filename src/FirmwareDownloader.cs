@@ -283,7 +283,7 @@ namespace RecMicConfigurationTool
                     downloadResult = DownloadResult.Failed;
                 }
 
-                if (downloadInfo.bDownloaderEnd)
+                if (downloadResult == DownloadResult.Succeeded)
                 {
                     // If downloadType is DownloadType.Firmware, import it.
 
