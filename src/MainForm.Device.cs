@@ -61,12 +61,20 @@ namespace RecMicConfigurationTool
         }
         /// <summary>
         /// EndInvoke completes the async call and rethrows here any exception OnDeviceNotify
-        /// raised. The delegate comes back through AsyncState.
+        /// raised; it is logged, as an exception left on this pool thread would end the program.
+        /// The delegate comes back through AsyncState.
         /// </summary>
         private static void DeviceNotifyCallback(IAsyncResult ar)
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
-            ((DeviceNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            try
+            {
+                ((DeviceNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                DebugLog.TraceErr(string.Format("({0}:DeviceNotifyCallback), {1}", className, ex.ToString()));
+            }
         }
 
         /// <summary>
@@ -140,7 +148,14 @@ namespace RecMicConfigurationTool
         private static void ButtonNotifyCallback(IAsyncResult ar)
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
-            ((ButtonNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            try
+            {
+                ((ButtonNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                DebugLog.TraceErr(string.Format("({0}:ButtonNotifyCallback), {1}", className, ex.ToString()));
+            }
         }
 
         private void device_OnMotionNotify(oaMotionEvent eventType)
@@ -181,7 +196,14 @@ namespace RecMicConfigurationTool
         private void MotionNotifyCallback(IAsyncResult ar)
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
-            ((MotionNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            try
+            {
+                ((MotionNotifyDelegate)ar.AsyncState).EndInvoke(ar);
+            }
+            catch (Exception ex)
+            {
+                DebugLog.TraceErr(string.Format("({0}:MotionNotifyCallback), {1}", className, ex.ToString()));
+            }
         }
 
         /// <summary>
@@ -579,6 +601,11 @@ namespace RecMicConfigurationTool
             {
                 recMic.Save(ApplicationData.GetInstance().profile);
                 SetDeviceSettingChangedEventTimer();
+                RecMic currentRecMic = RecMicList.GetInstance().CurrentRecMic;
+                if (currentRecMic == null || recMic.DeviceHandle != currentRecMic.DeviceHandle)
+                {
+                    this.bCustomConfig = false;
+                }
             }
         }
 
