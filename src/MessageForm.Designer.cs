@@ -265,7 +265,7 @@ namespace RecMicConfigurationTool
             szMessage = new Size(0, 0);
 
             int ncTmpWidth;
-            if (pctIcon.Visible)
+            if (IsShown(pctIcon))
             {
                 ncTmpWidth = MAX_CLIENTWIDTH - rectIcon.Width - margin6 - margin8 - margin9;
             }
@@ -281,7 +281,7 @@ namespace RecMicConfigurationTool
             int ncButtonWidth2 = 0;
             int ncButtonWidth3 = 0;
 
-            if (btnButton1.Visible)
+            if (IsShown(btnButton1))
             {
                 ncButtonWidth1 = Utility.MeasureStringWidth(btnButton1.Text, btnButton1.Font);
                 ncButtonWidth1 += margin5;
@@ -290,7 +290,7 @@ namespace RecMicConfigurationTool
                     ncButtonWidth1 = MIN_BUTTONWIDTH;
                 }
             }
-            if (btnButton2.Visible)
+            if (IsShown(btnButton2))
             {
                 ncButtonWidth2 = Utility.MeasureStringWidth(btnButton2.Text, btnButton2.Font);
                 ncButtonWidth2 += margin5;
@@ -299,7 +299,7 @@ namespace RecMicConfigurationTool
                     ncButtonWidth2 = MIN_BUTTONWIDTH;
                 }
             }
-            if (btnButton3.Visible)
+            if (IsShown(btnButton3))
             {
                 ncButtonWidth3 = Utility.MeasureStringWidth(btnButton3.Text, btnButton3.Font);
                 ncButtonWidth3 += margin5;
@@ -315,7 +315,7 @@ namespace RecMicConfigurationTool
             ncTotalWidth = 0;
             ncTotalHeight = 0;
 
-            if (pctIcon.Visible)
+            if (IsShown(pctIcon))
             {
                 ncTmpWidth = rectIcon.Width + szMessage.Width + margin6 + margin8 + margin9;
             }
@@ -330,7 +330,7 @@ namespace RecMicConfigurationTool
 
             // ボタンは左右マージンをみて
             ncTmpWidth = margin4;
-            if (btnButton1.Visible && btnButton2.Visible && btnButton3.Visible)
+            if (IsShown(btnButton1) && IsShown(btnButton2) && IsShown(btnButton3))
             {
                 ncTmpWidth += ncButtonWidth3;
                 ncTmpWidth += margin3;
@@ -338,13 +338,13 @@ namespace RecMicConfigurationTool
                 ncTmpWidth += margin3;
                 ncTmpWidth += ncButtonWidth1;
             }
-            else if (btnButton2.Visible && btnButton1.Visible)
+            else if (IsShown(btnButton2) && IsShown(btnButton1))
             {
                 ncTmpWidth += ncButtonWidth2;
                 ncTmpWidth += margin3;
                 ncTmpWidth += ncButtonWidth1;
             }
-            else if (btnButton1.Visible)
+            else if (IsShown(btnButton1))
             {
                 ncTmpWidth += ncButtonWidth1;
             }
@@ -374,7 +374,7 @@ namespace RecMicConfigurationTool
 
             // この時点で決まるものを入れる
             this.ClientSize = new System.Drawing.Size(ncTotalWidth, ncTotalHeight);
-            if (pctIcon.Visible)
+            if (IsShown(pctIcon))
             {
                 lblMessage.Left = margin6 + rectIcon.Width + margin9;
             }
@@ -394,7 +394,7 @@ namespace RecMicConfigurationTool
 
             nButtonLeftMargin = ClientSize.Width - margin4;
 
-            if (btnButton3.Visible)
+            if (IsShown(btnButton3))
             {
                 btnButton3.Width = ncButtonWidth3;
                 btnButton3.Left = nButtonLeftMargin - ncButtonWidth3;
@@ -403,7 +403,7 @@ namespace RecMicConfigurationTool
                 nButtonLeftMargin -= (ncButtonWidth3 + margin3);
             }
 
-            if (btnButton2.Visible)
+            if (IsShown(btnButton2))
             {
                 btnButton2.Width = ncButtonWidth2;
                 btnButton2.Left = nButtonLeftMargin - ncButtonWidth2;
@@ -412,7 +412,7 @@ namespace RecMicConfigurationTool
                 nButtonLeftMargin -= (ncButtonWidth2 + margin3);
             }
 
-            if (btnButton1.Visible)
+            if (IsShown(btnButton1))
             {
                 btnButton1.Width = ncButtonWidth1;
                 btnButton1.Left = nButtonLeftMargin - ncButtonWidth1;
@@ -482,6 +482,14 @@ namespace RecMicConfigurationTool
             DialogResult ret = msgBox.ShowDialog();
             msgBox.Dispose();
             return ret;
+        }
+
+        private bool IsShown(Control control)
+        {
+            if (control == pctIcon) return pctIcon.Image != null;
+            if (control == btnButton1) return true;
+            if (control == btnButton2) return messageBoxButtons != MessageBoxButtons.OK;
+            return messageBoxButtons != MessageBoxButtons.OK && messageBoxButtons != MessageBoxButtons.OKCancel && messageBoxButtons != MessageBoxButtons.YesNo;
         }
 
         private static readonly string className = "MessageForm";
