@@ -384,7 +384,10 @@ namespace RecMicConfigurationTool
 
             // Called directly because setting SelectedValue to the item already selected raises no
             // event, and the level bars, the AGC label and editMicrophone must still be refreshed.
-            cmbActiveMode_SelectedIndexChanged(cmbActiveMode, new EventArgs());
+            if (cmbActiveMode.SelectedValue != null)
+            {
+                cmbActiveMode_SelectedIndexChanged(cmbActiveMode, new EventArgs());
+            }
             // With ignore cleared, these assignments run the CheckedChanged handlers, which write
             // the same values back unchanged.
             chkAutoMuteMode.Checked = editMicrophone.autoMuteMode;
