@@ -49,6 +49,10 @@ public class ProfileDeviceButtons
 							}
 						} while (reader.MoveToNextAttribute());
 					}
+					reader.MoveToElement();
+					if (elemRoot && reader.Name == ProfileDeviceButtons.ELEMENT_ROOT && reader.IsEmptyElement) {
+						elemRoot = false;
+					}
 				}
 
 				if (button != null) {
