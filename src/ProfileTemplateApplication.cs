@@ -53,6 +53,7 @@ namespace RecMicConfigurationTool
                             // create button / motion instance
                             ProfileApplicationControlButton buttonInstance = null;
                             ProfileApplicationControlMotion motionInstance = null;
+                            bool emptyRoot = (reader.Name == ELEMENT_ROOT) && reader.IsEmptyElement;
 
                             if (reader.Name == ELEMENT_ROOT)
                             {
@@ -115,6 +116,12 @@ namespace RecMicConfigurationTool
                             if (motionInstance != null)
                             {
                                 motionList.Add(motionInstance);
+                            }
+
+                            // A self-closing TemplateApplication has no end tag, so it ends here.
+                            if (emptyRoot)
+                            {
+                                parseTemplateApplication = false;
                             }
                         }
                         break;
@@ -217,6 +224,10 @@ namespace RecMicConfigurationTool
             }
 
             // buttonList
+            if (buttonList.Count != templateApp.buttonList.Count)
+            {
+                return false;
+            }
             foreach (ProfileApplicationControlButton button in templateApp.buttonList)
             {
                 int i = 0;
@@ -235,6 +246,10 @@ namespace RecMicConfigurationTool
             }
 
             // motionList
+            if (motionList.Count != templateApp.motionList.Count)
+            {
+                return false;
+            }
             foreach (ProfileApplicationControlMotion motion in templateApp.motionList)
             {
                 int i = 0;
