@@ -113,6 +113,10 @@ namespace RecMicConfigurationTool
             }
 
             // check templateAppList
+            if (templateAppList.Count != srcRecMicConfiguraton.templateAppList.Count)
+            {
+                return false;
+            }
             foreach (ProfileTemplateApplication templateApp in srcRecMicConfiguraton.templateAppList)
             {
                 int i = 0;
