@@ -177,6 +177,10 @@ namespace RecMicConfigurationTool.Tests
             catch (InvalidOperationException)
             {
             }
+            catch (System.ComponentModel.Win32Exception)
+            {
+                // The program ended by itself between the check and Kill.
+            }
             try
             {
                 Directory.Delete(Home, true);
