@@ -520,7 +520,6 @@ namespace RecMicConfigurationTool
 
                 ApplicationData.GetInstance().profile.deviceConfigurations.Merge(profileImport.deviceConfigurations);
 
-                // Np2-46 Support SetupMode for RecMic2
                 if (ApplicationData.GetInstance().isSetupMode)
                 {
                     RecMic currentRecMic = RecMicList.GetInstance().CurrentRecMic;

@@ -760,7 +760,6 @@ namespace RecMicConfigurationTool
                 progressFormController.Value = ++progressValue;
             }
 
-            // Np2-46 Support SetupMode for RecMic2
             if (ApplicationData.GetInstance().isSetupMode)
             {
                 // In setup mode a RecMic built from the profile is listed before the connected
