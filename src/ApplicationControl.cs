@@ -632,10 +632,10 @@ namespace RecMicConfigurationTool
 
         private ProfileApplicationControlButton GetProfileButton(ProfileTemplateApplication profileTemplate, EventInfo eventInfo)
         {
-            int modeId = 0;
+            int buttonWheelType = 0;
             if (eventInfo.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
             {
-                modeId = 1;
+                buttonWheelType = 1;
             }
             // The INDEX button uses the slider mode when the current microphone is a slider model,
             // even if the event does not report a slider type.
@@ -644,11 +644,11 @@ namespace RecMicConfigurationTool
                 RecMic recMic = RecMicList.GetInstance().CurrentRecMic;
                 if (recMic != null && recMic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
                 {
-                    modeId = 1;
+                    buttonWheelType = 1;
                 }
             }
 
-            return profileTemplate.GetApplicationControlButton(modeId, (int)eventInfo.buttonId, eventInfo.shift, eventInfo.ctrl);
+            return profileTemplate.GetApplicationControlButton(buttonWheelType, (int)eventInfo.buttonId, eventInfo.shift, eventInfo.ctrl);
         }
 
         private ProfileApplicationControlMotion GetProfileMotion(ProfileTemplateApplication profileTemplate, EventInfo eventInfo)

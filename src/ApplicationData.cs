@@ -59,7 +59,7 @@ namespace RecMicConfigurationTool
         /// saves an empty-target template. Each call appends to the existing lists, so calling it
         /// twice would give duplicate entries.
         /// </summary>
-        private void TestDefaultProfile()
+        private void BuildDefaultProfile()
         {
             // 録音機1
             // デバイスボタン設定
@@ -590,16 +590,16 @@ namespace RecMicConfigurationTool
                 // The in-memory profile is reset before copying, so nothing from an older loaded
                 // profile carries over.
                 this.profile = new Profile();
-                string puth = Application.StartupPath;
-                puth = Path.Combine(puth, this.DIRNAME_PROFILE);
-                puth = Path.Combine(puth, this.FILENAME_CUSTOMCONFIG);
-                if (File.Exists(puth))
+                string shippedProfilePath = Application.StartupPath;
+                shippedProfilePath = Path.Combine(shippedProfilePath, this.DIRNAME_PROFILE);
+                shippedProfilePath = Path.Combine(shippedProfilePath, this.FILENAME_CUSTOMCONFIG);
+                if (File.Exists(shippedProfilePath))
                 {
                     try
                     {
                         // The copy overwrites any existing user profile. An IOException is only
                         // logged, and loading then reads whatever file is at the destination.
-                        File.Copy(puth, profileFilePath, true);
+                        File.Copy(shippedProfilePath, profileFilePath, true);
                     }
                     catch (IOException e)
                     {
@@ -612,14 +612,14 @@ namespace RecMicConfigurationTool
                 else
                 {
                     // デフォルトプロファイルをコピー
-                    puth = Application.StartupPath;
-                    puth = Path.Combine(puth, this.DIRNAME_PROFILE);
-                    puth = Path.Combine(puth, this.FILENAME_DEFAULTPROFILE);
-                    if (File.Exists(puth))
+                    shippedProfilePath = Application.StartupPath;
+                    shippedProfilePath = Path.Combine(shippedProfilePath, this.DIRNAME_PROFILE);
+                    shippedProfilePath = Path.Combine(shippedProfilePath, this.FILENAME_DEFAULTPROFILE);
+                    if (File.Exists(shippedProfilePath))
                     {
                         try
                         {
-                            File.Copy(puth, profileFilePath, true);
+                            File.Copy(shippedProfilePath, profileFilePath, true);
                         }
                         catch (IOException e)
                         {

@@ -41,7 +41,7 @@ namespace RecMicConfigurationTool
         /// <summary>
         /// Base does nothing and returns false; subclasses override to act on On, Off or Cancel.
         /// </summary>
-        public virtual bool ExecuteButtonEvent(ButtonEvent buttonEvnet, bool slider)
+        public virtual bool ExecuteButtonEvent(ButtonEvent buttonEvent, bool slider)
         {
             return false;
         }

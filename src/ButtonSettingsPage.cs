@@ -775,7 +775,7 @@ namespace RecMicConfigurationTool
         /// </summary>
         /// <param name="sender">The event source.</param>
         /// <param name="e">The event data.</param>
-        private void listButtons_ColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
+        private void lvButtonSetting_ColumnWidthChanged(object sender, ColumnWidthChangedEventArgs e)
         {
             string methodName = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
             DebugLog.TraceDbg(string.Format("{0}, index: {1}", methodName, e.ColumnIndex));
@@ -809,7 +809,7 @@ namespace RecMicConfigurationTool
         /// </summary>
         /// <param name="sender">The event source.</param>
         /// <param name="e">The events data.</param>
-        private void listButtons_SelectedIndexChanged(object sender, EventArgs e)
+        private void lvButtonSetting_SelectedIndexChanged(object sender, EventArgs e)
         {
             string methodName = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
             DebugLog.TraceDbg(string.Format("{0}, count: {1}", methodName, lvButtonSetting.SelectedItems.Count));
@@ -847,7 +847,7 @@ namespace RecMicConfigurationTool
         /// </summary>
         /// <param name="sender">The event source.</param>
         /// <param name="e">The events data.</param>
-        private void listButtons_MouseUp(object sender, MouseEventArgs e)
+        private void lvButtonSetting_MouseUp(object sender, MouseEventArgs e)
         {
             string methodName = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
             DebugLog.TraceDbg(string.Format("{0}, ({1},{2})", methodName, e.X, e.Y));
@@ -967,7 +967,7 @@ namespace RecMicConfigurationTool
                 }
             }
 
-            // Hiding the combo after one pick matters because listButtons_MouseUp opens no editor
+            // Hiding the combo after one pick matters because lvButtonSetting_MouseUp opens no editor
             // while one is visible.
             cmbFunction.Visible = false;
             lvButtonSetting.Focus();
@@ -1852,7 +1852,7 @@ namespace RecMicConfigurationTool
                 return;
             }
 
-            // Keeps listButtons_SelectedIndexChanged from raising SelectedButtonChanged for this
+            // Keeps lvButtonSetting_SelectedIndexChanged from raising SelectedButtonChanged for this
             // selection.
             notify = false;
 
@@ -1902,10 +1902,10 @@ namespace RecMicConfigurationTool
             this.lvButtonSetting.Size = new Size(363, 343);
             this.lvButtonSetting.TabIndex = 0;
             this.lvButtonSetting.UseCompatibleStateImageBehavior = false;
-            this.lvButtonSetting.ColumnWidthChanged += new ColumnWidthChangedEventHandler(this.listButtons_ColumnWidthChanged);
+            this.lvButtonSetting.ColumnWidthChanged += new ColumnWidthChangedEventHandler(this.lvButtonSetting_ColumnWidthChanged);
             this.lvButtonSetting.ColumnWidthChanging += new ColumnWidthChangingEventHandler(this.lvButtonSetting_ColumnWidthChanging);
-            this.lvButtonSetting.SelectedIndexChanged += new EventHandler(this.listButtons_SelectedIndexChanged);
-            this.lvButtonSetting.MouseUp += new MouseEventHandler(this.listButtons_MouseUp);
+            this.lvButtonSetting.SelectedIndexChanged += new EventHandler(this.lvButtonSetting_SelectedIndexChanged);
+            this.lvButtonSetting.MouseUp += new MouseEventHandler(this.lvButtonSetting_MouseUp);
             this.grpButtonMode.Location = new Point(27, 28);
             this.grpButtonMode.Name = "grpButtonMode";
             this.grpButtonMode.Size = new Size(363, 66);

@@ -345,7 +345,7 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(String.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 
-            bool btablePressures = false;
+            bool bEnableMicrophone = false;
             bool bmouseAvailable = false;
             bool benableButtons = false;
             bool benableAdvanced = false;
@@ -362,7 +362,7 @@ namespace RecMicConfigurationTool
 
                 if (2 <= recMic.Generation)
                 {
-                    btablePressures = true;
+                    bEnableMicrophone = true;
                 }
 
                 if (recMic.mouseAvailable)
@@ -377,7 +377,7 @@ namespace RecMicConfigurationTool
             }
             else
             {
-                btablePressures = true;
+                bEnableMicrophone = true;
                 bmouseAvailable = true;
                 benableButtons = true;
                 benableAdvanced = true;
@@ -386,7 +386,7 @@ namespace RecMicConfigurationTool
 
             // Buttons are added or removed only when their state changes, so this method can run
             // again on every device change.
-            if (btablePressures)
+            if (bEnableMicrophone)
             {
                 if (!this.categoryPictureBox.Controls.Contains(this.categoryBtnMicrophone))
                 {
@@ -466,7 +466,7 @@ namespace RecMicConfigurationTool
             Rectangle rButtonBounds = this.categoryBtnAdvanced.Bounds;
             rButtonBounds.Location = new Point(0, 0);
 
-            if (btablePressures)
+            if (bEnableMicrophone)
             {
                 this.categoryBtnMicrophone.Bounds = rButtonBounds;
                 rButtonBounds.Y += rButtonBounds.Height;
@@ -656,12 +656,12 @@ namespace RecMicConfigurationTool
             ResetMainTabControl();
 
             bool bDefaultCategoryChange = false;
-            bool btablePressures = false;
+            bool bEnableMicrophone = false;
             bool bmouseAvailable = false;
 
             if (2 <= recMic.Generation)
             {
-                btablePressures = true;
+                bEnableMicrophone = true;
             }
 
             if (recMic.mouseAvailable)
@@ -669,7 +669,7 @@ namespace RecMicConfigurationTool
                 bmouseAvailable = true;
             }
 
-            if (!btablePressures && this.currentCategory == CATEGORY_TYPE.Microphone)
+            if (!bEnableMicrophone && this.currentCategory == CATEGORY_TYPE.Microphone)
             {
                 bDefaultCategoryChange = true;
             }

@@ -40,10 +40,10 @@ namespace RecMicConfigurationTool
         /// process is running. The method returns true in every path, including when it skips the
         /// command.
         /// </summary>
-        public override bool ExecuteButtonEvent(BaseCmd.ButtonEvent buttonEvnet, bool slider)
+        public override bool ExecuteButtonEvent(BaseCmd.ButtonEvent buttonEvent, bool slider)
         {
             string log = String.Format("({0}:{1})", className, System.Reflection.MethodBase.GetCurrentMethod().Name);
-            DebugLog.TraceDbg(String.Format("{0} buttonEvnet: {1}, slider: {2}", log, buttonEvnet, slider));
+            DebugLog.TraceDbg(String.Format("{0} buttonEvent: {1}, slider: {2}", log, buttonEvent, slider));
             //Marshalにて文字列へ変換
             //別プロセスのプロセス名を文字列で確保
             string strDgnPrcName = Marshal.PtrToStringUni(DragonDll.DragonGetProcessName());
@@ -64,7 +64,7 @@ namespace RecMicConfigurationTool
                     // and stops. On a button, only the "on" half is sent.
                     if (slider)
                     {
-                        if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                        if (buttonEvent == BaseCmd.ButtonEvent.On)
                         {
                             DragonDll.DragonMicrophoneOn();
                         }
@@ -83,7 +83,7 @@ namespace RecMicConfigurationTool
                     // the other event turns it back on. A plain button does nothing here.
                     if (slider)
                     {
-                        if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                        if (buttonEvent == BaseCmd.ButtonEvent.On)
                         {
                             DragonDll.DragonMicrophoneSleeping();
                         }
@@ -107,7 +107,7 @@ namespace RecMicConfigurationTool
                 case 211://プッシュ中は開始、それ以外は終了
                     // Acts the same for button and slider: on while pressed, off and stopped on
                     // any other event.
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonMicrophoneOn();
                     }
@@ -130,7 +130,7 @@ namespace RecMicConfigurationTool
                 case 301://カーソルを前の文字へ移動
                     // Cursor and selection commands (301–304) move once on PushOn. Any other event
                     // turns the microphone off and stops instead of moving again.
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonMoveCursorBackward();
                     }
@@ -142,7 +142,7 @@ namespace RecMicConfigurationTool
 
                 // 次の文字へ移動
                 case 302://カーソルを次の文字へ移動
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonMoveCurosrForward();
                     }
@@ -154,7 +154,7 @@ namespace RecMicConfigurationTool
 
                 // 1つ前の文字を選択
                 case 303://カーソルを前の文字へ移動し、文字を選択する
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonSelectWordBackward();
                     }
@@ -166,7 +166,7 @@ namespace RecMicConfigurationTool
 
                 // 1つ後の文字を選択
                 case 304://カーソルを次の文字へ移動し、文字を選択する
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonSelectWordForward();
                     }
@@ -183,7 +183,7 @@ namespace RecMicConfigurationTool
                     // it runs depends on GetButtonEventExecuteType.
                     if (slider)
                     {
-                        if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                        if (buttonEvent == BaseCmd.ButtonEvent.On)
                         {
                             DragonDll.DragonPlayFromCursor();
                         }
@@ -204,7 +204,7 @@ namespace RecMicConfigurationTool
                 case 503:
                     if (slider)
                     {
-                        if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                        if (buttonEvent == BaseCmd.ButtonEvent.On)
                         {
                             DragonDll.DragonFastPlayback();
                         }
@@ -221,7 +221,7 @@ namespace RecMicConfigurationTool
                 case 504://レコードの巻き戻し
                     if (slider)
                     {
-                        if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                        if (buttonEvent == BaseCmd.ButtonEvent.On)
                         {
                             DragonDll.DragonRewind();
                         }
@@ -239,7 +239,7 @@ namespace RecMicConfigurationTool
                 //プッシュ中のみ再生する処理
                 case 505:
                     // Plays only while pressed, for both button and slider.
-                    if (buttonEvnet == BaseCmd.ButtonEvent.On)
+                    if (buttonEvent == BaseCmd.ButtonEvent.On)
                     {
                         DragonDll.DragonPlayFromCursor();
                     }

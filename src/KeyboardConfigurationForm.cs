@@ -15,7 +15,7 @@ namespace RecMicConfigurationTool {
 	public class KeyboardConfigurationForm : Form {
 		private static readonly string className = typeof(KeyboardConfigurationForm).Name;
 		private const int WM_APP_KEY_DOWN = 1127;
-		private const uint WM_APP_END_LOGIN = 1139;
+		private const uint WM_APP_CLOSE_DIALOG = 1139;
 		private Form frmParent;
 		private ProfileDeviceButton profileButton;
 
@@ -212,7 +212,7 @@ namespace RecMicConfigurationTool {
 				// While capturing on the Shortcut page, Escape does not close the dialog. Posting
 				// makes the close run after this handler returns.
 				if (!(currentPage == WizardPageType.Shortcut && capturing)) {
-					Win32API.PostMessage(this.Handle, WM_APP_END_LOGIN, IntPtr.Zero, IntPtr.Zero);
+					Win32API.PostMessage(this.Handle, WM_APP_CLOSE_DIALOG, IntPtr.Zero, IntPtr.Zero);
 				}
 			}
 		}
@@ -239,7 +239,7 @@ namespace RecMicConfigurationTool {
 			}
 
 			// Same path as the Cancel button, so DialogResult ends up Cancel.
-			if (m.Msg == WM_APP_END_LOGIN) {
+			if (m.Msg == WM_APP_CLOSE_DIALOG) {
 				btnCancel_Click(btnCancel, new EventArgs());
 			}
 		}

@@ -131,7 +131,7 @@ namespace RecMicConfigurationTool
 
         /// <summary>
         /// Runs every second but acts only while the window is hidden and after a successful index
-        /// download cleared bCheckFwInfo. Setting it back allows one balloon per download.
+        /// download cleared bFwInfoChecked. Setting it back allows one balloon per download.
         /// </summary>
         private void tmFirmUpDownload_Tick(object sender, EventArgs e)
         {
@@ -140,11 +140,11 @@ namespace RecMicConfigurationTool
                 return;
             }
 
-            if (this.bCheckFwInfo)
+            if (this.bFwInfoChecked)
             {
                 return;
             }
-            this.bCheckFwInfo = true;
+            this.bFwInfoChecked = true;
 
             if (false == FirmwareDownloader.GetInstance().IsNewerFirmUp())
             {

@@ -117,7 +117,7 @@ namespace RecMicConfigurationTool
         private ToolStripMenuItem contextMenuItemEnableAppCtrl = new ToolStripMenuItem();
         private ToolStripMenuItem contextMenuItemExit = new ToolStripMenuItem();
         private string showBalloonTipText = string.Empty;
-        private bool bCheckFwInfo = true;
+        private bool bFwInfoChecked = true;
 
         private ToolStripDropDownButton toolItemApplication = new ToolStripDropDownButton();
         private ToolStripButton toolItemDevice = new ToolStripButton();
@@ -184,7 +184,7 @@ namespace RecMicConfigurationTool
         /// <summary>
         /// Makes ResetMainTabControl jump to the start page only once per run on a first launch.
         /// </summary>
-        private bool bShowStartPage = false;
+        private bool bStartPageShown = false;
 
         /// <summary>
         /// The 100 ms tray refresh and the 1 s firmware balloon check, both created in
@@ -600,9 +600,9 @@ namespace RecMicConfigurationTool
                 if ((int)m.WParam == FIRM_DOWNLOAD_SUCCESS)
                 {
                     FirmwareDownloader.GetInstance().LoadFirmwareIndexInfo();
-                    // Clearing bCheckFwInfo lets tmFirmUpDownload_Tick check the new index once
+                    // Clearing bFwInfoChecked lets tmFirmUpDownload_Tick check the new index once
                     // for newer firmware.
-                    bCheckFwInfo = false;
+                    bFwInfoChecked = false;
                 }
 
                 if ((int)m.WParam == FIRM_DOWNLOAD_FIRMWARE)
@@ -1179,7 +1179,7 @@ namespace RecMicConfigurationTool
             }
 
             // On a first launch the start page is selected once per run.
-            if (ApplicationData.GetInstance().FirstLaunch && this.bShowStartPage == false)
+            if (ApplicationData.GetInstance().FirstLaunch && this.bStartPageShown == false)
             {
                 int index = 0;
                 for (index = 0; index < mainTabControl.TabPages.Count; index++)
@@ -1192,7 +1192,7 @@ namespace RecMicConfigurationTool
                 if (index < mainTabControl.TabPages.Count)
                 {
                     mainTabControl.SelectedIndex = index;
-                    this.bShowStartPage = true;
+                    this.bStartPageShown = true;
                 }
             }
         }

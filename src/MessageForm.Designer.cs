@@ -387,38 +387,38 @@ namespace RecMicConfigurationTool
 
             // 右寄せできるのでそうする
             int nButtonTop;
-            int nButtonLeftMargin;
+            int nButtonRight;
             nButtonTop = this.ClientSize.Height;
             nButtonTop -= margin10;
             nButtonTop -= btnButton1.Height;
 
-            nButtonLeftMargin = ClientSize.Width - margin4;
+            nButtonRight = ClientSize.Width - margin4;
 
             if (IsShown(btnButton3))
             {
                 btnButton3.Width = ncButtonWidth3;
-                btnButton3.Left = nButtonLeftMargin - ncButtonWidth3;
+                btnButton3.Left = nButtonRight - ncButtonWidth3;
                 btnButton3.Top = nButtonTop;
 
-                nButtonLeftMargin -= (ncButtonWidth3 + margin3);
+                nButtonRight -= (ncButtonWidth3 + margin3);
             }
 
             if (IsShown(btnButton2))
             {
                 btnButton2.Width = ncButtonWidth2;
-                btnButton2.Left = nButtonLeftMargin - ncButtonWidth2;
+                btnButton2.Left = nButtonRight - ncButtonWidth2;
                 btnButton2.Top = nButtonTop;
 
-                nButtonLeftMargin -= (ncButtonWidth2 + margin3);
+                nButtonRight -= (ncButtonWidth2 + margin3);
             }
 
             if (IsShown(btnButton1))
             {
                 btnButton1.Width = ncButtonWidth1;
-                btnButton1.Left = nButtonLeftMargin - ncButtonWidth1;
+                btnButton1.Left = nButtonRight - ncButtonWidth1;
                 btnButton1.Top = nButtonTop;
 
-                nButtonLeftMargin -= (ncButtonWidth1 + margin3);
+                nButtonRight -= (ncButtonWidth1 + margin3);
             }
         }
 

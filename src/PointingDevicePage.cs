@@ -634,7 +634,7 @@ namespace RecMicConfigurationTool
                 return;
             }
 
-            interop.SoltaRel.oaFunctionID rigthButton = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE;
+            interop.SoltaRel.oaFunctionID rightButton = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE;
             interop.SoltaRel.oaFunctionID leftButton = interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE;
             // rightType and leftType: 1 means a left-down mouse event, 2 a right-down event and 3
             // a disabled key. 0 means anything else, which selects Customize.
@@ -645,7 +645,7 @@ namespace RecMicConfigurationTool
             {
                 if (deviceButton.id == (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R)
                 {
-                    rigthButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
+                    rightButton = (interop.SoltaRel.oaFunctionID)Enum.ToObject(typeof(interop.SoltaRel.oaFunctionID), deviceButton.function);
 
                     // V2
                     if (deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
@@ -715,15 +715,15 @@ namespace RecMicConfigurationTool
             }
             else
             {
-                if (rigthButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R) // mouse and subMouse
+                if (rightButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R) // mouse and subMouse
                 {
                     this.rdoRight.Checked = true;
                 }
-                else if (rigthButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L) // subMouse and mouse
+                else if (rightButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L) // subMouse and mouse
                 {
                     this.rdoLeft.Checked = true;
                 }
-                else if (rigthButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE) // disable and disable
+                else if (rightButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE && leftButton == interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE) // disable and disable
                 {
                     this.rdoDisable.Checked = true;
                 }

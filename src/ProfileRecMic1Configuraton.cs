@@ -20,7 +20,7 @@ public class ProfileRecMic1Configuraton : ProfileRecMicConfiguraton
 	/// </summary>
 	public override bool Load(XmlTextReader reader)
 	{
-		bool elemRoot = false;
+		bool rootEnded = false;
 
 		do {
 			switch (reader.NodeType) {
@@ -38,14 +38,14 @@ public class ProfileRecMic1Configuraton : ProfileRecMicConfiguraton
 
 			case XmlNodeType.EndElement:
 				if (reader.Name == ProfileRecMicConfiguraton.ELEMENT_ROOT) {
-					elemRoot = true;
+					rootEnded = true;
 				}
 				break;
 
 			default:
 				break;
 			}
-		} while (!elemRoot && reader.Read());
+		} while (!rootEnded && reader.Read());
 
 		return true;
 	}

@@ -33,18 +33,18 @@ namespace RecMicConfigurationTool
             }
             else
             {
-                int num1 = 1024;
-                string text1 = new string('\0', num1);
-                // num2 goes in as the buffer size and comes back as the number of characters
+                int bufferLength = 1024;
+                string buffer = new string('\0', bufferLength);
+                // length goes in as the buffer size and comes back as the number of characters
                 // written. Substring then drops the trailing '\0' padding.
-                int num2 = text1.Length;
-                if (!Win32API.QueryFullProcessImageName(hProcess, 0, text1, ref num2))
+                int length = buffer.Length;
+                if (!Win32API.QueryFullProcessImageName(hProcess, 0, buffer, ref length))
                 {
                     DebugLog.TraceErr(string.Format("{0} QueryFullProcessImageName error", logHead));
                 }
                 else
                 {
-                    processFilePath = text1.Substring(0, num2);
+                    processFilePath = buffer.Substring(0, length);
                 }
             }
             // The handle is closed on both the success and the failure path.
@@ -433,8 +433,8 @@ namespace RecMicConfigurationTool
             // sits with equal margin above and below. Example: a client height of 300 with a
             // button bottom of 280 and height 23 gives a gap of 20, a band of 63 and a band Y of
             // 237.
-            int iWork = rcFrm.Bottom - rcBaseButton.Bottom;
-            rcDifference.Height = rcBaseButton.Height + iWork * 2;
+            int gapBelowButton = rcFrm.Bottom - rcBaseButton.Bottom;
+            rcDifference.Height = rcBaseButton.Height + gapBelowButton * 2;
             rcDifference.Y += rcFrm.Height - rcDifference.Height;
             // The band is filled in light gray, with all three color components at 240.
             int iDifferenceColor = 240;

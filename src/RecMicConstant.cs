@@ -25,8 +25,8 @@ namespace RecMicConfigurationTool
 		/// Every button and function queried through the getters must have an entry here, since the
 		/// lookups index the dictionary directly and throw KeyNotFoundException for a missing key.
 		/// </summary>
-		Dictionary<interop.SoltaRel.oaButtonID, String>		ButtonIDs = new Dictionary<interop.SoltaRel.oaButtonID, String>();
-		Dictionary<interop.SoltaRel.oaFunctionID, String>		FunctionIDs = new Dictionary<interop.SoltaRel.oaFunctionID, String>();
+		Dictionary<interop.SoltaRel.oaButtonID, String>		dicButtonName = new Dictionary<interop.SoltaRel.oaButtonID, String>();
+		Dictionary<interop.SoltaRel.oaFunctionID, String>		dicFunctionName = new Dictionary<interop.SoltaRel.oaFunctionID, String>();
 		Dictionary<interop.SoltaRel.oaMotionEvent, String> 	dicMotionEventName = new Dictionary<interop.SoltaRel.oaMotionEvent, String>();
 		List<interop.SoltaRel.oaButtonID>					lstButtonId_RecMic1 = new List<interop.SoltaRel.oaButtonID>();
 		List<interop.SoltaRel.oaButtonID>					lstButtonId_RecMic2 = new List<interop.SoltaRel.oaButtonID>();
@@ -42,79 +42,79 @@ namespace RecMicConfigurationTool
 
 		private RecMicConstant()
 		{
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP]			= Localize.GetString("IDS_RecMic_Btn_Stop");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_PLAY]			= Localize.GetString("IDS_RecMic_Btn_Play");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_REW]				= Localize.GetString("IDS_RecMic_Btn_Rew");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FF]				= Localize.GetString("IDS_RecMic_Btn_FF");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_REC]				= Localize.GetString("IDS_RecMic_Btn_Rec");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP]			= Localize.GetString("IDS_RecMic_Btn_Stop");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_PLAY]			= Localize.GetString("IDS_RecMic_Btn_Play");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_REW]				= Localize.GetString("IDS_RecMic_Btn_Rew");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FF]				= Localize.GetString("IDS_RecMic_Btn_FF");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_REC]				= Localize.GetString("IDS_RecMic_Btn_Rec");
 			// An empty name is deliberate for buttons with no localized label; callers get ""
 			// rather than an exception for these IDs.
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_ERASE]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_INDEX]			= Localize.GetString("IDS_RecMic_Btn_Index");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_MENU]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FOLDER]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_DISPLAY]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_NEW]				= Localize.GetString("IDS_RecMic_Btn_New");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_REV]				= Localize.GetString("IDS_RecMic_Btn_Rev");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_VOLUMEDOWN]		= Localize.GetString("IDS_RecMic_Btn_VolumeDown");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_VOLUMEUP]		= Localize.GetString("IDS_RecMic_Btn_VolumeUp");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_A]			= Localize.GetString("IDS_RecMic_Btn_F1");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_B]			= Localize.GetString("IDS_RecMic_Btn_F2");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_REW]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_LISTEN]		= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_FF]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_C]			= Localize.GetString("IDS_RecMic_Btn_F3");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L]			= Localize.GetString("IDS_RecMic_Btn_LeftMouse");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R]			= Localize.GetString("IDS_RecMic_Btn_RightMouse");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_D]			= Localize.GetString("IDS_RecMic_Btn_F4");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_E]			= Localize.GetString("IDS_RecMic_Btn_Back");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_INSERT]			= Localize.GetString("IDS_RecMic_Btn_Insert");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_TOP]			= "";
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_F]			= Localize.GetString("IDS_RecMic_Btn_Fa");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_G]			= Localize.GetString("IDS_RecMic_Btn_Fb");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_H]			= Localize.GetString("IDS_RecMic_Btn_Fc");
-			ButtonIDs[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_C]			= Localize.GetString("IDS_RecMic_Btn_CenterMouse");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_ERASE]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_INDEX]			= Localize.GetString("IDS_RecMic_Btn_Index");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_MENU]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FOLDER]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_DISPLAY]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_NEW]				= Localize.GetString("IDS_RecMic_Btn_New");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_REV]				= Localize.GetString("IDS_RecMic_Btn_Rev");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_VOLUMEDOWN]		= Localize.GetString("IDS_RecMic_Btn_VolumeDown");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_VOLUMEUP]		= Localize.GetString("IDS_RecMic_Btn_VolumeUp");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_A]			= Localize.GetString("IDS_RecMic_Btn_F1");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_B]			= Localize.GetString("IDS_RecMic_Btn_F2");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_REW]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_LISTEN]		= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_FF]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_C]			= Localize.GetString("IDS_RecMic_Btn_F3");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_L]			= Localize.GetString("IDS_RecMic_Btn_LeftMouse");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_R]			= Localize.GetString("IDS_RecMic_Btn_RightMouse");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_D]			= Localize.GetString("IDS_RecMic_Btn_F4");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_E]			= Localize.GetString("IDS_RecMic_Btn_Back");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_INSERT]			= Localize.GetString("IDS_RecMic_Btn_Insert");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FS_TOP]			= "";
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_F]			= Localize.GetString("IDS_RecMic_Btn_Fa");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_G]			= Localize.GetString("IDS_RecMic_Btn_Fb");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_FUNC_H]			= Localize.GetString("IDS_RecMic_Btn_Fc");
+			dicButtonName[interop.SoltaRel.oaButtonID.OA_BUTTONID_MOUSE_C]			= Localize.GetString("IDS_RecMic_Btn_CenterMouse");
 
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE]	    = Localize.GetString("IDS_RecMic_Func_Disabled");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISABLE]	    = Localize.GetString("IDS_RecMic_Func_Disabled");
 			// Some function names are fixed English text rather than resource lookups, so they
 			// stay untranslated in every language.
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FOLDER]		= "Folder";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_INDEX]		    = Localize.GetString("IDS_RecMic_Func_Index");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISPLAY]		= "Display";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_PRIORITY] 	    = Localize.GetString("IDS_RecMic_Func_Priority");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_RECORDINGMODE] = "Rec Mode";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MICSENSE]		= "Mic Sense";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VCVA]	 		= "VCVA";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_INSERT]	  	= Localize.GetString("IDS_RecMic_Func_Insert");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REV]		    = Localize.GetString("IDS_RecMic_Func_Review");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_PLAY]		    = Localize.GetString("IDS_RecMic_Func_Play");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FF]		 	    = Localize.GetString("IDS_RecMic_Func_Forward");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REC]		    = Localize.GetString("IDS_RecMic_Func_Record");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_STOP]		    = Localize.GetString("IDS_RecMic_Func_Stop");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_NEW] 		    = Localize.GetString("IDS_RecMic_Func_New");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REW] 		    = Localize.GetString("IDS_RecMic_Func_Rewind");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VOLUMEDOWN]  	= Localize.GetString("IDS_RecMic_Func_VolumeDown");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VOLUMEUP]	    = Localize.GetString("IDS_RecMic_Func_VolumeUp");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MUTE]		    = Localize.GetString("IDS_RecMic_Func_Mute");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_REW] 		= "FS Rew";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_LISTEN] 	= "FS Listen";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_FF] 		= "FS FF";
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L]		= Localize.GetString("IDS_RecMic_Func_LeftMouse");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R]		= Localize.GetString("IDS_RecMic_Func_RightMouse");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_WHEEL]	= Localize.GetString("IDS_RecMic_Func_ScrollWheel");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLDOWN]	= Localize.GetString("IDS_RecMic_Func_ScrollDown");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLUP]	 	= Localize.GetString("IDS_RecMic_Func_ScrollUp");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_BARCODE]		= Localize.GetString("IDS_RecMic_Func_Scan");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_APPLICATION]	= Localize.GetString("IDS_RecMic_Func_App");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_A]		= Localize.GetString("IDS_RecMic_Func_F1");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_B]		= Localize.GetString("IDS_RecMic_Func_F2");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_C]		= Localize.GetString("IDS_RecMic_Func_F3");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_D]		= Localize.GetString("IDS_RecMic_Func_F4");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_E]		= Localize.GetString("IDS_RecMic_Func_Back");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_F]		= Localize.GetString("IDS_RecMic_Func_Fa");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_G]		= Localize.GetString("IDS_RecMic_Func_Fb");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_H]		= Localize.GetString("IDS_RecMic_Func_Fc");
-			FunctionIDs[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_TOP]		= "FS Top";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FOLDER]		= "Folder";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_INDEX]		    = Localize.GetString("IDS_RecMic_Func_Index");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_DISPLAY]		= "Display";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_PRIORITY] 	    = Localize.GetString("IDS_RecMic_Func_Priority");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_RECORDINGMODE] = "Rec Mode";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MICSENSE]		= "Mic Sense";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VCVA]	 		= "VCVA";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_INSERT]	  	= Localize.GetString("IDS_RecMic_Func_Insert");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REV]		    = Localize.GetString("IDS_RecMic_Func_Review");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_PLAY]		    = Localize.GetString("IDS_RecMic_Func_Play");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FF]		 	    = Localize.GetString("IDS_RecMic_Func_Forward");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REC]		    = Localize.GetString("IDS_RecMic_Func_Record");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_STOP]		    = Localize.GetString("IDS_RecMic_Func_Stop");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_NEW] 		    = Localize.GetString("IDS_RecMic_Func_New");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_REW] 		    = Localize.GetString("IDS_RecMic_Func_Rewind");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VOLUMEDOWN]  	= Localize.GetString("IDS_RecMic_Func_VolumeDown");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_VOLUMEUP]	    = Localize.GetString("IDS_RecMic_Func_VolumeUp");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MUTE]		    = Localize.GetString("IDS_RecMic_Func_Mute");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_REW] 		= "FS Rew";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_LISTEN] 	= "FS Listen";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_FF] 		= "FS FF";
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_L]		= Localize.GetString("IDS_RecMic_Func_LeftMouse");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_R]		= Localize.GetString("IDS_RecMic_Func_RightMouse");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_MOUSE_WHEEL]	= Localize.GetString("IDS_RecMic_Func_ScrollWheel");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLDOWN]	= Localize.GetString("IDS_RecMic_Func_ScrollDown");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_SCROLLUP]	 	= Localize.GetString("IDS_RecMic_Func_ScrollUp");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_BARCODE]		= Localize.GetString("IDS_RecMic_Func_Scan");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_APPLICATION]	= Localize.GetString("IDS_RecMic_Func_App");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_A]		= Localize.GetString("IDS_RecMic_Func_F1");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_B]		= Localize.GetString("IDS_RecMic_Func_F2");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_C]		= Localize.GetString("IDS_RecMic_Func_F3");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_D]		= Localize.GetString("IDS_RecMic_Func_F4");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_E]		= Localize.GetString("IDS_RecMic_Func_Back");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_F]		= Localize.GetString("IDS_RecMic_Func_Fa");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_G]		= Localize.GetString("IDS_RecMic_Func_Fb");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FUNC_H]		= Localize.GetString("IDS_RecMic_Func_Fc");
+			dicFunctionName[interop.SoltaRel.oaFunctionID.OA_FUNCTIONID_FS_TOP]		= "FS Top";
 
 			dicMotionEventName[interop.SoltaRel.oaMotionEvent.OA_EVENT_MOTION_LAIDDOWN] = Localize.GetString("IDS_MotionEvent_LaidDown");
 			dicMotionEventName[interop.SoltaRel.oaMotionEvent.OA_EVENT_MOTION_PICKEDUP] = Localize.GetString("IDS_MotionEvent_PickedUp");
@@ -171,12 +171,12 @@ namespace RecMicConfigurationTool
 		public String GetButtonNameProc(interop.SoltaRel.oaButtonID id)
 		{
 			// Throws KeyNotFoundException for an ID not added in the constructor.
-			return ButtonIDs[id];
+			return dicButtonName[id];
 		}
 
 		public String GetFunctionNameProc(interop.SoltaRel.oaFunctionID id)
 		{
-			return FunctionIDs[id];
+			return dicFunctionName[id];
 		}
 
 		//--------------------

@@ -133,50 +133,50 @@ namespace RecMicConfigurationTool
 		{
 			// One list is reused for every button, so each block clears it before adding that
 			// button's key code.
-			List<int>	lstModifierKeyCode	= new List<int>();
+			List<int>	lstVirtualKeyCode	= new List<int>();
 
 			// The list is still empty here. Clear is kept so every block has the same shape.
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x09);	//TABキーコード
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x09);	//TABキーコード
 			// Key code, the other numeric arguments and the LONG output method are defaults for
 			// this model in dictation-software mode.
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_NEW     , 0x00, 0x02, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_NEW     , 0x00, 0x02, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x09);	//TABキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_INSERT  , 0x00, 0x00, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x09);	//TABキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_INSERT  , 0x00, 0x00, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x6B);	//+キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_REC     , 0x00, 0x00, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x6B);	//+キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_REC     , 0x00, 0x00, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x0D);	//Enterキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_PLAY    , 0x00, 0x00, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x0D);	//Enterキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_PLAY    , 0x00, 0x00, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x44);	//Dキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_INDEX , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x44);	//Dキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_INDEX , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x25);	//←キーコード（左矢印）
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_REW     , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x25);	//←キーコード（左矢印）
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_REW     , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x4E);	//Nキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FF      , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x4E);	//Nキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FF      , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
 			// FUNC_A gets an empty key list but a non-zero third numeric argument.
-			lstModifierKeyCode.Clear();
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_A  , 0x00, 0x01, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_A  , 0x00, 0x01, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x54);	//Tキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_B  , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x54);	//Tキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_B  , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
 			// FUNC_C likewise gets no key code, only the numeric argument 0x02.
-			lstModifierKeyCode.Clear();
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_C  , 0x00, 0x02, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_C  , 0x00, 0x02, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
 			// FUNC_D and FUNC_E use the short overload with no key list or output method in this
 			// mode.
@@ -186,17 +186,17 @@ namespace RecMicConfigurationTool
 			
 			// FUNC_F reuses the same key code and arguments as INDEX, and FUNC_G reuses the ones
 			// for FUNC_B.
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x44);	//Dキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_F  , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x44);	//Dキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_F  , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x54);	//Tキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_G  , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x54);	//Tキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_G  , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x48);	//Hキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_H , 0x00, 0x03, lstModifierKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x48);	//Hキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Dragon, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_H , 0x00, 0x03, lstVirtualKeyCode	, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
 
 		}
@@ -208,70 +208,70 @@ namespace RecMicConfigurationTool
 		{
 			// The list is reused and cleared before each button, as in the dictation-software
 			// method.
-			List<int>	lstModifierKeyCode	= new List<int>();
+			List<int>	lstVirtualKeyCode	= new List<int>();
 
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x25);	//←キーコード
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x25);	//←キーコード
 			// NEW and INSERT use the left and right arrow codes with argument 0x01. REW and FF use
 			// the same arrow codes with 0x03, so the numeric argument alone tells the pairs apart.
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_NEW     , 0x00, 0x01, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_NEW     , 0x00, 0x01, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x27);	//→キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_INSERT  , 0x00, 0x01, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x27);	//→キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_INSERT  , 0x00, 0x01, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
 			// REC gets an empty key list with argument 0x09.
-			lstModifierKeyCode.Clear();
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_REC     , 0x00, 0x09, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_REC     , 0x00, 0x09, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x0D);	//Enterキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_PLAY    , 0x00, 0x00, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x0D);	//Enterキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_PLAY    , 0x00, 0x00, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x09);	//TABキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_INDEX , 0x00, 0x00, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x09);	//TABキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_INDEX , 0x00, 0x00, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x25);	//←キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_REW     , 0x00, 0x03, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x25);	//←キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_REW     , 0x00, 0x03, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x27);	//→キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FF      , 0x00, 0x03, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x27);	//→キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FF      , 0x00, 0x03, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x43);	//Cキーコード
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x43);	//Cキーコード
 			// FUNC_A and FUNC_G both send the C key code but with different numeric arguments
 			// (0x01 and 0x08).
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_A  , 0x00, 0x01, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_A  , 0x00, 0x01, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x26);	//↑キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_B  , 0x00, 0x08, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x26);	//↑キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_B  , 0x00, 0x08, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x56);	//Vキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_C  , 0x00, 0x01, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x56);	//Vキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_C  , 0x00, 0x01, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x73);	//F4キーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_D  , 0x00, 0x04, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x73);	//F4キーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_D  , 0x00, 0x04, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
 			// Only FUNC_E uses the short overload in this mode, while FUNC_D gets a key here.
 			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_E  , 0x00);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x21);	//PageUpキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_F  , 0x00, 0x00, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x21);	//PageUpキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_F  , 0x00, 0x00, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x43);	//Cキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_G  , 0x00, 0x08, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x43);	//Cキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_G  , 0x00, 0x08, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 			
-			lstModifierKeyCode.Clear();
-			lstModifierKeyCode.Add(0x22);	//PageDownキーコード
-			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_H , 0x00, 0x00, lstModifierKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
+			lstVirtualKeyCode.Clear();
+			lstVirtualKeyCode.Add(0x22);	//PageDownキーコード
+			AddKeyboardSettings(this.lstKeyboardModeSettings_Windows, OlyAudCom.oaButtonID.OA_BUTTONID_FUNC_H , 0x00, 0x00, lstVirtualKeyCode, OlyAudCom.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG);
 		}
 		#endregion
 	}

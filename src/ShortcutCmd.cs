@@ -20,9 +20,9 @@ namespace RecMicConfigurationTool
             this.profile.Copy(profile);
         }
 
-        public override bool ExecuteButtonEvent(BaseCmd.ButtonEvent buttonEvnet, bool slider)
+        public override bool ExecuteButtonEvent(BaseCmd.ButtonEvent buttonEvent, bool slider)
         {
-            DebugLog.TraceDbg(String.Format("({0}:{1}) buttonEvnet: {2}, slider: {3}", className, MethodBase.GetCurrentMethod().Name, buttonEvnet, slider));
+            DebugLog.TraceDbg(String.Format("({0}:{1}) buttonEvent: {2}, slider: {3}", className, MethodBase.GetCurrentMethod().Name, buttonEvent, slider));
             return Execute();
         }
 
