@@ -656,18 +656,18 @@ namespace RecMicConfigurationTool
 
             // Leaving Event or Custom for a preset saves the current set first, because
             // ResetKeyboardModeSettings below replaces every button's keyboard settings.
-            if (Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.CustomMode) || Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.MinozaMode))
+            if ((selectedButtonMode == (int)ButtonModeType.CustomMode) || (selectedButtonMode == (int)ButtonModeType.MinozaMode))
             {
-                if (Convert.ToBoolean(newButtonMode == ButtonModeType.DragonSpeechRecognition) || Convert.ToBoolean(newButtonMode == ButtonModeType.WindowsSpeechRecognition))
+                if ((newButtonMode == ButtonModeType.DragonSpeechRecognition) || (newButtonMode == ButtonModeType.WindowsSpeechRecognition))
                 {
                     profileCustomMode.Copy(editProfileButtons);
                 }
             }
             // Going from a preset back to Custom restores the set saved above. Going from a preset
             // to Event restores nothing.
-            if (Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
+            if ((selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || (selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
             {
-                if (Convert.ToBoolean(newButtonMode == ButtonModeType.CustomMode))
+                if (newButtonMode == ButtonModeType.CustomMode)
                 {
                     editProfileButtons.Copy(profileCustomMode);
                 }
@@ -688,7 +688,7 @@ namespace RecMicConfigurationTool
 
                         RecMic.KeyboardOperationType keyboardOperationType = RecMic.KeyboardOperationType.DragonSpeechRecognition;
                         List<ProfileDeviceButton> lstKeyboardModeSettings = recMicInfo.KeyboardModeSettingList_Dragon;
-                        if (Convert.ToBoolean(newButtonMode == ButtonModeType.WindowsSpeechRecognition))
+                        if (newButtonMode == ButtonModeType.WindowsSpeechRecognition)
                         {
                             keyboardOperationType = RecMic.KeyboardOperationType.WindowsSpeechRecognition;
                             lstKeyboardModeSettings = recMicInfo.KeyboardModeSettingList_Windows;
@@ -703,7 +703,7 @@ namespace RecMicConfigurationTool
             selectedButtonMode = (int)newButtonMode;
             ResetButtonSettingListViewItems(editProfileButtons);
 
-            if (Convert.ToBoolean(editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event))
+            if (editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
             {
                 ResetFunctionComboBoxItems();
             }
@@ -742,8 +742,7 @@ namespace RecMicConfigurationTool
                 {
                     // Column 1 is too narrow, so column 0 is held to leave column 1 the minimum.
                     // Example: a list 363 wide gives 363 - 30 - 30 = 303.
-                    int width2 = lvButtonSetting.Width - this.MINIMUM_COLUMN_WIDTH - this.MARGIN_COLUMN_WIDTH;
-                    e.NewWidth = width2;
+                    e.NewWidth = lvButtonSetting.Width - this.MINIMUM_COLUMN_WIDTH - this.MARGIN_COLUMN_WIDTH;
                     e.Cancel = true;
                 }
                 else 
@@ -1036,7 +1035,7 @@ namespace RecMicConfigurationTool
             // set is copied into profileCustomMode first, because the mode handler, coming from a
             // preset, copies profileCustomMode back into editProfileButtons. In the reverse order
             // the edit would be replaced by the older Custom set.
-            if (Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
+            if ((selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || (selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
             {
                 profileCustomMode.Copy(editProfileButtons);
                 cmbButtonMode.SelectedValue = ButtonModeType.CustomMode;
@@ -1067,7 +1066,7 @@ namespace RecMicConfigurationTool
 
             // Devices older than generation 2 are locked to Event mode. The selection is set under
             // ignore, so no mode change runs.
-            if (Convert.ToBoolean(currentRecMic.Generation < (int)RecMicConstant.DeviceGeneration.Generation_2))
+            if (currentRecMic.Generation < (int)RecMicConstant.DeviceGeneration.Generation_2)
             {
                 ignore = true;
                 cmbButtonMode.SelectedValue = (int)ButtonModeType.MinozaMode;
@@ -1099,7 +1098,7 @@ namespace RecMicConfigurationTool
 
             // Rows follow the order of the generation's button list. Only ids that the profile
             // also contains appear, and each entry of that list adds at most one row.
-            if (Convert.ToBoolean(currentRecMic.Generation >= (int)RecMicConstant.DeviceGeneration.Generation_2))
+            if (currentRecMic.Generation >= (int)RecMicConstant.DeviceGeneration.Generation_2)
             {
                 List<oaButtonID> lstButtonIds = RecMicConstant.GetInstance().GetButtonIdList((int)RecMicConstant.DeviceGeneration.Generation_2);
                 this.lstDisplayButtonIds.Clear();
@@ -1582,7 +1581,7 @@ namespace RecMicConfigurationTool
                 }
             }
 
-            (lvButtonSetting.Items[row] as ListViewItem).SubItems[1].Text = functionName;
+            lvButtonSetting.Items[row].SubItems[1].Text = functionName;
 
             retValue = true;
             return retValue;
@@ -1754,7 +1753,7 @@ namespace RecMicConfigurationTool
                     // A profile saved in a preset mode also seeds profileCustomMode, so a later
                     // switch to Custom starts from these settings rather than from the set of an
                     // earlier profile.
-                    if (Convert.ToBoolean(editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.DragonSpeechRecognition) || Convert.ToBoolean(editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.WindowsSpeechRecognition))
+                    if ((editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.DragonSpeechRecognition) || (editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.WindowsSpeechRecognition))
                     {
                         profileCustomMode.Copy(editProfileButtons);
                     }
@@ -1815,7 +1814,7 @@ namespace RecMicConfigurationTool
         {
             DebugLog.TraceDbg(string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name));
 
-            if (Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || Convert.ToBoolean(selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
+            if ((selectedButtonMode == (int)ButtonModeType.DragonSpeechRecognition) || (selectedButtonMode == (int)ButtonModeType.WindowsSpeechRecognition))
             {
                 // Same order as in btnFunction_Click: the edited set must be in profileCustomMode
                 // before the mode handler copies it back.

@@ -22,7 +22,7 @@ namespace RecMicConfigurationTool
             }
             for (Keys key = Keys.D0; key <= Keys.D9; key++)
             {
-                keyNames.Add(key, ((int)(key - Keys.D0)).ToString());
+                keyNames.Add(key, (key - Keys.D0).ToString());
             }
             for (Keys key = Keys.F1; key <= Keys.F24; key++)
             {
@@ -30,7 +30,7 @@ namespace RecMicConfigurationTool
             }
             for (Keys key = Keys.NumPad0; key <= Keys.NumPad9; key++)
             {
-                keyNames.Add(key, "Num " + ((int)(key - Keys.NumPad0)).ToString());
+                keyNames.Add(key, "Num " + (key - Keys.NumPad0).ToString());
             }
             keyNames.Add(Keys.Multiply, "Num *");
             keyNames.Add(Keys.Add, "Num +");

@@ -992,7 +992,7 @@ namespace RecMicConfigurationTool
             }
             this.tmWaitFirmUpCheck = new System.Windows.Forms.Timer();
             this.tmWaitFirmUpCheck.Enabled = true;
-            this.tmWaitFirmUpCheck.Interval = (int)(86400 * 1000); // next day
+            this.tmWaitFirmUpCheck.Interval = 86400 * 1000; // next day
             this.tmWaitFirmUpCheck.Tick += new System.EventHandler(this.tmWaitFirmUpCheck_Tick);
         }
 

@@ -1054,8 +1054,8 @@ namespace RecMicConfigurationTool
             if (ApplicationData.GetInstance().preference.mainDlgWidth > 0 &&
                 ApplicationData.GetInstance().preference.mainDlgHeight > 0)
             {
-                width = (int)ApplicationData.GetInstance().preference.mainDlgWidth;
-                height = (int)ApplicationData.GetInstance().preference.mainDlgHeight;
+                width = ApplicationData.GetInstance().preference.mainDlgWidth;
+                height = ApplicationData.GetInstance().preference.mainDlgHeight;
             }
 
             screenWidth = Screen.PrimaryScreen.WorkingArea.Width;

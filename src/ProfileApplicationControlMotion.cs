@@ -239,8 +239,7 @@ namespace RecMicConfigurationTool
                 int i = 0;
                 for (i = 0; i < commandList.Count; i++)
                 {
-                    bool flag = commandList[i].Equal(command1);
-                    if (flag)
+                    if (commandList[i].Equal(command1))
                     {
                         break;
                     }

@@ -72,7 +72,7 @@ public class ProfileKeyboardFunctionShortcut : ProfileKeyboardFunction
 				if (reader.MoveToFirstAttribute()) {
 					do {
 						if (elemRoot && reader.Name == ATTRIBUTE_MODIFIERKEYS) {
-							this.modifierKeys = (byte)byte.Parse(reader.Value);
+							this.modifierKeys = byte.Parse(reader.Value);
 						}
 						if (elemRoot && reader.Name == ATTRIBUTE_OUTPUTTYPE) {
 							this.outputType = int.Parse(reader.Value);

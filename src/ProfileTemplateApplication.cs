@@ -233,8 +233,7 @@ namespace RecMicConfigurationTool
                 int i = 0;
                 for (i = 0; i < buttonList.Count; i++)
                 {
-                    bool flag = buttonList[i].Equal(button);
-                    if (flag)
+                    if (buttonList[i].Equal(button))
                     {
                         break;
                     }
@@ -255,8 +254,7 @@ namespace RecMicConfigurationTool
                 int i = 0;
                 for (i = 0; i < motionList.Count; i++)
                 {
-                    bool flag = motionList[i].Equal(motion);
-                    if (flag)
+                    if (motionList[i].Equal(motion))
                     {
                         break;
                     }

@@ -122,8 +122,7 @@ namespace RecMicConfigurationTool
                 int i = 0;
                 for (i = 0; i < templateAppList.Count; i++)
                 {
-                    bool flag = templateAppList[i].Equal(templateApp);
-                    if (flag)
+                    if (templateAppList[i].Equal(templateApp))
                     {
                         break;
                     }
