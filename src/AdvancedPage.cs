@@ -117,11 +117,11 @@ namespace RecMicConfigurationTool
             if (((CheckBox)sender).Checked)
             {
                 // 1 mutes button clicks, and 0 turns muting off.
-                editProfileGeneral.buttonClickSuppression = 1; // Mute
+                editProfileGeneral.buttonClickSuppression = (int)oaButtonClickSuppression.OA_BUTTONCLICKSUPPRESSION_ON; // Mute
             }
             else
             {
-                editProfileGeneral.buttonClickSuppression = 0; // Off
+                editProfileGeneral.buttonClickSuppression = (int)oaButtonClickSuppression.OA_BUTTONCLICKSUPPRESSION_OFF; // Off
             }
         }
         #endregion
@@ -197,7 +197,7 @@ namespace RecMicConfigurationTool
                 return;
             }
 
-            editProfileGeneral.powerMode = 0; // Standard mode
+            editProfileGeneral.powerMode = (int)oaPowerMode.OA_POWERMODE_STANDARD; // Standard mode
         }
 
         private void rdoLow_CheckedChanged(object sender, EventArgs e)
@@ -217,7 +217,7 @@ namespace RecMicConfigurationTool
                 return;
             }
 
-            editProfileGeneral.powerMode = 1; // Low mode
+            editProfileGeneral.powerMode = (int)oaPowerMode.OA_POWERMODE_LOWPOWER; // Low mode
         }
         #endregion
 
@@ -235,11 +235,11 @@ namespace RecMicConfigurationTool
 
             if (((CheckBox)sender).Checked)
             {
-                editProfileGeneral.volumeControl = 1;
+                editProfileGeneral.volumeControl = (int)oaVolumeControl.OA_VOLUMECONTROL_HOST;
             }
             else
             {
-                editProfileGeneral.volumeControl = 0;
+                editProfileGeneral.volumeControl = (int)oaVolumeControl.OA_VOLUMECONTROL_RECMIC;
             }
         }
         #endregion
@@ -370,7 +370,7 @@ namespace RecMicConfigurationTool
             txtUserId.Text = this.editProfile.idInformation.activeDevice.userId;
 
             // ボタンクリック音消し
-            if (editProfileGeneral.buttonClickSuppression == 0)
+            if (editProfileGeneral.buttonClickSuppression == (int)oaButtonClickSuppression.OA_BUTTONCLICKSUPPRESSION_OFF)
             {   // Off
                 // Setting Checked raises CheckedChanged, which writes the value back into
                 // editProfileGeneral.
@@ -416,12 +416,12 @@ namespace RecMicConfigurationTool
             ResetBeepSoundVolumeEnable();
 
             // パワーモード
-            if (editProfileGeneral.powerMode == 0)
+            if (editProfileGeneral.powerMode == (int)oaPowerMode.OA_POWERMODE_STANDARD)
             {   // 標準モード
                 rdoStandard.Checked = true;
             }
             // A powerMode other than 0 or 1 leaves both radio buttons as they were.
-            if (editProfileGeneral.powerMode == 1)
+            if (editProfileGeneral.powerMode == (int)oaPowerMode.OA_POWERMODE_LOWPOWER)
             {   //低電力モード
                 rdoLow.Checked = true;
             }
@@ -440,7 +440,7 @@ namespace RecMicConfigurationTool
                 chkVolumeControl.Visible = true;
 
                 // 連動有効無効
-                if (editProfileGeneral.volumeControl == 0)
+                if (editProfileGeneral.volumeControl == (int)oaVolumeControl.OA_VOLUMECONTROL_RECMIC)
                 {
                     chkVolumeControl.Checked = false;
                 }

@@ -412,7 +412,7 @@ namespace RecMicConfigurationTool
                 return result;
             }
 
-            ProfileApplicationControlButton buttonProfile = profileTemplateApp.GetApplicationControlButton(1, (int)eventInfo.buttonId, eventInfo.shift, eventInfo.ctrl);
+            ProfileApplicationControlButton buttonProfile = profileTemplateApp.GetApplicationControlButton((int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL, (int)eventInfo.buttonId, eventInfo.shift, eventInfo.ctrl);
             if (buttonProfile == null)
             {
                 return result;
@@ -456,7 +456,7 @@ namespace RecMicConfigurationTool
                 return result;
             }
 
-            buttonProfile = profileTemplateApp.GetApplicationControlButton(1, (int)btnId, eventInfo.shift, eventInfo.ctrl);
+            buttonProfile = profileTemplateApp.GetApplicationControlButton((int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL, (int)btnId, eventInfo.shift, eventInfo.ctrl);
             if (buttonProfile == null)
             {
                 return result;
@@ -467,7 +467,7 @@ namespace RecMicConfigurationTool
                 {
                     return result;
                 }
-                buttonProfile = profileTemplateApp.GetApplicationControlButton(1, (int)alternativeBtnId, eventInfo.shift, eventInfo.ctrl);
+                buttonProfile = profileTemplateApp.GetApplicationControlButton((int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL, (int)alternativeBtnId, eventInfo.shift, eventInfo.ctrl);
                 if (buttonProfile == null)
                 {
                     return result;
@@ -632,10 +632,10 @@ namespace RecMicConfigurationTool
 
         private ProfileApplicationControlButton GetProfileButton(ProfileTemplateApplication profileTemplate, EventInfo eventInfo)
         {
-            int buttonWheelType = 0;
+            int buttonWheelType = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON;
             if (eventInfo.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
             {
-                buttonWheelType = 1;
+                buttonWheelType = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL;
             }
             // The INDEX button uses the slider mode when the current microphone is a slider model,
             // even if the event does not report a slider type.
@@ -644,7 +644,7 @@ namespace RecMicConfigurationTool
                 RecMic recMic = RecMicList.GetInstance().CurrentRecMic;
                 if (recMic != null && recMic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
                 {
-                    buttonWheelType = 1;
+                    buttonWheelType = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL;
                 }
             }
 

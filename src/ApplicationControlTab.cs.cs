@@ -1004,7 +1004,7 @@ namespace RecMicConfigurationTool
                     {
                         p = devConfig.recMic1Configuraton.pointingDevice;
                     }
-                    if (p.trackballEnable != 1)
+                    if (p.trackballEnable != (int)oaFunctionState.OA_FUNCTIONSTATE_ENABLE)
                     {
                         continue;
                     }
@@ -1047,7 +1047,7 @@ namespace RecMicConfigurationTool
                 for (int j = 0; j < lstButtonId.Count; j++)
                 {
                     DisplayButtonInfo dbi = new DisplayButtonInfo();
-                    dbi.type = 0;
+                    dbi.type = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON;
                     // On slide-type devices, slider buttons and INDEX are marked type 1. Every
                     // other button is type 0.
                     if (currentRecmic.buttonType == oaButtonType.OA_BUTTONTYPE_SLIDE)
@@ -1055,7 +1055,7 @@ namespace RecMicConfigurationTool
                         if (RecMicConstant.GetInstance().IsSliderButton(lstButtonId[j])
                             || lstButtonId[j] == oaButtonID.OA_BUTTONID_INDEX)
                         {
-                            dbi.type = 1;
+                            dbi.type = (int)oaButtonWheelType.OA_BUTTONWHEEL_TYPE_WHEEL;
                         }
                     }
                     dbi.id = lstButtonId[j];
@@ -1258,7 +1258,7 @@ namespace RecMicConfigurationTool
             {
                 // Only buttonMode 1 on generation 2 and above enables event mode. Generation 1 is
                 // always in event mode.
-                if (currentRecmic.Profile.deviceConfigurations.recMic2Configuraton.deviceButtons.buttonMode == 1)
+                if (currentRecmic.Profile.deviceConfigurations.recMic2Configuraton.deviceButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
                 {
                     this.isEventMode = true;
                 }
@@ -1350,7 +1350,7 @@ namespace RecMicConfigurationTool
             ProfileApplicationControlConfiguration appCtrlConfig = ApplicationData.GetInstance().profile.appCtrlConfiguration;
             // appSelection 1 picks an executable file and 2 picks a running application. Any other
             // value leaves newTarget empty, and the check below then ends the method.
-            if (appCtrlConfig.appSelection == 1)
+            if (appCtrlConfig.appSelection == (int)ProfileApplicationControlConfiguration.ApplicationSelection.SelectExeFile)
             {
                 // 実行ファイルを選択
                 OpenFileDialog dlg = new OpenFileDialog();
@@ -1376,7 +1376,7 @@ namespace RecMicConfigurationTool
                 }
                 newTarget = dlg.FileName;
             }
-            else if (appCtrlConfig.appSelection == 2)
+            else if (appCtrlConfig.appSelection == (int)ProfileApplicationControlConfiguration.ApplicationSelection.SelectFromList)
             {
                 // 起動中アプリケーションから選択
                 SelectTargetApplicationForm f = new SelectTargetApplicationForm(this.frmParent);

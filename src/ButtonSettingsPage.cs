@@ -368,19 +368,19 @@ namespace RecMicConfigurationTool
             // Event 3 and any value not listed give an empty string.
             switch (mouse.mouseEvent)
             {
-                case 1:
+                case (int)oaMouseEvent.OA_MOUSE_EVENT_LEFT:
                     functionString = Localize.GetString("IDS_KCD_Mouse_LeftMouse");
                     break;
-                case 2:
+                case (int)oaMouseEvent.OA_MOUSE_EVENT_RIGHT:
                     functionString = Localize.GetString("IDS_KCD_Mouse_RightMouse");
                     break;
-                case 4:
+                case (int)oaMouseEvent.OA_MOUSE_EVENT_MIDDLE:
                     functionString = Localize.GetString("IDS_KCD_Mouse_WheelClick");
                     break;
-                case 8:
+                case (int)oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP:
                     functionString = Localize.GetString("IDS_KCD_Mouse_ScrollUp");
                     break;
-                case 16:
+                case (int)oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN:
                     functionString = Localize.GetString("IDS_KCD_Mouse_ScrollDown");
                     break;
                 case 3:
@@ -561,16 +561,16 @@ namespace RecMicConfigurationTool
 
             switch (microphone.micEvent)
             {
-                case 0:
+                case (int)oaMicFunctionEvent.OA_MIC_EVENT_TOGGLE:
                     functionString = Localize.GetString("IDS_KCD_Mic_Toggle");
                     break;
-                case 1:
+                case (int)oaMicFunctionEvent.OA_MIC_EVENT_PUSH_TO_TALK:
                     functionString = Localize.GetString("IDS_KCD_Mic_PushToTalk");
                     break;
-                case 2:
+                case (int)oaMicFunctionEvent.OA_MIC_EVENT_MICON:
                     functionString = Localize.GetString("IDS_KCD_Mic_MicOn");
                     break;
-                case 3:
+                case (int)oaMicFunctionEvent.OA_MIC_EVENT_MICOFF:
                     functionString = Localize.GetString("IDS_KCD_Mic_MicOff");
                     break;
             }
@@ -828,7 +828,7 @@ namespace RecMicConfigurationTool
             {
                 // The button is found by comparing the row's displayed name. If no profile button
                 // matches, ID 0 is raised.
-                oaButtonID buttonId = (oaButtonID)0;
+                oaButtonID buttonId = oaButtonID.OA_BUTTONID_NONE;
                 foreach (ProfileDeviceButton profileButton in editProfileButtons.deviceButtons)
                 {
                     if (item.SubItems[0].Text == RecMicConstant.GetButtonName((oaButtonID)Enum.ToObject(typeof(oaButtonID), profileButton.id)))
@@ -1170,44 +1170,44 @@ namespace RecMicConfigurationTool
                     // Button 21 feeds the Left values and button 22 the Right ones. key* becomes 1
                     // or 2 for mouse event 1 or 2, 3 for keyboard.type 0, and otherwise stays 0.
                     // keyboard.type 1 is read as a mouse function by the cast.
-                    if (profileButton.id == 21)
+                    if (profileButton.id == (int)oaButtonID.OA_BUTTONID_MOUSE_L)
                     {
                         functionIdLeft = (oaFunctionID)Enum.ToObject(typeof(oaFunctionID), profileButton.function);
 
-                        if (profileButton.keyboard.type == 1)
+                        if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                         {
                             ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)profileButton.keyboard.function;
-                            if (mouse.mouseEvent == 1)
+                            if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_LEFT)
                             {
                                 keyLeft = 1;
                             }
-                            if (mouse.mouseEvent == 2)
+                            if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_RIGHT)
                             {
                                 keyLeft = 2;
                             }
                         }
-                        if (profileButton.keyboard.type == 0)
+                        if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE)
                         {
                             keyLeft = 3;
                         }
                     }
-                    else if (profileButton.id == 22)
+                    else if (profileButton.id == (int)oaButtonID.OA_BUTTONID_MOUSE_R)
                     {
                         functionIdRight = (oaFunctionID)Enum.ToObject(typeof(oaFunctionID), profileButton.function);
 
-                        if (profileButton.keyboard.type == 1)
+                        if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                         {
                             ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)profileButton.keyboard.function;
-                            if (mouse.mouseEvent == 1)
+                            if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_LEFT)
                             {
                                 keyRight = 1;
                             }
-                            if (mouse.mouseEvent == 2)
+                            if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_RIGHT)
                             {
                                 keyRight = 2;
                             }
                         }
-                        if (profileButton.keyboard.type == 0)
+                        if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE)
                         {
                             keyRight = 3;
                         }
@@ -1220,7 +1220,7 @@ namespace RecMicConfigurationTool
                     // MOUSE_R in either order, or when both functions are 0.
                     if (((functionIdLeft == oaFunctionID.OA_FUNCTIONID_MOUSE_L) && (functionIdRight == oaFunctionID.OA_FUNCTIONID_MOUSE_R)) ||
                         ((functionIdLeft == oaFunctionID.OA_FUNCTIONID_MOUSE_R) && (functionIdRight == oaFunctionID.OA_FUNCTIONID_MOUSE_L)) ||
-                        (((int)functionIdLeft == 0) && ((int)functionIdRight == 0)))
+                        ((functionIdLeft == oaFunctionID.OA_FUNCTIONID_DISABLE) && (functionIdRight == oaFunctionID.OA_FUNCTIONID_DISABLE)))
                     {
                         // List.Remove does nothing for an id that is not in the list, so no check
                         // is needed before these calls.
@@ -1262,7 +1262,7 @@ namespace RecMicConfigurationTool
                     profilePointingDevice = this.editProfile.deviceConfigurations.recMic1Configuraton.pointingDevice;
                 }
 
-                if (profilePointingDevice.trackballEnable == 0)
+                if (profilePointingDevice.trackballEnable == (int)oaFunctionState.OA_FUNCTIONSTATE_DISABLE)
                 {
                     this.lstDisplayButtonIds.Remove(oaButtonID.OA_BUTTONID_MOUSE_C);
                 }
@@ -1279,7 +1279,7 @@ namespace RecMicConfigurationTool
 
                 foreach (ProfileDeviceButton profileButton in this.editProfileButtons.deviceButtons)
                 {
-                    if (profileButton.id == 15)    // function_up
+                    if (profileButton.id == (int)oaButtonID.OA_BUTTONID_FUNC_A)    // function_up
                     {
                         if (this.editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
                         {
@@ -1292,10 +1292,10 @@ namespace RecMicConfigurationTool
                         {
                             if (this.editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode)
                             {
-                                if (profileButton.keyboard.type == 1)
+                                if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                                 {
                                     ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)profileButton.keyboard.function;
-                                    if (mouse.mouseEvent == 8)
+                                    if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP)
                                     {
                                         functionIdUp = true;
                                     }
@@ -1303,7 +1303,7 @@ namespace RecMicConfigurationTool
                             }
                         }
                     }
-                    if (profileButton.id == 16)    // function_down
+                    if (profileButton.id == (int)oaButtonID.OA_BUTTONID_FUNC_B)    // function_down
                     {
                         if (this.editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
                         {
@@ -1316,10 +1316,10 @@ namespace RecMicConfigurationTool
                         {
                             if (this.editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode)
                             {
-                                if (profileButton.keyboard.type == 1)
+                                if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                                 {
                                     ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)profileButton.keyboard.function;
-                                    if (mouse.mouseEvent == 16)
+                                    if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN)
                                     {
                                         functionIdDown = true;
                                     }
@@ -1327,7 +1327,7 @@ namespace RecMicConfigurationTool
                             }
                         }
                     }
-                    if (profileButton.id == 20)    // function_wheelClick
+                    if (profileButton.id == (int)oaButtonID.OA_BUTTONID_FUNC_C)    // function_wheelClick
                     {
                         if (this.editProfileButtons.buttonMode == (int)RecMic.ButtonOperationMode.Event)
                         {
@@ -1340,10 +1340,10 @@ namespace RecMicConfigurationTool
                         {
                             if (this.editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode)
                             {
-                                if (profileButton.keyboard.type == 1)
+                                if (profileButton.keyboard.type == (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE)
                                 {
                                     ProfileKeyboardFunctionMouse mouse = (ProfileKeyboardFunctionMouse)profileButton.keyboard.function;
-                                    if (mouse.mouseEvent == 4)
+                                    if (mouse.mouseEvent == (int)oaMouseEvent.OA_MOUSE_EVENT_MIDDLE)
                                     {
                                         functionIdWheelClick = true;
                                     }
@@ -1661,7 +1661,7 @@ namespace RecMicConfigurationTool
                 // function.
                 if (profileButton == null)
                 {
-                    profileEditButton.keyboard.type = 0;
+                    profileEditButton.keyboard.type = (int)oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE;
                     profileEditButton.keyboard.function = new ProfileKeyboardFunctionDisable();
                 }
                 else

@@ -1019,7 +1019,7 @@ namespace RecMicConfigurationTool
 
             // PostMessage queues message 1140 to the parent form and returns without waiting for
             // it to be handled.
-            Win32API.PostMessage(frmParent.Handle, 1140u, IntPtr.Zero, IntPtr.Zero);
+            Win32API.PostMessage(frmParent.Handle, (uint)MainForm.WM_DEVICE_SETTING_CHANGED, IntPtr.Zero, IntPtr.Zero);
         }
 
         #endregion

@@ -300,7 +300,7 @@ namespace RecMicConfigurationTool
 
             if (downloadInfo.hForm != IntPtr.Zero)
             {
-                Win32API.PostMessage(downloadInfo.hForm, 1135u, (IntPtr)(int)downloadInfo.downloadType, (IntPtr)(int)downloadResult);
+                Win32API.PostMessage(downloadInfo.hForm, (uint)MainForm.WM_FIRMWARE_DOWNLOAD, (IntPtr)(int)downloadInfo.downloadType, (IntPtr)(int)downloadResult);
             }
 
             DebugLog.TraceDbg(string.Format("{0} end", strDbgTrace));

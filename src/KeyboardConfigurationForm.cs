@@ -15,7 +15,7 @@ namespace RecMicConfigurationTool {
 	public class KeyboardConfigurationForm : Form {
 		private static readonly string className = typeof(KeyboardConfigurationForm).Name;
 		private const int WM_APP_KEY_DOWN = 1127;
-		private const uint WM_APP_CLOSE_DIALOG = 1139;
+		internal const uint WM_APP_CLOSE_DIALOG = 1139;
 		private Form frmParent;
 		private ProfileDeviceButton profileButton;
 
@@ -311,31 +311,31 @@ namespace RecMicConfigurationTool {
 			// operation") falls to default.
 			switch (currentPage) {
 				case WizardPageType.Shortcut:
-					profileButton.keyboard.type = 7;
+					profileButton.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_SHORTCUT;
 					profileButton.keyboard.function = new ProfileKeyboardFunctionShortcut();
 					shortcutPage.ResetProfile();
 					profileButton.keyboard.function.Copy(shortcutPage.profileFunction);
 					break;
 				case WizardPageType.Multimedia:
-					profileButton.keyboard.type = 12;
+					profileButton.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MULTIMEDIA;
 					profileButton.keyboard.function = new ProfileKeyboardFunctionMultimedia();
 					multimediaPage.ResetProfile();
 					profileButton.keyboard.function.Copy(multimediaPage.profileFunction);
 					break;
 				case WizardPageType.Microphone:
-					profileButton.keyboard.type = 65280;
+					profileButton.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MICROPHONE;
 					profileButton.keyboard.function = new ProfileKeyboardFunctionMicrophone();
 					microphonePage.ResetProfile();
 					profileButton.keyboard.function.Copy(microphonePage.profileFunction);
 					break;
 				case WizardPageType.Mouse:
-					profileButton.keyboard.type = 1;
+					profileButton.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE;
 					profileButton.keyboard.function = new ProfileKeyboardFunctionMouse();
 					mousePage.ResetProfile();
 					profileButton.keyboard.function.Copy(mousePage.profileFunction);
 					break;
 				default:
-					profileButton.keyboard.type = 0;
+					profileButton.keyboard.type = (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_DISABLE;
 					profileButton.keyboard.function = new ProfileKeyboardFunctionDisable();
 					break;
 			}

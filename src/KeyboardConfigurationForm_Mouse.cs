@@ -64,19 +64,19 @@ namespace RecMicConfigurationTool
 			// Any value outside the five codes, including 0, shows left click as selected.
 			switch (profileFunction.mouseEvent)
 			{
-				case 1:
+				case (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT:
 					rdoLeftMouseButton.Checked = true;
 					break;
-				case 2:
+				case (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT:
 					rdoRightMouseButton.Checked = true;
 					break;
-				case 4:
+				case (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_MIDDLE:
 					rdoScrollWheelButton.Checked = true;
 					break;
-				case 8:
+				case (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP:
 					rdoScrollUp.Checked = true;
 					break;
-				case 16:
+				case (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN:
 					rdoScrollDown.Checked = true;
 					break;
 				default:
@@ -93,23 +93,23 @@ namespace RecMicConfigurationTool
 			// checked, mouseEvent keeps its old value.
 			if (rdoLeftMouseButton.Checked == true)
 			{
-				profileFunction.mouseEvent = 1;
+				profileFunction.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_LEFT;
 			}
 			if (rdoRightMouseButton.Checked == true)
 			{
-				profileFunction.mouseEvent = 2;
+				profileFunction.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_RIGHT;
 			}
 			if (rdoScrollWheelButton.Checked == true)
 			{
-				profileFunction.mouseEvent = 4;
+				profileFunction.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_MIDDLE;
 			}
 			if (rdoScrollUp.Checked == true)
 			{
-				profileFunction.mouseEvent = 8;
+				profileFunction.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP;
 			}
 			if (rdoScrollDown.Checked == true)
 			{
-				profileFunction.mouseEvent = 16;
+				profileFunction.mouseEvent = (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN;
 			}
 		}
 

@@ -144,7 +144,7 @@ namespace RecMicConfigurationTool
 
 			Boolean advancedBehavior = false;
 			// The checkbox is ticked exactly when outputType is 2.
-			if (profileFunction.outputType == 2)
+			if (profileFunction.outputType == (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE)
 			{
 				advancedBehavior = true;
 			}
@@ -166,23 +166,23 @@ namespace RecMicConfigurationTool
 			// outputType unchanged.
 			if (chkAdvancedBehavior.Checked)
 			{
-				profileFunction.outputType = 2;
+				profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE;
 			}
-			else if (profileButton.type == 0)
+			else if (profileButton.type == (int)interop.SoltaRel.oaButtonWheelType.OA_BUTTONWHEEL_TYPE_BUTTON)
 			{
-				profileFunction.outputType = 0;
+				profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
 			}
 			else
 			{
 				switch (profileButton.id)
 				{
-					case 1:
-					case 2:
-					case 5:
-						profileFunction.outputType = 1;
+					case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP:
+					case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_PLAY:
+					case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REC:
+						profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_SINGLE;
 						break;
-					case 12:
-						profileFunction.outputType = 0;
+					case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REV:
+						profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
 						break;
 				}
 			}

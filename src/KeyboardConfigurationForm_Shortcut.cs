@@ -315,13 +315,13 @@ namespace RecMicConfigurationTool
 			// Ids not listed here keep whatever outputType the profile already had.
 			switch (profileButton.id)
 			{
-				case 0x01:
-				case 0x02:
-				case 0x05:
+				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP:
+				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_PLAY:
+				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REC:
 					profileFunction.outputType = ProfileKeyboardFunctionShortcut.OutputType.INPUT_EVENT;
 					break;
 
-				case 0x0C:
+				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REV:
 					profileFunction.outputType = ProfileKeyboardFunctionShortcut.OutputType.KEY_STROKE;
 					break;
 			}

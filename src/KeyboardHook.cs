@@ -15,7 +15,7 @@ namespace RecMicConfigurationTool
     {
         private static readonly string className = "KeyboardHook";
 
-        private const uint WM_APP_KEY_DOWN = 1127;
+        internal const uint WM_APP_KEY_DOWN = 1127;
 
         private const ushort KEY_UP = 0x01;
         private const ushort KEY_E0 = 0x02;

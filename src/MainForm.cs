@@ -65,11 +65,11 @@ namespace RecMicConfigurationTool
         private const int WM_FIRMUP_PROGRESS = 1132;
         private const int WM_FIRMUP_END = 1133;
         private const int WM_FIRMUP_ERROR = 1134;
-        private const int WM_FIRMWARE_DOWNLOAD = 1135;
+        internal const int WM_FIRMWARE_DOWNLOAD = 1135;
         private const int WM_PROGRESS_CANCELED = 1136;
         private const int WM_SHOWMAINFORM = 1137;
         private const int WM_FIRMWARE_DOWNLOADREQ = 1138;
-        private const int WM_DEVICE_SETTING_CHANGED = 1140;
+        internal const int WM_DEVICE_SETTING_CHANGED = 1140;
         private const int WM_RETRY_TERMINATE_REQUEST = 1141;
 
         /// <summary>

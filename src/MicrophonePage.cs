@@ -379,7 +379,7 @@ namespace RecMicConfigurationTool
             else
             {
                 // Falls back to value 1 when the saved mode is not among the listed items.
-                cmbActiveMode.SelectedValue = 1;
+                cmbActiveMode.SelectedValue = (int)interop.SoltaRel.oaMicSettingProfileType.OA_MICSETTING_PRESET_SPEECHRECO;
             }
 
             // Called directly because setting SelectedValue to the item already selected raises no

@@ -465,7 +465,7 @@ namespace RecMicConfigurationTool
                 keyCodeList.Clear();
 
                 // 元のキーの押下状態が不明なため、Shift+T を使用する
-                keyCodeList.Add(0x54);  // "T"
+                keyCodeList.Add((int)Keys.T);  // "T"
 
                 ProfileKeyboardFunctionShortcut downShortcut = new ProfileKeyboardFunctionShortcut();
                 downShortcut.modifierKeys = (int)(interop.SoltaRel.oaModifierKey.OA_MODIFIER_KEY_LEFT_ALT |
@@ -803,7 +803,7 @@ namespace RecMicConfigurationTool
                             // In custom mode a button counts only when keyboardOperationType is 2
                             // and its key is the matching mouse event. Default mode compares the
                             // function ID alone.
-                            if (editProfileButtons.keyboardOperationType == 2 &&
+                            if (editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode &&
                                 deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
                                 ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLUP)
                             {
@@ -822,7 +822,7 @@ namespace RecMicConfigurationTool
                         }
                         else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
                         {
-                            if (editProfileButtons.keyboardOperationType == 2 &&
+                            if (editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode &&
                                 deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
                                 ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_SCROLLDOWN)
                             {
@@ -841,7 +841,7 @@ namespace RecMicConfigurationTool
                         }
                         else if (editProfileButtons.buttonMode == (int)interop.SoltaRel.oaRmButtonMode.OA_BUTTONMODE_KEYBOARD)
                         {
-                            if (editProfileButtons.keyboardOperationType == 2 &&
+                            if (editProfileButtons.keyboardOperationType == (int)RecMic.KeyboardOperationType.CustomMode &&
                                 deviceButton.keyboard.type == (int)interop.SoltaRel.oaRmKeyboardFunctionType.OA_RM_KBD_FUNC_MOUSE &&
                                 ((ProfileKeyboardFunctionMouse)(deviceButton.keyboard.function)).mouseEvent == (int)interop.SoltaRel.oaMouseEvent.OA_MOUSE_EVENT_MIDDLE)
                             {

@@ -228,7 +228,7 @@ namespace RecMicConfigurationTool
 		{
 			// Zero is returned when no mask color matches, so callers must treat (oaButtonID)0 as
 			// "no button" and need it not to collide with a real button they handle.
-			interop.SoltaRel.oaButtonID ret = (interop.SoltaRel.oaButtonID)0;
+			interop.SoltaRel.oaButtonID ret = interop.SoltaRel.oaButtonID.OA_BUTTONID_NONE;
 			foreach(KeyValuePair<interop.SoltaRel.oaButtonID, ButtonDrawInfo> pair in dicButtonDrawInfo)
 			{
 				// Alpha is ignored, so a sampled pixel matches on its RGB channels alone. If two

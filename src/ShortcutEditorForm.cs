@@ -112,7 +112,7 @@ namespace RecMicConfigurationTool
             // the two custom message ids get extra handling.
             base.WndProc(ref m);
 
-            if (m.Msg == 1127)
+            if (m.Msg == KeyboardHook.WM_APP_KEY_DOWN)
             {
                 // Key capture has stronger priority that key cancel
                 // But purpose of this dialog is to edit the shortcut key, 
@@ -148,7 +148,7 @@ namespace RecMicConfigurationTool
                 // Add key code
                 AddKeyCode(keyCode);
             }
-            else if (m.Msg == 1139)
+            else if (m.Msg == KeyboardConfigurationForm.WM_APP_CLOSE_DIALOG)
             {
                 // btnCancel_Click(null, null) didn't work on Windows 10 version 1803
                 // Issue hasn't occurred on Windows 10 version 1709 and earlier
@@ -216,7 +216,7 @@ namespace RecMicConfigurationTool
                     // btnCancel_Click(null, null) didn't work on Windows 10 version 1803
                     // Issue hasn't occurred on Windows 10 version 1709 and earlier
                     // OnClose() didn't work, either
-                    Win32API.PostMessage(this.Handle, 1139u, IntPtr.Zero, IntPtr.Zero);
+                    Win32API.PostMessage(this.Handle, KeyboardConfigurationForm.WM_APP_CLOSE_DIALOG, IntPtr.Zero, IntPtr.Zero);
                     return;
                 }
             }
