@@ -21,7 +21,7 @@ namespace RecMicConfigurationTool
         /// </summary>
         /// <parameter>
         /// frmParent  : Parent form
-        /// buttonType : EXECUTE_BUTTON or PUSH_TO_TALK_BUTTON
+        /// buttonType : OA_BUTTONWHEEL_TYPE_BUTTON or OA_BUTTONWHEEL_TYPE_WHEEL
         /// buttonId   : button id
         /// shift      :
         /// ctrl       :
@@ -51,7 +51,7 @@ namespace RecMicConfigurationTool
         /// </summary>
         /// <parameter>
         /// frmParent   : Parent form
-        /// motionEvent : MOTION_EVENT_DOUBLE_IN_TWO_FINGERS or MOTION_EVENT_ROTATE_RIGHT or MOTION_EVENT_ROTATE_LEFT or MOTION_EVENT_LEFT_FLICK or MOTION_EVENT_RIGHT_FLICK
+        /// motionEvent : OA_EVENT_MOTION_LAIDDOWN or OA_EVENT_MOTION_PICKEDUP
         /// <summary>
         public EditCommandForm(Form frmParent, int motionEvent)
         {

@@ -10,9 +10,9 @@ using System.Reflection;
 namespace RecMicConfigurationTool
 {
 	/// <summary>
-	/// Two radio choices. A keyboard-type button other than MICTR shows Mic on/off and stores the
-	/// UIMLIVE events. Any other button shows Toggle/Push to talk and stores the plain MIC events.
-	/// rdoButton1 always maps to a TURN_ON event and rdoButton2 to a TURN_OFF event.
+	/// Two radio choices. A button entry other than OA_BUTTONID_REC shows Mic on/off and stores the
+	/// MICON/MICOFF events. Any other shows Toggle/Push to talk and stores TOGGLE/PUSH_TO_TALK.
+	/// rdoButton1 always maps to MICON or TOGGLE and rdoButton2 to MICOFF or PUSH_TO_TALK.
 	/// </summary>
 	public class KeyboardConfigurationForm_Microphone : UserControl
 	{
