@@ -355,17 +355,17 @@ namespace RecMicConfigurationTool
                     int sec = this.applicationControl.RemainingTime;
                     strBalloonTipText = string.Format(Localize.GetString("IDC_WaitingCommand_Balloon_Message"), sec);
 
-                    if (this.showBalloonTipText.Length <= 0 ||
-                        (this.showBalloonTipText.Length > 0 && !this.bShownBaloon))
+                    if (this.shownBalloonTipText.Length <= 0 ||
+                        (this.shownBalloonTipText.Length > 0 && !this.bShownBaloon))
                     {
                         DebugLog.TraceDbg(string.Format("{0} Remain {1}", traceData, sec));
                         this.notifyIcon.BalloonTipTitle = string.Empty;
                         this.notifyIcon.BalloonTipText = strBalloonTipText;
                         this.notifyIcon.ShowBalloonTip(0);
-                        this.showBalloonTipText = strBalloonTipText;
+                        this.shownBalloonTipText = strBalloonTipText;
                         this.bShownBaloon = true;
                     }
-                    else if (sec == 1 && this.showBalloonTipText != strBalloonTipText)
+                    else if (sec == 1 && this.shownBalloonTipText != strBalloonTipText)
                     {
                         DebugLog.TraceDbg(string.Format("{0} Remain {1}", traceData, sec));
                         this.notifyIcon.Visible = false;
@@ -373,17 +373,17 @@ namespace RecMicConfigurationTool
                         this.notifyIcon.BalloonTipTitle = string.Empty;
                         this.notifyIcon.BalloonTipText = strBalloonTipText;
                         this.notifyIcon.ShowBalloonTip(0);
-                        this.showBalloonTipText = strBalloonTipText;
+                        this.shownBalloonTipText = strBalloonTipText;
                         this.bShownBaloon = true;
                     }
                 }
-                else if (this.showBalloonTipText.Length > 0)
+                else if (this.shownBalloonTipText.Length > 0)
                 {
                     // When the countdown ends the icon is hidden; the next tick shows it again if
                     // the window is hidden.
                     DebugLog.TraceDbg(string.Format("{0} Remain 0", traceData));
                     this.notifyIcon.Visible = false;
-                    this.showBalloonTipText = string.Empty;
+                    this.shownBalloonTipText = string.Empty;
                 }
             }
             else
@@ -397,20 +397,20 @@ namespace RecMicConfigurationTool
                     // Before Windows 10 the balloon is replaced each time the seconds text
                     // changes.
                     strBalloonTipText = string.Format(Localize.GetString("IDC_WaitingCommand_Balloon_Message"), sec);
-                    if (this.showBalloonTipText != strBalloonTipText)
+                    if (this.shownBalloonTipText != strBalloonTipText)
                     {
                         this.notifyIcon.BalloonTipTitle = string.Empty;
                         this.notifyIcon.BalloonTipText = strBalloonTipText;
                         this.notifyIcon.ShowBalloonTip(0);
-                        this.showBalloonTipText = strBalloonTipText;
+                        this.shownBalloonTipText = strBalloonTipText;
                     }
                 }
-                else if (this.showBalloonTipText.Length > 0)
+                else if (this.shownBalloonTipText.Length > 0)
                 {
                     // Hiding and reshowing the icon removes the last countdown balloon.
                     this.notifyIcon.Visible = false;
                     this.notifyIcon.Visible = true;
-                    this.showBalloonTipText = string.Empty;
+                    this.shownBalloonTipText = string.Empty;
                 }
             }
         }

@@ -116,7 +116,7 @@ namespace RecMicConfigurationTool
         private ToolStripMenuItem contextMenuItemOpenRCT = new ToolStripMenuItem();
         private ToolStripMenuItem contextMenuItemEnableAppCtrl = new ToolStripMenuItem();
         private ToolStripMenuItem contextMenuItemExit = new ToolStripMenuItem();
-        private string showBalloonTipText = string.Empty;
+        private string shownBalloonTipText = string.Empty;
         private bool bFwInfoChecked = true;
 
         private ToolStripDropDownButton toolItemApplication = new ToolStripDropDownButton();

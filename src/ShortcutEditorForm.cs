@@ -119,13 +119,13 @@ namespace RecMicConfigurationTool
                 // so no processing is needed here for "Esc" key
                 // cf. Escape key cancel processing in ShortcutEditorForm_KeyUp
 
-                string strText = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
+                string traceData = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
                 // The key code arrives in LParam. Invalid codes, Caps Lock and the special code
                 // are filtered out before AddKeyCode, so they never reach the list or the modifier
                 // bits.
                 Keys keyCode = (Keys)(int)m.LParam;
 
-                DebugLog.TraceDbg(string.Format("{0} {1}, {2}", strText, keyCode, (int)keyCode));
+                DebugLog.TraceDbg(string.Format("{0} {1}, {2}", traceData, keyCode, (int)keyCode));
 
                 // Checks for whether the key code that has entered is valid or not
                 if (KeyCodeInfo.GetInstance().IsInvalidKeyCode(keyCode))
@@ -174,8 +174,8 @@ namespace RecMicConfigurationTool
 
         private void ShortcutEditorForm_KeyDown(object sender, KeyEventArgs e)
         {
-            string strText = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
-            DebugLog.TraceDbg(string.Format("{0} {1}", strText, e.KeyCode));
+            string traceData = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
+            DebugLog.TraceDbg(string.Format("{0} {1}", traceData, e.KeyCode));
 
             // Toggle key capturing on and off
             if (e.KeyCode == Keys.Pause)
@@ -200,8 +200,8 @@ namespace RecMicConfigurationTool
 
         private void ShortcutEditorForm_KeyUp(object sender, KeyEventArgs e)
         {
-            string strText = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
-            DebugLog.TraceDbg(string.Format("{0} {1}", strText, e.KeyCode));
+            string traceData = string.Format("({0}:{1})", className, MethodBase.GetCurrentMethod().Name);
+            DebugLog.TraceDbg(string.Format("{0} {1}", traceData, e.KeyCode));
 
             // Esc key is now cancel button press if key capture is now off.
             // If not, key capturing has stronger priority

@@ -356,7 +356,7 @@ namespace RecMicConfigurationTool
                     Image bitmap = icon.ToBitmap();
 
                     // Title
-                    string id = Path.GetFileNameWithoutExtension(templateApp.target);
+                    string templateTitle = Path.GetFileNameWithoutExtension(templateApp.target);
 
                     // Activation
                     bool isActivated = templateApp.enable;
@@ -372,8 +372,8 @@ namespace RecMicConfigurationTool
                     // Append Item
                     lstTemplateIcon.Images.Add(bitmap);
 
-                    string[] items__ = { id };
-                    lvTemplate.Items.Add(new ListViewItem(items__, lstTemplateIcon.Images.Count-1));
+                    string[] itemTexts = { templateTitle };
+                    lvTemplate.Items.Add(new ListViewItem(itemTexts, lstTemplateIcon.Images.Count-1));
                     lvTemplate.Items[lvTemplate.Items.Count-1].Checked = isActivated;
                     lvTemplate.Items[lvTemplate.Items.Count-1].Selected = isSelected;
                 }
