@@ -389,6 +389,8 @@ namespace RecMicConfigurationTool
             else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_ON)
             {   // Bellsong
                 chkBeepSound.Checked = true;
+                // Checking the box runs CheckedChanged, which on a device with volume levels
+                // stores the slider's level; the profile keeps its bell song.
                 editProfileGeneral.beepSound = (int)oaBeepSounds.OA_BEEPSOUND_ON;
             }
             else if (editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME1 || editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME2 || editProfileGeneral.beepSound == (int)oaBeepSounds.OA_BEEPSOUND_VOLUME3)
