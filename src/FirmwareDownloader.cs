@@ -652,6 +652,7 @@ namespace RecMicConfigurationTool
                                 strBaseUrl = package.baseurl;
                                 strFilename = package.lstModule[0].filename;
                                 strDescription = package.lstModule[0].description;
+                                strHash = package.lstModule[0].hash;
                                 break;
                             }
                         }

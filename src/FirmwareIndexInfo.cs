@@ -15,6 +15,7 @@ namespace RecMicConfigurationTool
     ///       &lt;filename&gt;RecMic1_0200.bin&lt;/filename&gt;
     ///       &lt;description&gt;&lt;/description&gt;
     ///       &lt;version&gt;2.00&lt;/version&gt;                 (major.minor)
+    ///       &lt;hash&gt;...&lt;/hash&gt;                         (MD5 of the file, hexadecimal)
     ///     &lt;/module&gt;
     ///   &lt;/package&gt;
     /// &lt;/firmware_index&gt;

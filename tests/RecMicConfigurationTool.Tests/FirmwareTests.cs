@@ -124,6 +124,13 @@ namespace RecMicConfigurationTool.Tests
                     Assert.False(File.Exists(Imported(run, "RecMic2")));
 
                     StartServer(run, port);
+                    // A served file that is not the one the index describes fails as well.
+                    string served = Path.Combine(run.Home, "update-server", "www", "firmware", "RecMic2_0300.bin");
+                    File.AppendAllText(served, "changed");
+                    ClickWindow(run, "Retry");
+                    run.WaitForTrace("(FirmwareDownloader:downloader_DownloaderStatusChanged) HashError");
+                    Assert.False(File.Exists(Imported(run, "RecMic2")));
+                    File.Copy(Gen2File, served, true);
                     ClickWindow(run, "Retry");
                     run.WaitForTrace("WM_FIRMWARE_DOWNLOAD, WParam: 3, LParam: 0");
                     Assert.Equal(File.ReadAllBytes(Gen2File), File.ReadAllBytes(Imported(run, "RecMic2")));
