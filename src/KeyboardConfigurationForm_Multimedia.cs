@@ -163,7 +163,7 @@ namespace RecMicConfigurationTool
 
 			// outputType is 2 when the checkbox is ticked, and 0 for button type 0. Otherwise it
 			// follows the button id: 1, 2 or 5 give 1, and 12 gives 0. Any other id leaves
-			// outputType unchanged.
+			// outputType unchanged, but for 2 (the unticked checkbox), which becomes 0.
 			if (chkAdvancedBehavior.Checked)
 			{
 				profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE;
@@ -183,6 +183,12 @@ namespace RecMicConfigurationTool
 						break;
 					case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REV:
 						profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
+						break;
+					default:
+						if (profileFunction.outputType == (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_DOUBLE)
+						{
+							profileFunction.outputType = (int)interop.SoltaRel.oaSignalOutputMethod.OA_SIGNAL_OUTPUT_METHOD_LONG;
+						}
 						break;
 				}
 			}

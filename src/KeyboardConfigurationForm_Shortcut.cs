@@ -312,7 +312,8 @@ namespace RecMicConfigurationTool
 				return;
 			}
 
-			// Ids not listed here keep whatever outputType the profile already had.
+			// Ids not listed here keep whatever outputType the profile already had, but for the
+			// advanced one: the unchecked box gives them KEY_STROKE.
 			switch (profileButton.id)
 			{
 				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_STOP:
@@ -323,6 +324,11 @@ namespace RecMicConfigurationTool
 
 				case (int)interop.SoltaRel.oaButtonID.OA_BUTTONID_REV:
 					profileFunction.outputType = ProfileKeyboardFunctionShortcut.OutputType.KEY_STROKE;
+					break;
+
+				default:
+					if (profileFunction.outputType == ProfileKeyboardFunctionShortcut.OutputType.SHORTCUT_KEY)
+						profileFunction.outputType = ProfileKeyboardFunctionShortcut.OutputType.KEY_STROKE;
 					break;
 			}
 		}

@@ -111,6 +111,27 @@ namespace RecMicConfigurationTool.Tests
                 Click(main, 175, 130);
                 run.WaitForTrace("WM_DEVICE_SETTING_CHANGED");
                 Assert.Contains("button OA_BUTTONID_NEW function OA_FUNCTIONID_NEW keyboard OA_RM_KBD_FUNC_SHORTCUT mouse 0 shortcut OA_SIGNAL_OUTPUT_METHOD_LONG 3 116,0,0,0,0,0 ", run.Device("dump"));
+                ClickWindow(run, "OK");
+
+                // Index (its slide-switch entry) sent as a shortcut key, then with the box unticked again.
+                foreach (string output in new[] { "DOUBLE", "LONG" })
+                {
+                    Click(main, 213, 422);
+                    Click(main, 474, 422);
+                    ClickWindow(run, "...");
+                    ClickWindow(run, "Shortcut key");
+                    ClickWindow(run, "Next >");
+                    if (output == "DOUBLE")
+                    {
+                        Focus(run, "Button settings");
+                        ProgramRun.XDoTool("key F6 Pause");
+                    }
+                    ClickWindow(run, "Send as a shortcut key");
+                    ClickWindow(run, "Finish");
+                    Click(main, 175, 130);
+                    ClickWindow(run, "OK");
+                    Assert.Contains("wheel OA_BUTTONID_INDEX function OA_FUNCTIONID_DISABLE keyboard OA_RM_KBD_FUNC_SHORTCUT mouse 0 shortcut OA_SIGNAL_OUTPUT_METHOD_" + output + " 0 117,0,", run.Device("dump"));
+                }
             }
         }
 
